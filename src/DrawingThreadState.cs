@@ -1,0 +1,14 @@
+namespace BELBERIA
+{
+    /// <summary>
+    /// UNKNOWN is 0, so a default value means no known state.
+    /// </summary>
+    public enum DrawingThreadState
+    {
+        UNKNOWN = 0,
+        RUNNNING,
+        STOPED,
+        ENDING,
+        ENDED
+    }
+}

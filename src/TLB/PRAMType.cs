@@ -1,0 +1,16 @@
+using System.Windows.Forms;
+using System.Xml.XPath;
+
+namespace TLB
+{
+    /// <summary>
+    /// Regions are identified by these values; UNKNOWN is the default (zero) value.
+    /// </summary>
+    public enum PRAMType
+    {
+        UNKNOWN,
+        M,
+        V,
+        PROM
+    }
+}
