@@ -22,7 +22,7 @@ namespace BELBERIA
     {
         private const string DEFAULT_CONFIGURATION_FILE = "tests.xml";
 
-        private Log log;
+        private TestLog log;
         private ComplianceTestControler complianceTestControler;
         private System.DateTime dtLocal;
 
@@ -46,7 +46,7 @@ namespace BELBERIA
 
         private void crossThreadGuiUpdateCallback(String message)
         {
-            new tProcessStatus(GuiUpdate);
+            new tProcessStatus(GuiUpdate)(message);
         }
 
         void GuiUpdate(string message)
@@ -57,7 +57,7 @@ namespace BELBERIA
         public CmdLineTests() : base()
         {
 
-            log = new Log();
+            log = new TestLog();
             xmlLoader = new XMLLoader();
         }
 

@@ -15,20 +15,6 @@ using Common;
 
 namespace BELBERIA
 {
-    /// <summary>
-    /// The values are not distinct bits: Blocked (3) equals Pass | Fail. Compare them with ==, not
-    /// with HasFlag.
-    /// </summary>
-    [Flags]
-    public enum TestResultType : byte
-    {
-        Unknown = 0,
-        Pass = 1,
-        Fail = 2,
-        Blocked = 3,
-        Interrupted = 4,
-    }
-
     public abstract class ComplianceTest : ComplianceTests.IComplianceTest, IComparable<IComplianceTest>
     {
         // external apps
@@ -43,6 +29,12 @@ namespace BELBERIA
         public static int BootTestTimeout;
         public static int ExpectedMICcards;
         public static int TestMICAddressBMC;
+
+        // The Intel manufacturer ID (IANA enterprise number 343), under each name the tests use.
+        protected const int Intel_ManufacturerID = 0x157;
+        protected const int IntelManufacturerId = 0x157;
+        protected const int IntelEnterpriseNumber = 0x157;
+        protected const int MANUFACTURE_ID_INTEL = 0x157;
 
         protected ConcurrentQueue<TestsRequester.RequestToUser> RequestsToUser = new ConcurrentQueue<TestsRequester.RequestToUser>();
         protected ConcurrentQueue<TestsRequester.ResponseFromUser> ResponsesFromUsers = new ConcurrentQueue<TestsRequester.ResponseFromUser>();
@@ -343,7 +335,7 @@ namespace BELBERIA
 
         #region protected functions
 
-        private CommChannelWrapperWithRetries<TimeoutException> _channelWrapper;
+        private CommChannelWrapperWithRetries<Common.Communication.TimeoutException> _channelWrapper;
 
         protected ICommChannel Channel
         {
@@ -359,7 +351,7 @@ namespace BELBERIA
                 // Setting the channel always builds a fresh wrapper with one retry on
                 // TimeoutException. Reading Channel or BaseChannel before Run(channel) has set it
                 // throws NullReferenceException.
-                _channelWrapper = new CommChannelWrapperWithRetries<TimeoutException>(value)
+                _channelWrapper = new CommChannelWrapperWithRetries<Common.Communication.TimeoutException>(value)
                 {
                     Retries = 1
                 };
@@ -374,7 +366,7 @@ namespace BELBERIA
             }
         }
 
-        protected DialogResult ShowMessage(String message, String title, Boolean okButton, Boolean cancelButton, Point location)
+        protected DialogResult ShowMessage(String message, String title, Boolean okButton = true, Boolean cancelButton = true, Point location = default(Point))
         {
             ComplianceTestLogger.Logger.LogUserRequest(message);
             if (_window != null) 

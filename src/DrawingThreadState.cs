@@ -6,6 +6,7 @@ namespace BELBERIA
     public enum DrawingThreadState
     {
         UNKNOWN = 0,
+        NOT_RUNNING = UNKNOWN,
         RUNNNING,
         STOPED,
         ENDING,

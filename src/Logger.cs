@@ -6,7 +6,6 @@ using System.Windows.Forms;
 
 using Common.Communication;
 using Common.Communication.Trace;
-using BELBERIA.Interfaces;
 
 namespace BELBERIA
 {

@@ -1,7 +1,6 @@
 namespace BELBERIA
 {
     using System;
-    using Common;
 
     public static class XMLLoadedData
     {
@@ -29,7 +28,7 @@ namespace BELBERIA
         }
     }
 
-    public class Log
+    public class TestLog
     {
         public int timerTickNr;
         public int logNr_inTick;

@@ -1,5 +1,4 @@
 using System;
-using BELBERIA.CmdLine.ComplianceTests;
 
 namespace BELBERIA.CmdLine
 {

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using BELBERIA.Properties;
-using BELBERIA.TplReportGenerationService;
 using Common;
 using Common.Communication;
 

@@ -3,8 +3,6 @@ using System;
 using System.Collections.Generic;
 using System.Drawing;
 using Message = Common.Communication.ActivityLogger.Message;
-using BELBERIA.Commands.Log;
-using BELBERIA.Commands.Process;
 namespace BELBERIA.ComplianceTests
 {
     /// <summary>

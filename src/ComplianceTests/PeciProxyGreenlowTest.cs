@@ -1,19 +1,9 @@
 using BELBERIA.ComplianceTests;
-using Common.ComplianceEventHandler;
 using Common.Communication;
-using Common.Communication.SiEn;
-using GeneralGui;
 using System;
-using BELBERIA.Commands;
-using BELBERIA.DataAccessLayer;
 using Common;
-using Common.Communication.Frame.Specifications.DeviceTMS.Pepper;
 using System.Collections.Generic;
-using BELBERIA.Dal.Entities;
 using Common.Communication.IPMI;
-using Common.Communication.Frame;
-using Common.Communication.MCTP.Specifications.DeviceTMS.Pepper;
-using Common.Communication.MCTP;
 
 namespace BELBERIA.ComplianceTests
 {

@@ -3,8 +3,6 @@ using System.Collections.Generic;
 using Common;
 using Common.Communication;
 using Common.Communication.IPMI;
-using Common.Communication.Interfaces;
-using Microsoft.SqlServer.Server;
 using System.Threading;
 
 namespace BELBERIA.ComplianceTests

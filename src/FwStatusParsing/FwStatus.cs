@@ -4,7 +4,6 @@ using BELBERIA;
 using BELBERIA.FwStatusParsing;
 using Common;
 using Common.Susram;
-using MeDiag.Platform;
 
 namespace BELBERIA.FwStatusParsing
 {

@@ -8,10 +8,6 @@ using System.Windows.Forms;
 using Common;
 using Common.Communication;
 using Common.Communication.Diagnostic;
-using Common.Tests;
-using BELBERIA.Tests;
-using BELBERIA.Tests.XRC;
-using Uefi_Debug;
 
 namespace BELBERIA.Reports
 {

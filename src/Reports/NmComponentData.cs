@@ -3,8 +3,6 @@ using System.Windows.Forms;
 using System.Windows.Forms.DataVisualization.Charting;
 using Common;
 using Common.Communication;
-using Common.Tpl;
-using Common.Tpl.XmlModel;
 
 namespace BELBERIA.Reports
 {

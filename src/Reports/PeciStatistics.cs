@@ -7,8 +7,6 @@ namespace BELBERIA.Reports
     using System.Windows.Forms;
     using Common;
     using Common.Communication.Diagnostic;
-    using MeDiag;
-    using MeDiag.Platform;
 
     internal class PeciStatistics : Report
     {

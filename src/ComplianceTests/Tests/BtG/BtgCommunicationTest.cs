@@ -2,13 +2,8 @@ using System;
 using System.Windows.Forms;
 using Common;
 using Common.Communication;
-using Common.Communication.DAL;
 using Common.Communication.Diagnostic;
 using Common.Communication.IPMI;
-using BELBERIA.ComplianceTests.Runner;
-using Common.KernelDriver;
-using BELBERIA._4_1.MEKernelAPI;
-using BELBERIA.Serialization;
 
 namespace BELBERIA.ComplianceTests.Tests.BtG
 {

@@ -2,7 +2,6 @@ using Common.Communication;
 using System;
 using System.Collections.Generic;
 using Common.Communication.Diagnostic;
-using Common.Logging;
 
 namespace BELBERIA.ComplianceTests.Tests.BtG
 {

@@ -3,9 +3,9 @@ using System.Collections.Generic;
 using System.Windows.Forms;
 
 using BELBERIA;
-using BELBERIA.Common;
-using BELBERIA.Common.Communication;
-using BELBERIA.Common.Communication.Diagnostic;
+using Common;
+using Common.Communication;
+using Common.Communication.Diagnostic;
 
 namespace BELBERIA.ComplianceTests.Tests.BtG
 {

@@ -1,14 +1,8 @@
-using Common.ComplianceEventHandler;
 using Common.Communication;
-using Common.Communication.Frame.Specifications.SiEn;
 using Common.Communication.IPMI;
-using GeneralGui;
-using BELBERIA.Commands;
 using BELBERIA.ComplianceTests;
 using Common;
 using System.Collections.Generic;
-using BELBERIA.DataAccessLayer;
-using BELBERIA.Dal.Entities;
 
 namespace BELBERIA.ComplianceTests.Tests.CUPS
 {

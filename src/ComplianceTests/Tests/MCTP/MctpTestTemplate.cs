@@ -1,7 +1,5 @@
-using Tests.SeComponents;
 using Common.Communication.Diagnostic;
 using System;
-using Utilities;
 using System.Windows.Forms;
 using System.Drawing;
 

@@ -1,11 +1,7 @@
 using System;
 using Common;
 using Common.Communication;
-using Common.Communication.DAL;
 using Common.Communication.IPMI;
-using BELBERIA.Serialization;
-using BELBERIA.ComplianceTests.Runner;
-using BELBERIA._4_1.MEKernelAPI;
 using System.Threading;
 
 namespace BELBERIA.ComplianceTests.Tests.NM

@@ -4,8 +4,6 @@ using Common.Communication;
 using Common.Communication.Diagnostic;
 using Common.Communication.IPMI;
 using Common.Communication.SvenFrames;
-using BELBERIA.ComplianceTests.Tasks;
-using BELBERIA.ComplianceTests.Tests.Plugins;
 
 namespace BELBERIA.ComplianceTests.Tests.NM
 {

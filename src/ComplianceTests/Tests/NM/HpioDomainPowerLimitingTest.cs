@@ -1,8 +1,8 @@
 using System.Collections.Generic;
 
-using BELBERIA.Common;
-using BELBERIA.Common.Communication;
-using BELBERIA.Common.Communication.IPMI;
+using Common;
+using Common.Communication;
+using Common.Communication.IPMI;
 
 namespace BELBERIA.ComplianceTests.Tests.NM
 {

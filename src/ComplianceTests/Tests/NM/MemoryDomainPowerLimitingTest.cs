@@ -5,7 +5,6 @@ using Common.Communication;
 using Common.Communication.Diagnostic;
 using Common.Communication.IPMI;
 using Common.Communication.SvenFrames;
-using BELBERIA.ComplianceTests.Tasks;
 
 namespace BELBERIA.ComplianceTests.Tests.NM
 {

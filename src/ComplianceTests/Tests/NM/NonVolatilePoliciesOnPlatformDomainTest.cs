@@ -6,13 +6,8 @@ using System.Drawing;
 
 
 using System.Threading;
-using Utilities;
-using BELBERIA.SecondaryWindows;
 using BELBERIA.CmdLine;
 
-using BELBERIA.ComplianceTests.Tasks;
-using Tests;
-using Tests.SystemTools;
 using Common;
 using Common.Communication;
 using Common.Communication.Diagnostic;

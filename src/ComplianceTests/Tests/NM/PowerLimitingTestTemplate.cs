@@ -1,9 +1,9 @@
 using System;
 using System.Threading;
 
-using BELBERIA.Common;
-using BELBERIA.Common.Communication;
-using BELBERIA.Common.Communication.IPMI;
+using Common;
+using Common.Communication;
+using Common.Communication.IPMI;
 
 namespace BELBERIA.ComplianceTests.Tests.NM
 {

@@ -1,9 +1,6 @@
 using Common;
 using Common.Communication;
-using Common.Communication.DAL;
 using Common.Communication.IPMI;
-using BELBERIA.Serialization;
-using BELBERIA.ComplianceTests.Runner;
 using System.Threading;
 
 namespace BELBERIA.ComplianceTests.Tests.NM

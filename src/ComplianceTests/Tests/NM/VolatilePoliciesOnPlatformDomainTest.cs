@@ -1,22 +1,13 @@
-using Common.ComplianceEventHandler;
 using Common.Communication;
-using Common.Communication.Frame.Specifications.NM;
-using Common.Communication.Frame.Specifications.SiEn;
 using Common.Communication.IPMI;
-using GeneralGui;
 using System;
-using BELBERIA.Commands;
-using BELBERIA.DataAccessLayer;
 using BELBERIA.ComplianceTests;
 using Common;
 using System.Windows.Forms;
 using Message = Common.Communication.ActivityLogger.Message;
-using BELBERIA.Processes;
 using System.Collections.Generic;
-using BELBERIA.Dal.Entities;
 using BELBERIA;
 using System.Threading;
-using Common.Communication.Modbus.Specifications.DPS;
 
 
 namespace BELBERIA.ComplianceTests.Tests.NM

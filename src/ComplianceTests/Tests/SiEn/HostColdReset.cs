@@ -1,7 +1,5 @@
 using System;
 using Common;
-using BELBERIA.ComplianceTests.Runner;
-using Common.Communication.DAL;
 
 namespace BELBERIA.ComplianceTests.Tests.SiEn
 {

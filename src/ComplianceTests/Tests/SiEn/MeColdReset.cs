@@ -2,8 +2,6 @@ using System;
 using System.Windows.Forms;
 using System.Threading;
 using Common;
-using BELBERIA.ComplianceTests.Runner;
-using Common.Communication.DAL;
 using Common.Communication.IPMI;
 
 namespace BELBERIA.ComplianceTests.Tests.SiEn

@@ -1,13 +1,6 @@
 using BELBERIA.ComplianceTests;
 using Common;
 using Common.Communication.IPMI;
-using Common.Communication.SiEn;
-using Common.Configuration;
-using Common.ME;
-using Common.ME.CoreSystem;
-using Common.ME.Diagnostics;
-using Common.ME.Diagnostics.Tests.Cores;
-using Common.ME.Diagnostics.Tests.DebugPowerManagment;
 using System;
 using System.Windows.Forms;
 using System.Collections.Generic;

@@ -5,10 +5,6 @@ using Common;
 using Common.Communication;
 using Common.Communication.Diagnostic;
 using Common.Communication.IPMI;
-using BELBERIA.Serialization;
-using BELBERIA.ComplianceTests.Runner;
-using BELBERIA.KernelDriver;
-using BELBERIA._4_1.MEKernelAPI;
 
 namespace BELBERIA.ComplianceTests.Tests.SiEn
 {
