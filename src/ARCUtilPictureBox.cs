@@ -200,6 +200,29 @@ namespace BELBERIA
         } // end DrawCurvePointSegmentTension
 
         /// <summary>
+        /// Places samples on the grid: one column per sample across the width, 0 at the bottom
+        /// and 100 at the top. Once the buffer is full, next (the slot written next) holds the
+        /// oldest sample, so the samples are drawn from there on. A single sample is drawn as a
+        /// short flat line.
+        /// </summary>
+        private Point[] CalcPoint(ushort[] values, ulong next)
+        {
+            if (values.Length == (int)MAX_POINTS)
+            {
+                values = values.Skip((int)next).Concat(values.Take((int)next)).ToArray();
+            }
+
+            var points = new Point[Math.Max(values.Length, 2)];
+            for (int i = 0; i < points.Length; i++)
+            {
+                int value = values[Math.Min(i, values.Length - 1)];
+                points[i].X = (int)((ulong)i * (ulong)(this.Size.Width - 3) / (MAX_POINTS - 1));
+                points[i].Y = (this.Size.Height - 3) - (int)(value * (this.Size.Height - 3) / (int)MAX_STAT_VAL);
+            }
+            return points;
+        }
+
+        /// <summary>
         /// Draws grid on the monitor
         /// </summary>
         /// <param name="e"></param>

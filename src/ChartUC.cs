@@ -45,7 +45,9 @@ namespace BELBERIA
         /// </summary>
         public void AddFunc(Series series)
         {
-            IAsyncResult ar = chart.BeginInvoke(new Action(() =>
+            // Invoke runs the action at once on the chart's thread and waits; BeginInvoke followed by
+            // EndInvoke on that same thread never returns under Mono.
+            chart.Invoke(new Action(() =>
             {
                 if (chart.Series.IsUniqueName(series.Name))
                 {
@@ -76,8 +78,6 @@ namespace BELBERIA
             }));
 
             chart.PrePaint += new System.EventHandler<System.Windows.Forms.DataVisualization.Charting.ChartPaintEventArgs>(OnChartPaint);
-
-            chart.EndInvoke(ar);
             
         }
 
@@ -101,7 +101,7 @@ namespace BELBERIA
         public void RemoveFunc(Series series, bool clear = false)
         {
 
-            IAsyncResult ar = chart.BeginInvoke(new Action(() =>
+            chart.Invoke(new Action(() =>
             {
                 if (!chart.Series.IsUniqueName(series.Name))
                 {
@@ -127,8 +127,6 @@ namespace BELBERIA
                 }
 
             }));
-
-            chart.EndInvoke(ar);
         }
 
         public bool Contains(Series series)

@@ -196,7 +196,9 @@ namespace BELBERIA
                                 rtbOutput.ApplyTo(save);
                                 // Reapplies the access rules of the file on disk, which exists by
                                 // now because of FileMode.Create.
-                                fs.SetAccessControl(new FileSecurity(filePath, AccessControlSections.Access));
+                                // Access rules are Windows ACLs; Mono does not support them.
+                                if (Environment.OSVersion.Platform == PlatformID.Win32NT)
+                                    fs.SetAccessControl(new FileSecurity(filePath, AccessControlSections.Access));
                                 save.SaveFile(fs, RichTextBoxStreamType.PlainText);
                             }
                         }

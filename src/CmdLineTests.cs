@@ -4,8 +4,6 @@ using System.Threading;
 using System.Drawing;
 using BELBERIA.ComplianceTests;
 using System.IO;
-using System.Diagnostics;
-using System.Security.AccessControl;
 using System.Text;
 using System.Xml;
 using System.Linq;

@@ -760,5 +760,13 @@ namespace BELBERIA
         }
 
         #endregion
+
+        // Node Manager / DCMI values the tests use by these names (public IPMI DCMI and NM specs).
+        protected const byte DCMI_EXCEPTION_ACTION_LOGONLY = 0x11;  // DCMI Set Power Limit: log event to SEL only
+        protected const byte GROUP_EXTENSION_ID_DCMI = 0xDC;        // DCMI group extension identification
+        protected const byte POLICY_ID_1 = 1;                       // passed as Get NM Statistics mode 1 (global power)
+        protected const byte POLICY_TRIGGER_TYPE_NONE = 0;          // no policy trigger (power limit only)
+        protected const byte POLICY_CONTROL_DISABLE = 4;            // Enable/Disable NM Policy Control: per-policy disable
+        protected const byte POLICY_CONTROL_ENABLE = 5;             // per-policy enable
     }
 }

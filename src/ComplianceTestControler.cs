@@ -9,8 +9,6 @@ using System.IO;
 using System.Reflection;
 using BELBERIA.ComplianceTests;
 using System.Linq;
-using System.Security.Principal;
-using System.Security.AccessControl;
 
 namespace BELBERIA
 {
@@ -240,6 +238,65 @@ namespace BELBERIA
             }
         }
 
+        /// <summary>
+        /// Starts a run with the given first test: clears the log, hooks the logger to the channel
+        /// and starts the worker (window) or the pool thread (console).
+        /// </summary>
+        public void RunTestsExecutionPrerequisites(IComplianceTest firstTest)
+        {
+            _currentTest = firstTest;
+            AppShouldFinish = false;
+            ComplianceTestLogger.Logger.Clear();
+            if (MeDiag.Channel != null)
+            {
+                if (!MeDiag.Channel.RequestSentHandlers.Contains(ComplianceTestLogger.Logger.RequestSentHandler))
+                    MeDiag.Channel.RequestSentHandlers.Add(ComplianceTestLogger.Logger.RequestSentHandler);
+                if (!MeDiag.Channel.ResponseReceivedHandlers.Contains(ComplianceTestLogger.Logger.ResponseReceivedHandler))
+                    MeDiag.Channel.ResponseReceivedHandlers.Add(ComplianceTestLogger.Logger.ResponseReceivedHandler);
+            }
+
+            if (_diag != null)
+            {
+                CmpTestsWorker.RunWorkerAsync();
+            }
+            else
+            {
+                StartThread();
+            }
+        }
+
+        /// <summary>
+        /// Ends a run (finished or broken): unhooks the logger, reports the end and, when the
+        /// extended report is on, opens the compliance report in the window.
+        /// </summary>
+        private void EndCmpTestsExecution()
+        {
+            if (MeDiag.Channel != null)
+            {
+                MeDiag.Channel.RequestSentHandlers.Remove(ComplianceTestLogger.Logger.RequestSentHandler);
+                MeDiag.Channel.ResponseReceivedHandlers.Remove(ComplianceTestLogger.Logger.ResponseReceivedHandler);
+            }
+
+            if (_processStatus != null)
+            {
+                _processStatus("Compliance tests execution ended.");
+            }
+
+            if (GenerateExtendedReport && _diag != null)
+            {
+                _diag.BeginInvoke(new System.Action(() =>
+                {
+                    using (var report = new ComplianceTestReport(ComplianceTestLogger.Logger))
+                    {
+                        if (report.UserDialogResult == DialogResult.OK)
+                        {
+                            report.ShowDialog(_diag);
+                        }
+                    }
+                }));
+            }
+        }
+
         //**************************************
         // TestsController class methods
         //**************************************
@@ -314,15 +371,9 @@ namespace BELBERIA
         public void SaveApplicationErrorReportToFile(SystemException e)
         {
             string appFilePath = System.Windows.Forms.Application.StartupPath + "\\" + "TestsException.log";
-            FileSecurity fs = new FileSecurity();
-
-            // The ACL gives write access only to the current user and applies only when this call
-            // creates the file; appending to an existing log keeps its ACL.
-            fs.AddAccessRule(new FileSystemAccessRule(WindowsIdentity.GetCurrent().Name, FileSystemRights.Write, AccessControlType.Allow));
-
             // Append mode keeps earlier reports. FileShare.None locks the log while one report is
-            // written.
-            using (FileStream fStream = new FileStream(appFilePath, FileMode.Append, FileSystemRights.Write, FileShare.None, 4096, FileOptions.None, fs))
+            // written. A plain stream, because a Windows access rule cannot be built under Mono.
+            using (FileStream fStream = new FileStream(appFilePath, FileMode.Append, FileAccess.Write, FileShare.None))
             using (StreamWriter sw = new StreamWriter(fStream))
             {
                 sw.Write("\r\n\r\nException occured:\t");

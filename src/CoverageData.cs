@@ -177,7 +177,9 @@ namespace BELBERIA
                         // The file is created with a rule granting full control to the current
                         // Windows user.
                         FileSecurity securityControl = new FileSecurity();
-                        securityControl.AddAccessRule(new FileSystemAccessRule(WindowsIdentity.GetCurrent().Name, FileSystemRights.FullControl, AccessControlType.Allow));
+                        // Windows accounts only: Mono cannot map a Unix user name to a SID.
+                        if (Environment.OSVersion.Platform == PlatformID.Win32NT)
+                            securityControl.AddAccessRule(new FileSystemAccessRule(WindowsIdentity.GetCurrent().Name, FileSystemRights.FullControl, AccessControlType.Allow));
 
                         // FileMode.Create overwrites the file created during validation.
                         using (FileStream fs = new FileStream(dataFileName, FileMode.Create, FileSystemRights.FullControl, FileShare.None, 4096, FileOptions.None, securityControl))

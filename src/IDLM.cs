@@ -2,8 +2,6 @@ using System;
 using System.IO;
 using System.Text;
 using System.Diagnostics;
-using System.Security.AccessControl;
-using System.Security.Principal;
 using System.Runtime.InteropServices;
 using System.Windows.Forms;
 using System.Linq;
@@ -218,13 +216,10 @@ namespace BELBERIA
             {
                 if (saveFile.ShowDialog() == DialogResult.OK)
                 {
-                    FileSecurity security = new FileSecurity();
-                    security.AddAccessRule(new FileSystemAccessRule(WindowsIdentity.GetCurrent().Name, FileSystemRights.FullControl, AccessControlType.Allow));
-
                     // OpenOrCreate with FileShare.None keeps other processes out while the file is
-                    // checked and appended; the access rule grants the current user full control
-                    // when the file is created.
-                    using (FileStream fileStream = new FileStream(saveFile.FileName, FileMode.OpenOrCreate, FileSystemRights.FullControl, FileShare.None, 4096, FileOptions.None, security))
+                    // checked and appended. A plain stream, because a Windows access rule cannot
+                    // be built under Mono.
+                    using (FileStream fileStream = new FileStream(saveFile.FileName, FileMode.OpenOrCreate, FileAccess.ReadWrite, FileShare.None))
                         if (fileStream != null)
                         {
                             // An empty file is either a newly created one or an existing empty

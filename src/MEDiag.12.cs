@@ -5,7 +5,6 @@ using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
-using System.Windows.Forms.DataVisualization.Charting;
 using System.Xml.Linq;
 using Common;
 using Common.Communication;
@@ -18,55 +17,6 @@ namespace BELBERIA
 {
     public partial class MeDiag 
     {
-        private void RefreshCommandButtons()
-        {
-            // Clearing first keeps a reload from duplicating buttons.
-            tabPgCmds_flpCmdButtons.Controls.Clear();
-
-            ReloadDynamicMEDiagButtonCommands();
-
-            // Counted after the dynamic buttons are loaded and before the common commands are
-            // added, so it covers only the dynamic MEDiag buttons.
-            _commandCount = tabPgCmds_flpCmdButtons.Controls.Count;
-
-            LoadCommonCommands();
-        }
-
-        private void comboBoxCmdSelectedIndexChanged(object sender, EventArgs e)
-        {
-            tabPgCmds_flpCmdButtons.Enabled = true;
-            tabPgCmds_flpParams.Enabled = true;
-
-            ReloadParamsGroup(((ComboBoxItem)tabPgCmds_cmbBoxCmd.SelectedItem).Cmd);
-        }
-
-		private void buttonCmdMouseHover(object sender, EventArgs e)
-        {
-            var btn = sender as Button;
-            var cmd = ((MeDiagButton)sender).Cmd;
-
-            // The last-modified time is read from the command's XML file under the current
-            // directory, not the startup path.
-            if (btn != null)
-                ttCmdInfo.SetToolTip(btn,
-                    String.Format(
-                        "{0}:{2}{1}{2}" +
-                        "{3}:{2}{4}{2}" +
-                        "{5}{2}{6}{2}" +
-                        "{7}:{2}{8}{2}" +
-                        "{9}:{2}{10}{2}",
-                        Resources.Instructions,
-                        cmd.Instructions,
-                        Environment.NewLine,
-                        Resources.Example,
-                        cmd.ExampleCommand,
-                        Resources.Comments,
-                        cmd.Comments,
-                        Resources.Version,
-                        cmd.Version,
-                        Resources.Last_modified_at,
-                        File.GetLastWriteTime(Path.Combine(Environment.CurrentDirectory, @"MEDiagLibrary\", cmd.FileName + ".xml"))));
-        }
 
         private void HandleAddToOemCaptureClick<T>(ComboBox cmdBox, FlowLayoutPanel groupPanel) where T : Frame 
         {

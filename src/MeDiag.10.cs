@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Text;
 using System.Windows.Forms;
-using GUI;
 using System.IO;
 using System.Threading;
 using System.Diagnostics;
@@ -14,9 +13,7 @@ using Common.Communication;
 using Common.Communication.MFS;
 using Common.Communication.Diagnostic;
 using Common.Communication.IPMI;
-using Common.Communication.DigitalIO;
 using Common.Communication.SMBUS;
-using Common.Communication.SmBIOS;
 
 namespace BELBERIA
 {

@@ -9,25 +9,14 @@ using System.Threading;
 using System.IO;
     
 //MEDiag
-using BELBERIA.Controls;
 using BELBERIA.ComplianceTests;
-using BELBERIA.Controls.ChartsView;
-using BELBERIA.Controls.ChartsView.ChartsSubviews;
+using BELBERIA.ComplianceTests.ComplianceParameter;
 using BELBERIA.Properties;
 using Common;
-using Common.CollectorReport;
 using Common.Communication;
 using Common.Communication.Diagnostic;
 using Common.Communication.HECI;
 using Common.Communication.IPMI;
-using Common.Process_CLI;
-using Common.Process_CLI.CLIParsing;
-using Common.Log_Parser;
-using Common.Log_Parser.Sandy_Bridge;
-using Common.Log_Parser.Crash_State;
-using Common.Log_Parser.Crash_State.Nvm_Structures;
-using Common.Log_Parser.Crash_State.Ipc_Structures;
-using BELBERIA.ComplianceTests.ComplianceParameter;
 /*** for the flow control in general */
 using System.Text;
 

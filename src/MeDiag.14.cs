@@ -227,7 +227,7 @@ namespace BELBERIA
             this.BTN_IpmiCmds_RUN.Location = new System.Drawing.Point(563, 165);
             this.BTN_IpmiCmds_RUN.Margin = new System.Windows.Forms.Padding(3, 2, 3, 2);
             this.BTN_IpmiCmds_RUN.Name = "BTN_IpmiCmds_RUN";
-            this.BTN_IpmiCmds_RUN.Size = new System.Drawing.Size(87, HECI_LAST_FIXED_ADDRESS);
+            this.BTN_IpmiCmds_RUN.Size = new System.Drawing.Size(87, 30);
             this.BTN_IpmiCmds_RUN.TabIndex = 51;
             this.BTN_IpmiCmds_RUN.Text = "&RUN";
             this.BTN_IpmiCmds_RUN.UseVisualStyleBackColor = false;

@@ -12,17 +12,9 @@ using Common;
 using Common.Communication;
 using Common.Communication.HECI;
 using Common.Communication.IPMI;
-using Common.Communication.MCHI;
-using Common.FPT;
-using Common.Reporting.Graphs;
-using Common.Reporting;
-using Common.Compliance;
 using Microsoft.Win32;
-using Common.TXEDFX;
-using Common.Downloader;
 using System.Security.AccessControl;
 using System.Security.Principal;
-using System.Windows.Forms.DataVisualization.Charting;
 
 namespace BELBERIA
 {

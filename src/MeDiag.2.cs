@@ -9,7 +9,6 @@ using Common.Communication;
 using Common.Communication.IPMI;
 using Common.Communication.HECI;
 using Common.Communication.Diagnostic;
-using BELBERIA.Utils;
 using System.Drawing.Drawing2D;
 using System.Reflection;
 
@@ -17,14 +16,6 @@ namespace BELBERIA
 {
 	public partial class MeDiag : Form
 	{
-        private enum TypeOfValidation
-        {
-            NONE,
-            CHANNEL,
-            PLATFORMS,
-            EXPRESION
-        }
-
         public static void SMBusCommand_OEMCapture(int i, ref CmdTxt[] cmds)
         {
             try
@@ -464,9 +455,10 @@ namespace BELBERIA
                 MessageBox.Show(ex.Message, (ex is MeDiagException) ? "Warrning" : "Error", MessageBoxButtons.OK, (ex is MeDiagException) ? MessageBoxIcon.Warning : MessageBoxIcon.Error, MessageBoxDefaultButton.Button1);
             }
         }
-        public void DefaultExceptionHandler(Exception ex, string caption = null, bool appendToLogOnly = false)
+        public void DefaultExceptionHandler(Exception ex, string caption = null, bool appendToLogOnly = false, bool rethrow = false)
         {
             if (ex == null) { return; }
+            if (rethrow) { DefaultExceptionHandler(ex, caption, appendToLogOnly); throw ex; }
 
             string message = (string.IsNullOrWhiteSpace(caption) ? CurrentLocalization : caption);
             if (!appendToLogOnly)
@@ -603,7 +595,7 @@ namespace BELBERIA
                     var typeOfValiadtion = TypeOfValidation.NONE;
                     if (!this.TabAvailable(tabPageChg, ref typeOfValiadtion))
                     {
-                        if (typeOfValiadtion == TypeOfValidation.CHANNEL)
+                        if (typeOfValiadtion == TypeOfValidation.CHANNELS)
                         {
                             
                             StringBuilder strBuilder = new StringBuilder();

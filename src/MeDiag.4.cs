@@ -5,19 +5,11 @@ namespace BELBERIA
 {
     using Common;
     using Common.Communication;
+    using Communication = Common.Communication;
     using Common.Communication.Aardvark;
-    using Common.Communication.Bios;
-    using Common.Communication.CheckTXT;
     using Common.Communication.Diagnostic;
     using Common.Communication.HECI;
-    using Common.Communication.IPMB;
     using Common.Communication.IPMI;
-    using Common.Communication.IPMIoverEC;
-    using Common.Communication.MeTest;
-    using Common.Interfaces;
-    using Common.JSNative;
-    using Common.MIC;
-    using Microsoft.Reporting.WinForms;
     using System;
     using System.Collections.Generic;
     using System.Data;
@@ -31,14 +23,10 @@ namespace BELBERIA
     using System.Text.RegularExpressions;
     using System.Threading;
     using System.Windows.Forms;
-    using System.Windows.Forms.DataVisualization.Charting;
     using System.Xml;
     using System.Xml.Linq;
     using Common.Susram;
-    using Common.Communication.XMLContentParser;
     using System.Resources;
-    using Common.Bitlocker;
-    using Common.HwSequences;
     public partial class MeDiag : Form
     {
         #region IPMI

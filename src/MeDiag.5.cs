@@ -10,7 +10,7 @@ using BELBERIA.Properties;
 using Common;
 using Common.Communication;
 using Common.Communication.Diagnostic;
-using Common.Strings;
+using BELBERIA.ComplianceTests.ComplianceParameter;
 using IgnitionDiagnostics;
 
 namespace BELBERIA
@@ -589,7 +589,6 @@ namespace BELBERIA
 
         #region ChannelStateChange
 
-        public delegate void ChannelStateChangedHandler(object sender, ChannelStateChangedEventArgs e);
         public event ChannelStateChangedHandler ChannelStateChanged;
         #endregion ChannelStateChange
 

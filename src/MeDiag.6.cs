@@ -5,9 +5,7 @@ using System.IO.Ports;
 using System.Linq;
 using System.Windows.Forms;
 using System.Diagnostics;
-using System.Data.Odbc;
 using System.Security.Principal;
-using Microsoft.Reporting.WinForms;
 using Microsoft.Win32;
 using Common;
 using Common.Communication;
@@ -348,7 +346,7 @@ namespace BELBERIA
                             CommDevice device = aardvarks.FirstOrDefault(aa => aa.ID == window.SelectedDeviceID);
                             if (device != null)
                             {
-                                Properties.Settings.Default.LastUsedSMbusDevId = device.ID;
+                                Properties.Settings.Default.LastUsedSMbusDevId = (uint)device.ID;
                                 SMBus smBus = Channel as SMBus;
                                 // An open channel on the same adapter is reused so that its
                                 // current settings are kept. A different adapter gets a new
@@ -462,7 +460,7 @@ namespace BELBERIA
                             CommDevice device = aardvarks.FirstOrDefault(aa => aa.ID == window.SelectedDeviceID);
                             if (device != null)
                             {
-                                Properties.Settings.Default.LastUsedIPMBAAId = device.ID;
+                                Properties.Settings.Default.LastUsedIPMBAAId = (uint)device.ID;
                                 IPMB ipmb = Channel as IPMB;
                                 // A channel on the same adapter is reused so its settings survive.
                                 // Otherwise a new one is built from the saved IPMB settings.

@@ -389,6 +389,18 @@ namespace BELBERIA
             }
         }
 
+        private void Cell_TextChanged<T>(object sender, EventArgs e, DataGridView view, ComboBox commands, DataGridView display) where T : Frame
+        {
+            try
+            {
+                Common.DataGridController.Cell_TextChanged<T>(sender, e, view, commands.SelectedItem as T, display);
+            }
+            catch (Exception ex)
+            {
+                DefaultExceptionHandler(ex);
+            }
+        }
+
         #endregion
 
         #region Diagnostic group

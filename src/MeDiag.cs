@@ -1,17 +1,14 @@
 using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
-using Microsoft.Reporting.WinForms;
 using System.Collections;
 using System.Drawing;
 using System.Linq;
-using Microsoft.Reporting.WinForms;
 using System.Runtime.InteropServices;           // for marshaling
 using Common;
 using Common.Communication;
 using Common.Communication.Diagnostic;
 using Common.Communication.HECI;
-using Common.Communication.ICC;
 using Common.Communication.IPMI;
 using Common.Communication.SMBUS;
 using IgnitionDiagnostics;

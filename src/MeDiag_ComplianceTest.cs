@@ -360,7 +360,7 @@ private void ComplianceTestToolsUpdate()
             int resNM = 0;
             UInt16 outNMCapabilities = 0;
             byte outNMAlerts = 0;
-            resNM = SMBusCommand_GetNMStatusMonitor(0, (UInt16)0, ref outNMCapabilities, ref outNMAlerts);
+            resNM = SMBusCommand_GetNMStatusMonitor(0, (byte)0, ref outNMCapabilities, ref outNMAlerts);
 
             if (resNM == 0)
             {

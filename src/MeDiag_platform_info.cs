@@ -65,7 +65,7 @@ namespace BELBERIA
             try
             {
                 Common.Communication.Diagnostic.IDLMGetPidResponse idlmGetPidResponse;
-                UInt32 smbusStatus;
+                int smbusStatus;
 
                 // A nonzero SMBus status means no PID response was received; the fields are then
                 // cleared rather than left holding stale values.

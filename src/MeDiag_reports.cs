@@ -7,9 +7,7 @@ using System.Linq;
 using System.Windows.Forms;
 using System.IO;
 using System.Threading;
-using Common.ManagementClient;
 using Common.Communication;
-using Common.Communication.Objects;
 using Common.Susram;
 using Common;
 

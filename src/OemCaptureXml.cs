@@ -9,6 +9,7 @@ using Common.Communication;
 using Common.Communication.Diagnostic;
 using Common.Communication.HECI;
 using Common.Communication.IPMI;
+using static Common.Communication.Frame;
 using System.Windows.Forms;
 using System.Linq;
 using System.Text;

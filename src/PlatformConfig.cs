@@ -18,12 +18,47 @@ namespace BELBERIA
     public class PlatformConfig
     {
         /// <summary>
+        /// One trace event filter the window offers: its group, its bit in the group's filter mask
+        /// and the name shown.
+        /// </summary>
+        public class TraceEventId
+        {
+            public TraceEventGroup Group { get; set; }
+            public TraceEventFilter Filter { get; set; }
+            public string Name { get; set; }
+        }
+
+        private static PlatformConfig _configInstance = new PlatformConfig();
+
+        /// <summary>
+        /// The configuration in use; ResetConfig replaces it.
+        /// </summary>
+        public static PlatformConfig ConfigInstance { get { return _configInstance; } }
+
+        /// <summary>
+        /// Drops everything cached and forced: a new configuration becomes ConfigInstance. The
+        /// outgoing-frames log switch is kept.
+        /// </summary>
+        public static PlatformConfig ResetConfig(IEnumerable<DiagnosticRequest> diagCommands, CommChannel channel, Dictionary<HWConfiguration, bool> hwDictionary)
+        {
+            var config = new PlatformConfig
+            {
+                DiagCommands = diagCommands,
+                HwDictionary = hwDictionary,
+                LogOutgoingFrames = _configInstance.LogOutgoingFrames
+            };
+            config.Channel = channel;
+            _configInstance = config;
+            return config;
+        }
+
+        /// <summary>
         /// Guards the uptime fields, which both SetMEUptime and the GetVersion branch of Load
         /// write.
         /// </summary>
         private readonly Object _lockObject = new object();
         private readonly Dictionary<DiagnosticCode, DiagnosticResponse> _responses = new Dictionary<DiagnosticCode, DiagnosticResponse>();
-        private readonly Dictionary<MDESEventGroup, DiagnosticResponse> _eventFilterResponses = new Dictionary<MDESEventGroup, DiagnosticResponse>();
+        private readonly Dictionary<TraceEventGroup, DiagnosticResponse> _eventFilterResponses = new Dictionary<TraceEventGroup, DiagnosticResponse>();
 
         private TimeSpan _uptime = TimeSpan.Zero;
         private DateTime _lastMeReset = DateTime.MinValue;
@@ -35,6 +70,12 @@ namespace BELBERIA
         public bool MeOn { get; set; }
         public bool VerifySetValues { get; set; }
         public bool TimerAliveState { get; set; }
+        public bool LogOutgoingFrames { get; set; }
+
+        /// <summary>
+        /// The hardware configuration bits assumed while no ME configuration has been read.
+        /// </summary>
+        public Dictionary<HWConfiguration, bool> HwDictionary { get; set; }
         
         /// <summary>
         /// The frame timestamp past which SetMEUptime will try a version query again. It grows by 5
@@ -44,7 +85,7 @@ namespace BELBERIA
         private readonly TimeSpan ME_UPTIME_SYNC_WAIT = TimeSpan.FromSeconds(5);
 
         // Forced
-        private PlatformType? _forcedPlatformType;
+        private PlatformType _forcedPlatformType;
         private FWFeatures? _forcedFWFeatures;
         private SWConfiguration? _forcedSW;
 
@@ -58,8 +99,11 @@ namespace BELBERIA
             MeOn = false;
         }
 
-        private CommChannel Channel { get { return MeDiag.Channel; } }
-        private IEnumerable<DiagnosticRequest> DiagCommands { get { return MeDiag.DiagCommands; } }
+        /// <summary>
+        /// The channel the requests go through: the one shared with the main window.
+        /// </summary>
+        public CommChannel Channel { get { return MeDiag.Channel; } set { MeDiag.Channel = value; } }
+        public IEnumerable<DiagnosticRequest> DiagCommands { get; set; }
 
         public PlatformType PlatformType
         {
@@ -78,7 +122,7 @@ namespace BELBERIA
                 if (_responses.TryGetValue(DiagnosticCode.GetMEConfig, out r))
                     return ((GetMEConfigResponse)r).PlatformType;
 
-                return 0;
+                return new PlatformType(0);
             }
             set
             {
@@ -90,11 +134,6 @@ namespace BELBERIA
         {
             get
             {
-                // CSME10 uses a 1024-byte region. Every other platform, including the zero
-                // returned when nothing is known, gets 2048.
-                if (PlatformType == PlatformType.CSME10)
-                    return 1024;
-
                 return 2048;
             }
         }
@@ -115,6 +154,14 @@ namespace BELBERIA
             return susram;
         }
 
+        /// <summary>
+        /// Parses a syserror dump: the same layout as a SUSRAM image.
+        /// </summary>
+        public ISusramParser LoadSyserror(byte[] syserrorData)
+        {
+            return LoadSusram(syserrorData);
+        }
+
         public HWConfiguration HW
         {
             get
@@ -125,11 +172,7 @@ namespace BELBERIA
                 if (_responses.TryGetValue(DiagnosticCode.GetMEConfig, out r))
                     return ((GetMEConfigResponse)r).HWConfig;
 
-                var hwValues = new Dictionary<HWConfiguration, bool>
-                {
-                    { HWConfiguration.RecoveryJMP, Properties.Settings.Default.RecoveryJmp_En },
-                    { HWConfiguration.AlwaysOn, Properties.Settings.Default.AlwaysOn_En },
-                };
+                var hwValues = HwDictionary ?? new Dictionary<HWConfiguration, bool>();
 
                 var config = (HWConfiguration)0;
 
@@ -166,10 +209,10 @@ namespace BELBERIA
         {
             get
             {
-                // ME_CSTM platforms report the network manager in the feature bits. Other
-                // platforms report it in the SW configuration.
-                if(PlatformType.HasFlag(PlatformType.ME_CSTM))
-                    return FWFeatures.HasFlag(FWFeatures.NetworkManagerOn);
+                // Once the feature bits are known they tell whether the node manager runs.
+                // Without them it is read from the SW configuration.
+                if (FWFeatures != 0)
+                    return FWFeatures.HasFlag(FWFeatures.NM);
                 return SW.HasFlag(SWConfiguration.NetworkManagerOn);
             }
         }
@@ -367,7 +410,10 @@ namespace BELBERIA
         }
 
         // Event filters
-        public bool GetEventFilter(MDESEventGroup group)
+        /// <summary>
+        /// The cached filter mask of a group, 0 when it has not been read.
+        /// </summary>
+        public UInt32 GetEventFilter(TraceEventGroup group)
         {
             DiagnosticResponse r;
             if (_eventFilterResponses.TryGetValue(group, out r))
@@ -378,19 +424,19 @@ namespace BELBERIA
                 if (resp == null)
                     throw new NullReferenceException();
 
-                return resp.IsEventFilterOn;
+                return resp.Filter;
             }
 
-            return false;
+            return 0;
         }
 
-        public IDictionary<MDESEventGroup, bool> GetEventFilters(IEnumerable<MDESEventGroup> groups, bool refresh = true)
+        public IDictionary<TraceEventGroup, UInt32> GetEventFilters(IEnumerable<TraceEventGroup> groups, bool refresh = true)
         {
-            var filters = new Dictionary<MDESEventGroup, bool>();
+            var filters = new Dictionary<TraceEventGroup, UInt32>();
             foreach (var group in groups)
             {
                 // With refresh set, one request goes out per group before the cache is read. With
-                // refresh cleared, groups never loaded read as false.
+                // refresh cleared, groups never loaded read as 0.
                 if (refresh)
                     EventFilterRefresh(group);
 
@@ -401,27 +447,34 @@ namespace BELBERIA
             return filters;
         }
 
-        public void SetEventFilter(MDESEventGroup group, bool set)
+        /// <summary>
+        /// Turns one filter of a group on or off. The group's other filters are sent as last read,
+        /// and the mask is read back so the next change starts from the firmware's value.
+        /// </summary>
+        public void SetEventFilter(TraceEventGroup group, TraceEventFilter filter, bool set)
         {
+            var mask = GetEventFilter(group);
+            mask = set ? mask | (UInt32)filter : mask & ~(UInt32)filter;
+
             // Create request
             var req = new SetEventFilterRequest
             {
                 Group = group,
-                IsEventFilterOn = set
+                Filter = mask
             };
 
             // Send frame
             Channel.SendRequest(req);
 
+            EventFilterRefresh(group);
             if (VerifySetValues)
             {
-                EventFilterRefresh(group);
-                if (GetEventFilter(group) != set)
+                if (GetEventFilter(group) != mask)
                     throw new MeDiagException(string.Format("Event filter for group {0} did not changed.", group));
             }
         }
 
-        public void EventFilterRefresh(MDESEventGroup group)
+        public void EventFilterRefresh(TraceEventGroup group)
         {
             var req = new GetEventFilterRequest
             {
@@ -430,12 +483,6 @@ namespace BELBERIA
 
             // Send frame
             var resp = Channel.SendRequest(req) as GetEventFilterResponse;
-
-            // Check platform timer state
-            if (resp != null && group == (MDESEventGroup)'I')
-            {
-                TimerAliveState = resp.IsEventFilterOn;
-            }
 
             Load(resp);
         }
@@ -589,10 +636,10 @@ namespace BELBERIA
             return state;
         }
 
-        public void ForcePlatformType(bool enabled, PlatformType platformType = PlatformType.ME_CSTM)
+        public void ForcePlatformType(bool enabled, ServerSegment serverSegment = default(ServerSegment))
         {
             if (enabled)
-                _forcedPlatformType = platformType;
+                _forcedPlatformType = new PlatformType(serverSegment);
             else
                 _forcedPlatformType = null;
         }
@@ -633,9 +680,9 @@ namespace BELBERIA
                 }
             }
 
-            // Features are queried only on ME_CSTM in the normal state. Otherwise they are forced
-            // to zero, so stale or partial values are not shown.
-            if (refreshFWFeatures && PlatformType == PlatformType.ME_CSTM &&
+            // Features are queried only in the normal state. Otherwise they are forced to zero, so
+            // stale or partial values are not shown.
+            if (refreshFWFeatures &&
                 GetFWState() == IgnitionDiagnostics.Fwsts1CurrentStateType.IGNINT_FWSTS1_CURSTATE_NORMAL)
             {
                 FWFeaturesRefresh();

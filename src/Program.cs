@@ -66,6 +66,8 @@ namespace BELBERIA
         /// </summary>
         private static void hideConsole()
         {
+            // user32/kernel32 exist only on Windows; elsewhere there is no console window to hide.
+            if (Environment.OSVersion.Platform != PlatformID.Win32NT) return;
             IntPtr hwnd = GetForegroundWindow();
             int pid;
             GetWindowThreadProcessId(hwnd, out pid);
@@ -94,8 +96,10 @@ namespace BELBERIA
             Console.WriteLine("                           [-aardvarkPort <port[dec]>]]");
             Console.WriteLine("          [{0} <report>", CmdLineReports.ReportSwitchName);
             Console.WriteLine("                           [{0} <file>] [-interface <interface>]", CmdLineReports.FileSwitchName);
-            Console.WriteLine("                           [-aardvarkPort <port>] [{0} <file>]]", CmdLineReports.ConfigFileSwitchName);
+            Console.WriteLine("                           [-aardvarkPort <port>] [{0} <file>]", CmdLineReports.ConfigFileSwitchName);
             Console.WriteLine("                           [{0} <file>]]", CmdLineReports.TokenFileSwitchName);           
+            Console.WriteLine("          [-getCoverageData [<dir>]]");
+            Console.WriteLine("          [-clearCoverageData]");
             Console.WriteLine();
             Console.WriteLine("-h|-?|-help                Display help screen");
             Console.WriteLine("-testsCmdLine <path>       Run Compliance Tests from command line with\n                           configuration specified in the given file.");
@@ -107,6 +111,8 @@ namespace BELBERIA
             Console.WriteLine("-memLoadAppPath <path>     Path to Memory Load Application for compliance test");
             Console.WriteLine("-interface <interface>     Select interface to use. For compliance test default\n                           interface is SMBus, for reports default is last used\n                           interface in GUI <SMBus> <IPMB> <RMCPP>");
             Console.WriteLine("-aardvarkPort <port>       Aardvark port number. Default: 0");
+            Console.WriteLine("-getCoverageData [<dir>]   Save FW coverage data to coverage_data_<ticks>.dat in\n                           <dir> (default: current directory). SMBus, Aardvark port 0");
+            Console.WriteLine("-clearCoverageData         Clear FW coverage data. SMBus, Aardvark port 0");
             Console.WriteLine(CmdLineReports.GetHelpText(27));
         }
 
@@ -151,7 +157,9 @@ namespace BELBERIA
                 string AppExceptionFile = Application.StartupPath + "\\" + "AppException.log";
                 FileSecurity fileSecurity = new FileSecurity();
 
-                fileSecurity.AddAccessRule(new FileSystemAccessRule(WindowsIdentity.GetCurrent().Name, FileSystemRights.Write, AccessControlType.Allow));
+                // Windows accounts only: Mono cannot map a Unix user name to a SID.
+                if (Environment.OSVersion.Platform == PlatformID.Win32NT)
+                    fileSecurity.AddAccessRule(new FileSystemAccessRule(WindowsIdentity.GetCurrent().Name, FileSystemRights.Write, AccessControlType.Allow));
                 using (FileStream fileStream = new FileStream(AppExceptionFile, FileMode.Append,
                                                     FileSystemRights.Write, FileShare.None, 4096, FileOptions.None, fileSecurity))
                 {
@@ -182,6 +190,10 @@ namespace BELBERIA
         /// </summary>
         private static Assembly CurrentDomainOnAssemblyResolve(object sender, ResolveEventArgs args)
         {
+            // Mono's WinForms asks for optional assemblies (UIAutomationWinforms, ...) and does
+            // without them: only an assembly this program references stops the start.
+            if (!Array.Exists(Assembly.GetExecutingAssembly().GetReferencedAssemblies(), a => a.Name == new AssemblyName(args.Name).Name))
+                return null;
             Console.WriteLine("BELBERIA application failed to start");
             Console.WriteLine("Unable to load: {0}", args.Name);
 

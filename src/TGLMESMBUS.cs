@@ -9,7 +9,7 @@ namespace BELBERIA
     /// Holds the fields of one directory response; FileName is numeric and FileNameAscii is kept
     /// separately as text.
     /// </summary>
-    struct MfsDirRespCtx
+    public struct MfsDirRespCtx
     {
         public byte LogicalPartition;
         public UInt32 FileName;
@@ -17,6 +17,13 @@ namespace BELBERIA
         public UInt16 Attribs;
         public UInt32 EnumCtx;
         public UInt16 Length;
+        public string DirPath;
+
+        // The MFS tree of the Common library (MfsDirStructure) keeps its own copy of the entry.
+        public static implicit operator Common.Communication.MFS.MfsDirRespCtx(MfsDirRespCtx c)
+        {
+            return new Common.Communication.MFS.MfsDirRespCtx { LogicalPartition = c.LogicalPartition, FileName = c.FileName, FileNameAscii = c.FileNameAscii, Attribs = c.Attribs, EnumCtx = c.EnumCtx, Length = c.Length, DirPath = c.DirPath };
+        }
     }
     /// <summary>
     /// Size 0x20 pads each log structure to 32 bytes even though only its first few bytes are

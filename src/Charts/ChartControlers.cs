@@ -10,7 +10,7 @@ namespace BELBERIA.Charts
     /// </summary>
     public interface IChartsControler
     {
-        IChartCmdSettings AddCommand(Common.Communication.Frame req, IChartCmdSettingsView view, Common.PlatformConfig config, 
+        IChartCmdSettings AddCommand(Common.Communication.Frame req, IChartCmdSettingsView view, PlatformConfig config, 
             ChartCmdSettingIBasicInfo info = null);
         void RemoveCommandFromChart(Common.Communication.Frame req, IChart chart);
         void AddCommandToChart(Common.Communication.Frame req, IChart chart);
@@ -30,7 +30,7 @@ namespace BELBERIA.Charts
         void SaveSettings();
         List<ChartCmdSettingIBasicInfo> DeserializeSettings();
         Common.Communication.Frame GetRequest(ChartCmdSettingIBasicInfo info);
-        void ValidateCommands(Common.PlatformConfig config);
+        void ValidateCommands(PlatformConfig config);
 
         bool IsAnyChartRunning { get; }
     }
@@ -48,7 +48,7 @@ namespace BELBERIA.Charts
         void StopCharts();
         void SaveSettings();
         void LoadSettings();
-        void ValidateCommands(Common.PlatformConfig config);
+        void ValidateCommands(PlatformConfig config);
         bool IsChartRunning { get; }
     }
 }

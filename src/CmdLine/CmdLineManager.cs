@@ -20,7 +20,8 @@ namespace BELBERIA.CmdLine
             _args = args.ToList();
             _options = new List<ICmdLineOption>() { new CmdLineOptionTests(), new CmdLineOptionHelp(), 
                                                     new CmdLineOptionVersion(), 
-                                                    new CmdLineOptionReports()};
+                                                    new CmdLineOptionReports(),
+                                                    new CmdLineOptionGetCoverageData(), new CmdLineOptionClearCoverageData()};
         }
 
         /// <summary>

@@ -11,8 +11,6 @@ namespace BELBERIA.CmdLine
     {
         public CmdLineOptionClearCoverageData()
         {
-            // This option is not in CmdLineManager's list of options, so it is only reached when
-            // registered elsewhere.
             _mainAttr.Add("-clearCoverageData");
         }
         /// <summary>

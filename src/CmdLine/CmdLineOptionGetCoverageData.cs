@@ -24,11 +24,11 @@ namespace BELBERIA.CmdLine
                     // is the last argument, this index is past the end of the array and throws.
                     mainAttrOptionalParam = sysargs[index + 1];
                 }
-
-                Console.WriteLine("\nCoverage Data Retrieval has started.\n");
-                CoverageData.GetCoverageDataCmd(mainAttrOptionalParam);
-                Console.WriteLine("\nCoverage Data Retrieval has ended.\n");
             }
+
+            Console.WriteLine("\nCoverage Data Retrieval has started.\n");
+            CoverageData.GetCoverageDataCmd(mainAttrOptionalParam);
+            Console.WriteLine("\nCoverage Data Retrieval has ended.\n");
         }
 
 

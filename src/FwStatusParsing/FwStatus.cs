@@ -125,7 +125,7 @@ namespace BELBERIA.FwStatusParsing
         /// </summary>
         private static byte GetValidOperationState()
         {
-            switch (PlatformType.ServerSegment)
+            switch (MeDiag.Platform.PlatformType.ServerSegment)
             {
             case ServerSegment.DesktopBaseboard:
                 return 5;

@@ -1,6 +1,6 @@
 using System;
-using Common.Communication.CommChannel;
 using System.Windows.Forms;
+using Common.Communication;
 
 namespace BELBERIA.NmDebugModuleHelpers
 {

@@ -6,7 +6,7 @@ using System.Timers;
 using System.Windows.Forms;
 using System.Xml.Linq;
 using Common;
-using Common.Communication.CommChannel;
+using Common.Communication;
 using Common.Communication.SMBUS;
 using Common.Communication.SvenFrames;
 

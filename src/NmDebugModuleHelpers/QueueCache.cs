@@ -112,15 +112,15 @@ namespace BELBERIA.NmDebugModuleHelpers
                 return chunksData.First(entry => entry.isEmpty && entry.Size >= dataLenght);
             }
 
-            var entry = new FileEntryData
+            var newEntry = new FileEntryData
             {
                 Address = stream.Length,
                 Size = dataLenght,
                 Number = 0,
                 isEmpty = true
             };
-            chunksData.Add(entry);
-            return entry;
+            chunksData.Add(newEntry);
+            return newEntry;
         }
 
         private FileEntryData GetLastEntry()

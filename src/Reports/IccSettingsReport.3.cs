@@ -4,11 +4,8 @@ using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
 using Common;
-using Common.Error_handling;
-using Common.Equipment;
 using Common.Communication;
 using Common.Communication.Diagnostic;
-using System.Xml.Serialization;
 
 namespace BELBERIA.Reports
 {

@@ -179,10 +179,10 @@ namespace BELBERIA.Reports
         {
             // Suppression statistics are requested only on these server segments. On any other
             // segment, the section is omitted entirely.
-            if (PlatformType.ServerSegment != ServerSegment.PURLEY_HCC &&
-                PlatformType.ServerSegment != ServerSegment.PURLEY_XCC &&
-                PlatformType.ServerSegment != ServerSegment.SKYCITY_M_XCC &&
-                PlatformType.ServerSegment != ServerSegment.COSMO_COVE)
+            if (MeDiag.Platform.PlatformType.ServerSegment != ServerSegment.PURLEY_HCC &&
+                MeDiag.Platform.PlatformType.ServerSegment != ServerSegment.PURLEY_XCC &&
+                MeDiag.Platform.PlatformType.ServerSegment != ServerSegment.SKYCITY_M_XCC &&
+                MeDiag.Platform.PlatformType.ServerSegment != ServerSegment.COSMO_COVE)
             {
                 return;
             }

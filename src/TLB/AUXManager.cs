@@ -246,7 +246,7 @@ namespace TLB
                 // it returns null only if that one is also null.
                 if (this._channel == null)
                 {
-                    return BELBERIA.ZalriTo.Channel;
+                    return BELBERIA.MeDiag.Channel;
                 }
                 return this._channel;
             }
@@ -371,7 +371,7 @@ namespace TLB
             // only when that fallback is null as well. In that case the setter stores null again.
             if (this.Channel == null)
             {
-                this.Channel = BELBERIA.ZalriTo.Channel;
+                this.Channel = BELBERIA.MeDiag.Channel;
             }
 
             AUXReadRequest req = new AUXReadRequest() { RegisterAddress = addr };

@@ -1,6 +1,3 @@
-using System.Windows.Forms;
-using System.Xml.XPath;
-
 namespace TLB
 {
     /// <summary>

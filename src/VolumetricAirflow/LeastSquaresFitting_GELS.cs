@@ -319,6 +319,9 @@ namespace VolumetricAirflow
             int rank = 0;
 
             generateFunctionValues(pwm_zones, corellationEnabled); // FILLS function_variables_matrix matrix
+            // The solver overwrote the right-hand side with the previous fit's solution, so each
+            // fit starts again from the observed values.
+            Array.Copy(observed_buffer, observed_cfm_vector, observations_count);
 
             // On return the first coefficients_count entries of observed_cfm_vector hold the
             // solution; the matrix and work array are overwritten too.

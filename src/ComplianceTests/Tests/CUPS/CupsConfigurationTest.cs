@@ -45,7 +45,7 @@ namespace BELBERIA.ComplianceTests.Tests.CUPS
                     SensorNumber = sensor.Key
                 };
 
-                var response = this.MeDiag.Channel.SendRequest<GetSensorReadingRequest>(request) as GetSensorReadingsResponse;
+                var response = MeDiag.Channel.SendRequest<GetSensorReadingRequest>(request) as GetSensorReadingsResponse;
                 // Only the exact value 0xC0 in Byte1 counts as a pass; any other bit pattern
                 // fails.
                 if (response.Status == IPMIResponseStatus.Ok && response.Byte1 == 0xC0)

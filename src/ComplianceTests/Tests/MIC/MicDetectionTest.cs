@@ -51,7 +51,7 @@ namespace BELBERIA.ComplianceTests.Tests.MIC
             {
                 CardInstance = 1
             };
-            var response = this.MeDiag.Channel.SendRequest<GetPCIeSMBusSlotCardInfoRequest>(request) as GetPCIeSMBusSlotCardInfoResponse;
+            var response = MeDiag.Channel.SendRequest<GetPCIeSMBusSlotCardInfoRequest>(request) as GetPCIeSMBusSlotCardInfoResponse;
 
             if (response.Status != IPMIResponseStatus.Ok)
             {

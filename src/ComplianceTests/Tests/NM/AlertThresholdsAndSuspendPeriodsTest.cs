@@ -45,17 +45,17 @@ namespace BELBERIA.ComplianceTests.Tests.NM
 
                 DomainPolicyPair platformPolicyIdentyfier = new DomainPolicyPair(createdPolicyID, (byte)NodeManagerDomain.PlatformGlobalDomain);
                 SetPolicy(
-                        domainPolicyPair: platformPolicyIdentyfier,
-                        enabled: true,
-                        triggerType: 16,
-                        limitExceptionAction: 0,
-                        targetLimitInWatts: 150,
-                        correctionTimeInMs: 1000,
-                        thresholdInPercents: 0,
-                        boundaryType: 1,
-                        aggressiveCPUPowerCorrectionMode: PolicyAggressiveCPUPowerCorrectionMode.Automatic,
-                        storageOption: PolicyStorageOption.Persistent,
-                        trigger: 1
+                        dp: platformPolicyIdentyfier,
+                        policyEnabled: true,
+                        policyTypeAndTriggerType: 16,
+                        policyExceptionActions: 0,
+                        policyTargetLimit: 150,
+                        correctionTimeLimit: 1000,
+                        policyTriggerLimit: 0,
+                        statisticsReportingPeriod: 1,
+                        powerCorrectionMode: PolicyAggressiveCPUPowerCorrectionMode.Automatic,
+                        policyStorageOption: PolicyStorageOption.Persistent,
+                        policyConfigurationAction: 1
                 );
                 // Set only after SetPolicy returns, so cleanup never removes a policy this run did
                 // not create.

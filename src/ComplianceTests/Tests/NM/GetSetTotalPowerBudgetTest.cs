@@ -62,7 +62,7 @@ namespace BELBERIA.ComplianceTests.Tests.NM
                 testPassed = true;
                 // Gives the firmware time to enforce the budget before the power is sampled.
                 Thread.Sleep(15000); // 15 sec
-                PowerStats  powerAfterBudgetSet = GetNodeManagerPowerStatsForDomain(Common.Communication.NodeManagerDomain.Domain_System, samplingRate: 1);
+                PowerStats  powerAfterBudgetSet = GetNodeManagerPowerStatsForDomain(Common.Communication.NodeManagerDomain.Domain_System, mode: 1);
                 // Deviation as a percentage of the target. For example, a 200 target with 204
                 // measured gives 2.0%, which passes; 206 gives 3.0%, which fails.
                 double pLimit = (Math.Abs((double)targetLimit - powerAfterBudgetSet.CurrentValue) * 100.0) / targetLimit;

@@ -50,7 +50,7 @@ namespace BELBERIA.ComplianceTests.Tests.NM
                 // The ID is taken from the free slots at this point; the finally block removes
                 // this same ID on the platform domain.
                 policyId = GetFreePolicyID();
-                DomainPolicyPair policyDomain = new DomainPolicyPair(policyId, NodeManagerDomain.PlatformDomain);
+                DomainPolicyPair policyDomain = new DomainPolicyPair(policyId, (byte)NodeManagerDomain.PlatformDomain);
 
                 SetPolicy(policyDomain, false, 18, 1, 2, 1000, 3, 1,
                     PolicyAggressiveCPUPowerCorrectionMode.None, PolicyStorageOption.Persistent, 1);
@@ -101,7 +101,7 @@ namespace BELBERIA.ComplianceTests.Tests.NM
                 {
                     if (addPolicy == true)
                     {
-                        RemovePolicy(new DomainPolicyPair(policyId, NodeManagerDomain.PlatformDomain));
+                        RemovePolicy(new DomainPolicyPair(policyId, (byte)NodeManagerDomain.PlatformDomain));
                     }
                 }
                 catch

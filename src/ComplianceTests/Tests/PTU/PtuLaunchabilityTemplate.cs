@@ -8,7 +8,7 @@ using System.Windows.Forms;
 using Common;
 using Common.Communication;
 using Common.Communication.Diagnostic;
-using BELBERIA.TestsRequester;
+using static BELBERIA.TestsRequester;
 
 namespace BELBERIA.ComplianceTests.Tests.PTU
 {

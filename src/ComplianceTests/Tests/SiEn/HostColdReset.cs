@@ -1,5 +1,6 @@
 using System;
 using Common;
+using Common.Communication;
 
 namespace BELBERIA.ComplianceTests.Tests.SiEn
 {

@@ -2,6 +2,7 @@ using System;
 using System.Windows.Forms;
 using System.Threading;
 using Common;
+using Common.Communication;
 using Common.Communication.IPMI;
 
 namespace BELBERIA.ComplianceTests.Tests.SiEn

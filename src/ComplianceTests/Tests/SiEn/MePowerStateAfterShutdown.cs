@@ -1,5 +1,6 @@
 using BELBERIA.ComplianceTests;
 using Common;
+using Common.Communication;
 using Common.Communication.IPMI;
 using System;
 using System.Windows.Forms;

@@ -1,0 +1,43 @@
+// Stands in for the library's IPMB channel: IPMI (and diagnostic) frames to the ME through a USB-I2C adapter.
+namespace Common.Communication
+{
+    public class IPMB : CommChannel
+    {
+        private readonly CommDevice _device;
+
+        public IPMB(CommDevice device, int timeout, int polling, byte meAddress, byte myAddress, int bitrate)
+            : base(ChannelType.IPMB)
+        {
+            _device = device;
+            _device.SendAddress = meAddress;
+            _device.MyAddress = myAddress;
+            _device.Bitrate = bitrate;
+            Timeout = timeout;
+            Polling = polling;
+        }
+
+        public ICommDevice Device { get { return _device; } }
+
+        /// <summary>Reply timeout and polling interval in milliseconds.</summary>
+        public int Timeout { get; set; }
+        public int Polling { get; set; }
+
+        protected override void OnOpen()
+        {
+            if (!_device.Init() || !_device.SlaveEnable())
+                throw new CommDeviceException(string.Format("{0} on port {1} cannot be opened ({2}).", _device.Name, _device.Port, _device.UnavailableReason));
+            SimulatedLink.Attach();
+        }
+
+        protected override void OnClose()
+        {
+            SimulatedLink.Detach();
+            _device.Close();
+        }
+
+        protected override byte[] Transfer(byte[] request, Frame req)
+        {
+            return SimulatedLink.Exchange(Type, req, request);
+        }
+    }
+}

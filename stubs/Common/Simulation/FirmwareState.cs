@@ -1,0 +1,210 @@
+// Stands in for the state of the real management firmware: identity from firmware.xml, values stored by set commands, readings derived from both.
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+using System.IO;
+using System.Linq;
+using System.Xml.Linq;
+using Common.Communication;
+
+namespace Common.Simulation
+{
+    public sealed class FirmwareState
+    {
+        public const string FileName = "firmware.xml";
+
+        // FWSTS1 (host firmware status register 1) layout, public ME/SPS definition (Frame.FWSTS1_*):
+        // bits 3:0 current state, 4 manufacturing mode, 5 FPT bad, 8:6 operation state,
+        // 9 init complete, 10 BUP load fault, 11 update in progress, 15:12 error code, 19:16 operation mode.
+        public const uint CurrentStateRecovery = 2;
+        public const uint CurrentStateNormal = 5;
+        public const uint OperationStateM0WithoutUma = 5;
+        public const int InitCompleteBit = 9;
+        // Operation mode: SPS firmware from SPS 5.1 on reports 0, older SPS firmware 15.
+        public const uint OperationModeSps40 = 15;
+
+        private readonly Dictionary<string, Dictionary<string, byte[]>> _stored =
+            new Dictionary<string, Dictionary<string, byte[]>>(StringComparer.OrdinalIgnoreCase);
+        private readonly Dictionary<Tuple<int, int>, uint> _powerLimits = new Dictionary<Tuple<int, int>, uint>();
+        private DateTime _meBootTime;
+
+        public FirmwareState(string path)
+        {
+            var root = XDocument.Load(path).Root;
+            var version = root.Element("Version");
+            Major = Number(version, "Major");
+            Minor = Number(version, "Minor");
+            Hotfix = Number(version, "Hotfix");
+            Build = Number(version, "Build");
+
+            var platform = root.Element("Platform");
+            ServerSegment = (ServerSegment)Enum.Parse(typeof(ServerSegment), (string)platform.Attribute("ServerSegment"), true);
+            Recovery = string.Equals((string)platform.Attribute("CurrentState"), "Recovery", StringComparison.OrdinalIgnoreCase);
+            SMBusAddress = (byte)Number(platform, "SMBusAddress");
+
+            foreach (var name in ((string)root.Element("Features") ?? "").Split(new[] { ',', ' ', ';' }, StringSplitOptions.RemoveEmptyEntries))
+                Features |= (FWFeatures)Enum.Parse(typeof(FWFeatures), name, true);
+
+            NmEnabled = (bool)root.Element("NodeManager").Attribute("Enabled");
+            CpuCount = Number(root.Element("Cpus"), "Count");
+            DimmsPerCpu = Number(root.Element("Cpus"), "DimmsPerCpu");
+            PsuCount = Number(root.Element("Psus"), "Count");
+            var power = root.Element("Power");
+            CpuWatts = Number(power, "CpuWatts");
+            DimmWatts = Number(power, "DimmWatts");
+            OtherWatts = Number(power, "OtherWatts");
+            _meBootTime = DateTime.Now - TimeSpan.FromSeconds(Number(root.Element("Me"), "UptimeSeconds"));
+        }
+
+        /// <summary>firmware.xml beside the Common assembly (the program's directory), else in its Simulation folder.</summary>
+        public static string DefaultPath
+        {
+            get
+            {
+                string dir = Path.GetDirectoryName(typeof(FirmwareState).Assembly.Location);
+                string beside = Path.Combine(dir, FileName);
+                string inFolder = Path.Combine(Path.Combine(dir, "Simulation"), FileName);
+                return File.Exists(beside) || !File.Exists(inFolder) ? beside : inFolder;
+            }
+        }
+
+        // Identity
+        public int Major { get; private set; }
+        public int Minor { get; private set; }
+        public int Hotfix { get; private set; }
+        public int Build { get; private set; }
+        public ServerSegment ServerSegment { get; private set; }
+        public FWFeatures Features { get; private set; }
+        public bool NmEnabled { get; private set; }
+        public bool Recovery { get; private set; }
+        public byte SMBusAddress { get; set; }
+        public int CpuCount { get; private set; }
+        public int DimmsPerCpu { get; private set; }
+        public int PsuCount { get; private set; }
+        public int CpuWatts { get; private set; }
+        public int DimmWatts { get; private set; }
+        public int OtherWatts { get; private set; }
+
+        /// <summary>FWSTS1 of an operational (or, per firmware.xml, recovery) SPS firmware without errors.</summary>
+        public uint FwStatus
+        {
+            get
+            {
+                uint status = Recovery ? CurrentStateRecovery : CurrentStateNormal;
+                status |= OperationStateM0WithoutUma << 6;
+                status |= 1u << InitCompleteBit;
+                uint mode = ServerSegment >= ServerSegment.SERVER_SPS_51 ? 0 : OperationModeSps40;
+                status |= mode << 16;
+                return status;
+            }
+        }
+
+        /// <summary>FWSTS2 (extended status): all clear, no pending event.</summary>
+        public uint FwStatusExt { get { return 0; } }
+
+        // ME uptime
+        public DateTime MeBootTime { get { return _meBootTime; } }
+        public TimeSpan MeUptime { get { return DateTime.Now - _meBootTime; } }
+        public int ResetCount { get; private set; }
+
+        /// <summary>An ME reset: uptime starts again from zero; stored (persistent) values stay.</summary>
+        public void ResetMe()
+        {
+            _meBootTime = DateTime.Now;
+            ResetCount++;
+        }
+
+        // Stored values: one key per command base name (e.g. "NodeManagerPolicy"), or base name plus
+        // an index chosen by the handler (e.g. "NodeManagerPolicy/0/1"), each with named fields.
+        public void Store(string key, string field, byte[] value)
+        {
+            Dictionary<string, byte[]> fields;
+            if (!_stored.TryGetValue(key, out fields))
+                _stored[key] = fields = new Dictionary<string, byte[]>(StringComparer.OrdinalIgnoreCase);
+            fields[field] = (byte[])value.Clone();
+        }
+
+        public void Store(string key, string field, ulong value, int size)
+        {
+            Store(key, field, FieldCodec.ToBytes(value, size));
+        }
+
+        /// <summary>The stored bytes of key.field, or null when nothing was stored.</summary>
+        public byte[] Stored(string key, string field)
+        {
+            Dictionary<string, byte[]> fields;
+            byte[] value;
+            if (_stored.TryGetValue(key, out fields) && fields.TryGetValue(field, out value))
+                return (byte[])value.Clone();
+            return null;
+        }
+
+        public ulong StoredValue(string key, string field, ulong fallback)
+        {
+            var bytes = Stored(key, field);
+            return bytes == null ? fallback : FieldCodec.ToULong(bytes);
+        }
+
+        public bool HasStored(string key)
+        {
+            return _stored.ContainsKey(key);
+        }
+
+        public void ClearStored(string key)
+        {
+            _stored.Remove(key);
+        }
+
+        // Power readings (watts). Domain 0 = platform, 1 = CPU subsystem, 2 = memory subsystem.
+        // A limit set by an active policy clamps the reading of its domain.
+        public const int PlatformDomain = 0;
+        public const int CpuDomain = 1;
+        public const int MemoryDomain = 2;
+
+        /// <summary>Sets (watts) or removes (null) the limit of one policy of one domain.</summary>
+        public void SetPowerLimit(int domain, int policyId, uint? watts)
+        {
+            var key = Tuple.Create(domain, policyId);
+            if (watts.HasValue)
+                _powerLimits[key] = watts.Value;
+            else
+                _powerLimits.Remove(key);
+        }
+
+        /// <summary>The lowest active limit of a domain, or null when none is active.</summary>
+        public uint? PowerLimit(int domain)
+        {
+            var limits = _powerLimits.Where(l => l.Key.Item1 == domain).Select(l => l.Value).ToList();
+            return limits.Count == 0 ? (uint?)null : limits.Min();
+        }
+
+        public uint CpuPower { get { return Clamp(CpuDomain, (uint)(CpuCount * CpuWatts)); } }
+        public uint MemoryPower { get { return Clamp(MemoryDomain, (uint)(CpuCount * DimmsPerCpu * DimmWatts)); } }
+        public uint PlatformPower { get { return Clamp(PlatformDomain, CpuPower + MemoryPower + (uint)OtherWatts); } }
+
+        public uint DomainPower(int domain)
+        {
+            switch (domain)
+            {
+                case CpuDomain: return CpuPower;
+                case MemoryDomain: return MemoryPower;
+                default: return PlatformPower;
+            }
+        }
+
+        private uint Clamp(int domain, uint watts)
+        {
+            var limit = PowerLimit(domain);
+            return limit.HasValue && limit.Value < watts ? limit.Value : watts;
+        }
+
+        // Helpers
+        private static int Number(XElement element, string attribute)
+        {
+            var text = ((string)element.Attribute(attribute)).Trim();
+            if (text.StartsWith("0x", StringComparison.OrdinalIgnoreCase))
+                return int.Parse(text.Substring(2), NumberStyles.HexNumber, CultureInfo.InvariantCulture);
+            return int.Parse(text, CultureInfo.InvariantCulture);
+        }
+    }
+}
