@@ -39,7 +39,7 @@ namespace BELBERIA
         #region Public Methods
 
         /// <summary>
-        /// Blocks the caller through EndInvoke until the chart's thread has run the action. A
+        /// Blocks the caller through Invoke until the chart's thread has run the action. A
         /// series whose name is already present is ignored, and each name gets at most one legend
         /// item.
         /// </summary>

@@ -13,7 +13,6 @@ using System.Windows.Forms.DataVisualization.Charting;
 using BELBERIA.Charts;
 using Common;
 using System.Drawing;
-using System.Data;
 using Common.Communication;
 using Common.Communication.Diagnostic;
 using Common.Communication.IPMI;

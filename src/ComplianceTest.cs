@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Drawing;
 using System.IO;
-using System.Xml.Linq;
 using System.Windows.Forms;
 using System.Threading;
 using BELBERIA.ComplianceTests;

@@ -1,12 +1,10 @@
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
-using System.Data;
 using System.Drawing;
 using System.Windows.Forms;
 using Common;
 using System.IO;
-using System.Reflection;
 using BELBERIA.ComplianceTests;
 using System.Linq;
 

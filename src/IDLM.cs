@@ -1,10 +1,8 @@
 using System;
 using System.IO;
 using System.Text;
-using System.Diagnostics;
 using System.Runtime.InteropServices;
 using System.Windows.Forms;
-using System.Linq;
 using Common;
 
 namespace BELBERIA

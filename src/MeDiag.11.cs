@@ -896,6 +896,12 @@ namespace BELBERIA
 
         private void FillComboBoxSvenCatalogFile(object sender, EventArgs e)
         {
+            // Mono repaints the owner-drawn combo while its items are replaced, and its DrawItem
+            // handler calls back here: the nested call is skipped.
+            if (_fillingSvenCatalogs) return;
+            _fillingSvenCatalogs = true;
+            try
+            {
             var selected = comboBoxSvenCatalogFile.SelectedItem;
             // The data source is rebuilt from the current catalog list each time. The earlier
             // selection is saved first because rebinding clears it.
@@ -907,6 +913,11 @@ namespace BELBERIA
             //which resets selection. To avoid, restore selection, except when updating from event on available catalogs changed.
             if (!(sender is ComboBox))
                 comboBoxSvenCatalogFile.SelectedItem = selected;
+            }
+            finally
+            {
+                _fillingSvenCatalogs = false;
+            }
         }
         /// <summary>
         /// When user select "Load from file..." item, show a OpenFileDialog so user can select a file from their PC.

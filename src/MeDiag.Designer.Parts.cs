@@ -292,6 +292,7 @@ namespace BELBERIA
             this.traceCtrlsBottomPanel.Dock = System.Windows.Forms.DockStyle.Bottom;
             this.traceCtrlsBottomPanel.Location = new System.Drawing.Point(3, 431);
             this.traceCtrlsBottomPanel.Name = "traceCtrlsBottomPanel";
+            this.traceCtrlsBottomPanel.SetFlowBreak(this.BT_CtrlGetLoggerConfig, true);
             this.traceCtrlsBottomPanel.Size = new System.Drawing.Size(1019, 170);
             this.traceCtrlsBottomPanel.TabIndex = 2;
             // 
@@ -516,7 +517,9 @@ namespace BELBERIA
             // 
             this.flowLayoutPanelEventFilter.Dock = System.Windows.Forms.DockStyle.Fill;
             this.flowLayoutPanelEventFilter.FlowDirection = System.Windows.Forms.FlowDirection.TopDown;
+            this.flowLayoutPanelEventFilter.Location = new System.Drawing.Point(3, 16);
             this.flowLayoutPanelEventFilter.Name = "flowLayoutPanelEventFilter";
+            this.flowLayoutPanelEventFilter.Size = new System.Drawing.Size(414, 96);
             this.flowLayoutPanelEventFilter.TabIndex = 0;
             // 
             // tabPgDiag
@@ -676,7 +679,9 @@ namespace BELBERIA
             // 
             this.flowLayoutPanelDiagGroup.AutoScroll = true;
             this.flowLayoutPanelDiagGroup.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.flowLayoutPanelDiagGroup.Location = new System.Drawing.Point(3, 16);
             this.flowLayoutPanelDiagGroup.Name = "flowLayoutPanelDiagGroup";
+            this.flowLayoutPanelDiagGroup.Size = new System.Drawing.Size(291, 131);
             this.flowLayoutPanelDiagGroup.TabIndex = 0;
             // 
             // BT_Test
@@ -910,6 +915,8 @@ namespace BELBERIA
             this.dataGridViewTextBoxColumn21});
             this.RespDataBytes.Dock = System.Windows.Forms.DockStyle.Fill;
             this.RespDataBytes.Name = "RespDataBytes";
+            this.RespDataBytes.Location = new System.Drawing.Point(3, 16);
+            this.RespDataBytes.Size = new System.Drawing.Size(924, 201);
             this.RespDataBytes.ReadOnly = true;
             this.RespDataBytes.RowHeadersVisible = false;
             this.RespDataBytes.RowTemplate.Height = 20;
@@ -1048,7 +1055,9 @@ namespace BELBERIA
             // 
             this.flowLayoutPanelHeciGroup.AutoScroll = true;
             this.flowLayoutPanelHeciGroup.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.flowLayoutPanelHeciGroup.Location = new System.Drawing.Point(3, 16);
             this.flowLayoutPanelHeciGroup.Name = "flowLayoutPanelHeciGroup";
+            this.flowLayoutPanelHeciGroup.Size = new System.Drawing.Size(291, 131);
             this.flowLayoutPanelHeciGroup.TabIndex = 0;
             // 
             // BTN_HeciCmds_RUN
@@ -1170,6 +1179,8 @@ namespace BELBERIA
             this.dataGridViewTextBoxColumn25});
             this.DG_HeciCmds_CMDRES.Dock = System.Windows.Forms.DockStyle.Fill;
             this.DG_HeciCmds_CMDRES.Name = "DG_HeciCmds_CMDRES";
+            this.DG_HeciCmds_CMDRES.Location = new System.Drawing.Point(3, 16);
+            this.DG_HeciCmds_CMDRES.Size = new System.Drawing.Size(924, 156);
             this.DG_HeciCmds_CMDRES.ReadOnly = true;
             this.DG_HeciCmds_CMDRES.RowHeadersVisible = false;
             this.DG_HeciCmds_CMDRES.RowTemplate.Height = 20;
@@ -1332,6 +1343,8 @@ namespace BELBERIA
             this.dataGridViewTextBoxColumn43});
             this.DG_IpmiCmds_CMDRES.Dock = System.Windows.Forms.DockStyle.Fill;
             this.DG_IpmiCmds_CMDRES.Name = "DG_IpmiCmds_CMDRES";
+            this.DG_IpmiCmds_CMDRES.Location = new System.Drawing.Point(3, 16);
+            this.DG_IpmiCmds_CMDRES.Size = new System.Drawing.Size(924, 156);
             this.DG_IpmiCmds_CMDRES.ReadOnly = true;
             this.DG_IpmiCmds_CMDRES.RowHeadersVisible = false;
             this.DG_IpmiCmds_CMDRES.RowTemplate.Height = 20;
@@ -1539,6 +1552,8 @@ namespace BELBERIA
             this.Tests_listView.HideSelection = false;
             this.Tests_listView.MultiSelect = false;
             this.Tests_listView.Name = "Tests_listView";
+            this.Tests_listView.Location = new System.Drawing.Point(0, 0);
+            this.Tests_listView.Size = new System.Drawing.Size(726, 330);
             this.Tests_listView.TabIndex = 0;
             this.Tests_listView.UseCompatibleStateImageBehavior = false;
             this.Tests_listView.View = System.Windows.Forms.View.Details;
@@ -1594,6 +1609,8 @@ namespace BELBERIA
             this.Results_listView.FullRowSelect = true;
             this.Results_listView.GridLines = true;
             this.Results_listView.Name = "Results_listView";
+            this.Results_listView.Location = new System.Drawing.Point(0, 0);
+            this.Results_listView.Size = new System.Drawing.Size(726, 226);
             this.Results_listView.TabIndex = 0;
             this.Results_listView.UseCompatibleStateImageBehavior = false;
             this.Results_listView.View = System.Windows.Forms.View.Details;
@@ -1646,6 +1663,7 @@ namespace BELBERIA
             this.groupBoxIDLMPlatformInfo.Controls.Add(this.panel1);
             this.groupBoxIDLMPlatformInfo.Dock = System.Windows.Forms.DockStyle.Top;
             this.groupBoxIDLMPlatformInfo.Name = "groupBoxIDLMPlatformInfo";
+            this.groupBoxIDLMPlatformInfo.Location = new System.Drawing.Point(3, 3);
             this.groupBoxIDLMPlatformInfo.Size = new System.Drawing.Size(1019, 230);
             this.groupBoxIDLMPlatformInfo.TabIndex = 0;
             this.groupBoxIDLMPlatformInfo.TabStop = false;
@@ -1657,6 +1675,8 @@ namespace BELBERIA
             this.panel1.Controls.Add(this.groupBoxIDLMCustomerInfo);
             this.panel1.Dock = System.Windows.Forms.DockStyle.Fill;
             this.panel1.Name = "panel1";
+            this.panel1.Location = new System.Drawing.Point(3, 16);
+            this.panel1.Size = new System.Drawing.Size(1013, 211);
             this.panel1.TabIndex = 0;
             // 
             // groupBoxIDLMCustomerInfo
@@ -1881,6 +1901,8 @@ namespace BELBERIA
             this.groupBoxIDLMInfo.Controls.Add(this.buttonSearch);
             this.groupBoxIDLMInfo.Dock = System.Windows.Forms.DockStyle.Fill;
             this.groupBoxIDLMInfo.Name = "groupBoxIDLMInfo";
+            this.groupBoxIDLMInfo.Location = new System.Drawing.Point(3, 233);
+            this.groupBoxIDLMInfo.Size = new System.Drawing.Size(1019, 367);
             this.groupBoxIDLMInfo.TabIndex = 1;
             this.groupBoxIDLMInfo.TabStop = false;
             this.groupBoxIDLMInfo.Text = "IDLM Information";
@@ -2018,6 +2040,8 @@ namespace BELBERIA
             this.infoFlowLayoutPanel.Controls.Add(this.panelOemToken);
             this.infoFlowLayoutPanel.Dock = System.Windows.Forms.DockStyle.Fill;
             this.infoFlowLayoutPanel.Name = "infoFlowLayoutPanel";
+            this.infoFlowLayoutPanel.Location = new System.Drawing.Point(3, 36);
+            this.infoFlowLayoutPanel.Size = new System.Drawing.Size(856, 111);
             this.infoFlowLayoutPanel.TabIndex = 1;
             // 
             // checkInfoMEHealthCheck
@@ -2385,6 +2409,8 @@ namespace BELBERIA
             this.textBoxReports.Font = new System.Drawing.Font("Courier New", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(238)));
             this.textBoxReports.HideSelection = false;
             this.textBoxReports.Name = "textBoxReports";
+            this.textBoxReports.Location = new System.Drawing.Point(0, 0);
+            this.textBoxReports.Size = new System.Drawing.Size(1019, 385);
             this.textBoxReports.ReadOnly = true;
             this.textBoxReports.TabIndex = 0;
             this.textBoxReports.Text = "";

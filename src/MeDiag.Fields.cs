@@ -91,6 +91,7 @@ namespace BELBERIA
         private RadioButton properControlForBufferMode;
         private Dictionary<CheckBox, bool> properControlsStateForEventFilter = new Dictionary<CheckBox, bool>();
         private bool showToolTip;
+        private bool _fillingSvenCatalogs;
         #endregion
 
         #region Log window

@@ -565,6 +565,8 @@ tests = GetTestsGroupTests(tg);
 if(tests.Contains(t))
 {
 info = complianceTestsGroupsController.Find(i => i.TestsGroup == tg);
+// NONE (ungrouped) has no group check box.
+if (info == null) continue;
 cb = info.CheckBox;
 UpdateTestsGroupCheckState(cb, tests);
 }

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using Common;
 using Common.Communication;
-using Common.Communication.SMBUS;
 using Common.Communication.Diagnostic;
 using Common.Communication.Trace;
 using Common.Susram;

@@ -3,12 +3,14 @@ using System.IO;
 using System.Linq;
 using System.Windows.Forms;
 using System.Xml.Linq;
+using Common.Communication.Trace;
 
 namespace BELBERIA
 {
     /// <summary>
     /// Shows a trace log saved by the Trace tab (a Logs root with Frame and Control elements) in
-    /// the trace window again. Runs on a worker thread, so the controls are written through Invoke.
+    /// the trace window again, each frame decoded anew (SVEN messages with the loaded catalog).
+    /// Runs on a worker thread, so the controls are written through Invoke.
     /// </summary>
     public class SvenXmlParser
     {
@@ -26,7 +28,12 @@ namespace BELBERIA
                     }
                     else
                     {
-                        Append(traceLog, FrameText(node));
+                        // A trace frame is decoded again and shown as the capture showed it.
+                        var frame = TraceFrame.FromXmlNode(node);
+                        if (frame != null)
+                            traceLog.Invoke(new Action(() => frame.AppendToRichTextBox(traceLog)));
+                        else
+                            Append(traceLog, FrameText(node));
                         frames++;
                     }
                 }
@@ -39,7 +46,8 @@ namespace BELBERIA
         }
 
         /// <summary>
-        /// A frame's own text when it has one, else its attributes and fields as name=value.
+        /// An element that is no trace frame: its own text when it has one, else its attributes
+        /// and fields as name=value.
         /// </summary>
         private static string FrameText(XElement frame)
         {

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
-using System.Timers;
 using System.Windows.Forms;
 using System.Xml.Linq;
 using Common;

@@ -2,7 +2,6 @@ using System;
 using System.Drawing;
 using System.Windows.Forms;
 using Common;
-using Common.Communication;
 using Common.Communication.Diagnostic;
 
 namespace BELBERIA.Reports

@@ -1052,7 +1052,7 @@ namespace BELBERIA.Reports
             ushort current = 0;
             uint time4count = 0;
             uint time4reset = 0;
-            int result = MeDiag.SMBusCommand_GetNMStats(0x1F, 0, 0x00, ref min, ref max, ref avg, ref current, ref time4count, ref time4reset, ref reportingStatus);
+            int result = MeDiag.SMBusCommand_GetNMStats(0x1F, 0, 0x00, ref current, ref min, ref max, ref avg, ref time4count, ref time4reset, ref reportingStatus);
             // Each error code is tested separately. At most one of them matches, and the result is
             // only interpreted when it equals 0.
             if (result == -4)

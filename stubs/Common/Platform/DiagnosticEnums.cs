@@ -59,7 +59,9 @@ namespace Common.Communication.Diagnostic
         GetMEConfig = 0x03,
         GetMEFeatures = 0x04,
         GetSMBusAddress = 0x05,
-        CRStatus = 0x06,
+        // MeDiag.10.cs sets the FW LED from the cached GetVersion status when a CRStatus answer
+        // arrives: the current-status answer is the GetVersion answer.
+        CRStatus = GetVersion,
         GetLoggerState = 0x10,
         TurnLoggerOn = 0x11,
         TurnLoggerOff = 0x12,

@@ -31,7 +31,7 @@ namespace Common.Communication.MFS
     {
         Default = 0,
         Susram = 1,
-        ConfigurationDirectory = 2,
+        ConfigurationDirectory = Default,
     }
 }
 

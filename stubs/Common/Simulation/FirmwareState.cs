@@ -18,6 +18,7 @@ namespace Common.Simulation
         // 9 init complete, 10 BUP load fault, 11 update in progress, 15:12 error code, 19:16 operation mode.
         public const uint CurrentStateRecovery = 2;
         public const uint CurrentStateNormal = 5;
+        public const uint OperationStateM0WithUma = 1;
         public const uint OperationStateM0WithoutUma = 5;
         public const int InitCompleteBit = 9;
         // Operation mode: SPS firmware from SPS 5.1 on reports 0, older SPS firmware 15.
@@ -91,11 +92,37 @@ namespace Common.Simulation
             get
             {
                 uint status = Recovery ? CurrentStateRecovery : CurrentStateNormal;
-                status |= OperationStateM0WithoutUma << 6;
+                status |= OperationState << 6;
                 status |= 1u << InitCompleteBit;
                 uint mode = ServerSegment >= ServerSegment.SERVER_SPS_51 ? 0 : OperationModeSps40;
                 status |= mode << 16;
                 return status;
+            }
+        }
+
+        /// <summary>
+        /// Operation state of the running firmware: the firmware of the SPS 5 / Eagle Stream era
+        /// platforms runs in M0 with UMA, the others in M0 without UMA (what the health check
+        /// expects of each segment).
+        /// </summary>
+        public uint OperationState
+        {
+            get
+            {
+                switch (ServerSegment)
+                {
+                    case ServerSegment.SPS_50:
+                    case ServerSegment.AP:
+                    case ServerSegment.C620_AP:
+                    case ServerSegment.EGSSPS:
+                    case ServerSegment.EGSSPS_32MB:
+                    case ServerSegment.EGSSPS_128MB:
+                    case ServerSegment.GNR_SPS:
+                    case ServerSegment.SRF_SPS:
+                        return OperationStateM0WithUma;
+                    default:
+                        return OperationStateM0WithoutUma;
+                }
             }
         }
 
