@@ -728,6 +728,7 @@ namespace BELBERIA
                         {
                             Platform = PlatformConfig.ConfigInstance;
                             Platform.Channel = Channel;
+                            OpenChannel();
 
                             thd = new Thread(delegate()
                             {

@@ -50,6 +50,8 @@ namespace BELBERIA.CmdLine
                     // Substring(1) drops the leading separator of REPORTS_LOGS_DIR; otherwise
                     // Path.Combine would treat it as rooted and drop StartupPath.
                     filename = Path.Combine(Application.StartupPath, MeDiagUtils.REPORTS_LOGS_DIR.Substring(1), filename);
+                    // The reports folder is created here as for the default name below.
+                    Directory.CreateDirectory(Path.GetDirectoryName(filename));
                 }
             }
             else

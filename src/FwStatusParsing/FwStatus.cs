@@ -120,8 +120,7 @@ namespace BELBERIA.FwStatusParsing
         }
 
         /// <summary>
-        /// The expected OperatingState depends on the platform segment. An unlisted segment throws
-        /// ArgumentOutOfRangeException, and that reaches both IsInErrorState and GetErrorMsg.
+        /// The expected OperatingState depends on the platform segment.
         /// </summary>
         private static byte GetValidOperationState()
         {
@@ -144,7 +143,8 @@ namespace BELBERIA.FwStatusParsing
             case ServerSegment.ConvergedCommunicationsPlatform:
                 return 1;
             default:
-                throw new ArgumentOutOfRangeException();
+                // The other segments are the server platforms' own (SPS...): normal is M0 with UMA, as on Server.
+                return 1;
             }
         }
 
@@ -166,7 +166,6 @@ namespace BELBERIA.FwStatusParsing
                 strBuilder.AppendLine("ME Firmware did not completed initialization.");
             }
 
-            // Calls GetValidOperationState again, so an unknown segment throws here too.
             if (OperatingState != GetValidOperationState())
             {
                 strBuilder.AppendLine("ME Firmware Operational State is not in normal SPS state.");

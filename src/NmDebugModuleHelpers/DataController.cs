@@ -47,6 +47,10 @@ namespace BELBERIA.NmDebugModuleHelpers
 
         public TimeSpan SavingPeroid { get; set; }
 
+        /// <summary>The newest frames, for display, and the loaded styles that decode them (null when none).</summary>
+        internal List<INmDebug> ShowedFrames { get { return _nmDebugs.ShowedFrames; } }
+        internal NmDebugXmlService Styles { get { return _xmlService; } }
+
         private event EventHandler StoredFramesCountEqualsFramesToSave;
 
         public void CapturingStarted()
@@ -154,7 +158,7 @@ namespace BELBERIA.NmDebugModuleHelpers
             _meDiag = mediag;
             try
             {
-                var path = Application.StartupPath + @"\NmDbgStyles.xml";
+                var path = Path.Combine(Application.StartupPath, "NmDbgStyles.xml");
                 if (File.Exists(path))
                 {
                     LoadStyles(path);
