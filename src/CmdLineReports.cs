@@ -199,7 +199,15 @@ namespace BELBERIA
                                 // Access rules are Windows ACLs; Mono does not support them.
                                 if (Environment.OSVersion.Platform == PlatformID.Win32NT)
                                     fs.SetAccessControl(new FileSecurity(filePath, AccessControlSections.Access));
-                                save.SaveFile(fs, RichTextBoxStreamType.PlainText);
+                                if (Environment.OSVersion.Platform == PlatformID.Win32NT)
+                                    save.SaveFile(fs, RichTextBoxStreamType.PlainText);
+                                else
+                                {
+                                    // Mono saves plain text as ASCII ("µs" becomes "?s"); write it in
+                                    // the system encoding, as Windows does.
+                                    byte[] text = Encoding.Default.GetBytes(save.Text);
+                                    fs.Write(text, 0, text.Length);
+                                }
                             }
                         }
                     }
@@ -252,7 +260,7 @@ namespace BELBERIA
             }
 
             sb.Append((FileSwitchName + " <file>").PadRight(pad));
-            sb.AppendFormat("Set file log name. Default: {0}-<date>-<time>", Properties.Settings.Default.Logs_fileName);
+            sb.AppendFormat("Set file log name. Default: {0}-information-<date>-<time>", Properties.Settings.Default.Logs_fileName);
             sb.Append(Environment.NewLine);
 
             sb.Append((ConfigFileSwitchName + " <file>").PadRight(pad));

@@ -310,8 +310,7 @@ namespace BELBERIA
         /// </summary>
         private void buttonIPMIoverEC_Click(object sender, EventArgs e)
         {
-            // The button labelled "IPMI over EC" selects ChannelType.EPLD.
-            SelectedInterface = ChannelType.EPLD;
+            SelectedInterface = ChannelType.IPMI_EC;
             DialogResult = DialogResult.OK;
         }
     }

@@ -517,7 +517,7 @@ namespace BELBERIA
             {
                 // Platform state is loaded first, so FWStatusLow already holds the value from this
                 // response when the LED is updated.
-                Platform.Load(responseFrame);
+                Platform.Load(responseFrame, false);
 
                 switch ((DiagnosticCode)responseFrame.CommandCode)
                 {

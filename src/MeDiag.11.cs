@@ -431,6 +431,13 @@ namespace BELBERIA
             {
                 item.Font = menuStrip1.Font;
             }
+            // Mono adds the drop-down arrow to the fixed width of these buttons, so they no longer
+            // fit their one-button strips and move to the overflow: give the arrow back.
+            foreach (ToolStripDropDownButton button in new[] { toolStripSplitButtonInterface, toolStripSplitButtonFwType })
+            {
+                button.Width -= button.GetPreferredSize(Size.Empty).Width - button.Width;
+                button.Owner.PerformLayout();
+            }
         }
 
         private void fillOverridePlatformToolStripMenuItems(object sender, EventArgs e)

@@ -339,7 +339,7 @@ namespace BELBERIA
 
                     if (aardvarks.Count == 0)
                         { throw new MeDiagException(string.Format("{0} {1}", DeviceUnAvlReason.UNDEFINED, toolStripMenuItem1.Text)); }
-                    using (ConfigAA window = new ConfigAA(aardvarks))
+                    using (ConfigDevices window = new ConfigDevices(aardvarks))
                     { 
                         if (window.ShowDialog(this) == DialogResult.OK)
                         {
@@ -453,7 +453,7 @@ namespace BELBERIA
                     if (aardvarks.Count == 0)
                         { throw new MeDiagException(string.Format("{0} {1}", DeviceUnAvlReason.UNDEFINED, iPMIBToolStripMenuItem.Text)); }
 
-                    using (ConfigAA window = new ConfigAA(aardvarks))
+                    using (ConfigDevices window = new ConfigDevices(aardvarks))
                     { 
                         if (window.ShowDialog(this) == DialogResult.OK)
                         {

@@ -35,10 +35,27 @@ namespace Common.Simulation
             return nominal == 0 || now >= nominal ? 0 : (nominal - now) * 100 / nominal;
         }
 
+        // Statistics selector of the host communication failure counters (sent as the mode, or with
+        // mode 1 as the domain), and the status of an index past the last PSU/CPU (the NM state
+        // check skips such an index).
+        private const byte DgHostCommunicationStatistics = 0x1F;
+        private const byte DgParameterOutOfRange = 0x85;
+        // CPU die temperatures (°C): TCC (thermal control circuit, PROCHOT#) activation, critical.
+        private const int DgTccActivationTemperature = 90;
+        private const int DgCriticalTemperature = 100;
+
         [CommandHandler("NMGetStats")]
         private void DiagNmGetStats(SimCommand c)
         {
             if (DgNmOff(c)) return;
+            if (c.Req("Mode") == DgHostCommunicationStatistics || c.Req("DomainID") == DgHostCommunicationStatistics)
+            {
+                // The simulated host always answers: no failure counted since the ME started.
+                c.Set("Timestamp", DgUnixTime(DateTime.Now));
+                c.Set("StatisticsPeriod", (ulong)State.MeUptime.TotalSeconds);
+                DgDone(c);
+                return;
+            }
             var domain = c.Req("DomainID");
             if (!ValidDomain((int)domain))
             {
@@ -74,6 +91,13 @@ namespace Common.Simulation
         private void DiagNmGetMaxCpuPtState(SimCommand c)
         {
             if (DgNmOff(c)) return;
+            if (c.Req("ControlKnob") == 2)
+            {
+                // Knob 2: the number of enabled cores (the IPMI core limit, all when none is set).
+                c.Set("PState", _maxCores == 0 ? LogicalProcessors : _maxCores);
+                DgDone(c);
+                return;
+            }
             // P-state 0 is the fastest; a CPU limit pushes the allowed P-state down (15 = slowest),
             // T-states take over only past 80 % throttling.
             uint throttle = Math.Max(DgThrottlePercent(FirmwareState.CpuDomain), DgThrottlePercent(FirmwareState.PlatformDomain));
@@ -151,31 +175,53 @@ namespace Common.Simulation
         private void DiagNmGetStatusMonitorData(SimCommand c)
         {
             if (DgNmOff(c)) return;
-            // Bit i set: monitored source i healthy (0 CPUs over PECI, 1 PSUs over PMBus, 2 power limiting idle).
-            ulong caps = 0;
-            if (State.CpuCount > 0) caps |= 1;
-            if (State.PsuCount > 0) caps |= 2;
-            if (!State.PowerLimit(FirmwareState.PlatformDomain).HasValue) caps |= 4;
+            // Capabilities: [1] policy interface (Node Manager runs), [2] monitoring (power read from
+            // PSUs or CPUs), [3] power limiting (CPUs to throttle).
+            ulong caps = 0x02;
+            if (State.PsuCount > 0 || State.CpuCount > 0) caps |= 0x04;
+            if (State.CpuCount > 0) caps |= 0x08;
             c.Set("CapabilitiesData", caps);
             c.Set("LastChangeSrcValue", State.PowerLimit(FirmwareState.PlatformDomain).HasValue ? 2u : 0u);
             DgDone(c);
         }
 
+        /// <summary>
+        /// Variables of the PMBus plugin, by id (index = PSU, or word of a PSU bit map): 0 PSUs found
+        /// present, 1 PSUs online, 2-5 PMBus STATUS_INPUT / IOUT / FANS / TEMPERATURE of a PSU (no
+        /// warning or fault: every PSU works within its ratings), 6/8 PSUs having a sensor of a
+        /// reading type, 10 discovery registered, 11 present PSUs, 12 unsupported PSUs, 13 redundant
+        /// PSUs (more than one), 14 PSUs without PMBus 1.2, 15 legacy PSU flag.
+        /// </summary>
         [CommandHandler("NMGetMsPmBusExtPluginData")]
         private void DiagNmGetMsPmBusExtPluginData(SimCommand c)
         {
             if (DgNmOff(c)) return;
-            var psu = (int)c.Req("DataSubID");
-            if (psu >= State.PsuCount)
+            int id = (int)c.Req("DataID"), index = (int)c.Req("DataSubID");
+            uint psus = State.PsuCount >= 32 ? uint.MaxValue : (1u << State.PsuCount) - 1;
+            uint? value;
+            switch (id)
             {
-                c.Status = (byte)DiagnosticResponseStatus.InvalidModuleSubModule;
-                DgDone(c);
-                return;
+                case 6: case 8:
+                    value = psus; break;
+                case 0: case 1: case 11:
+                    value = index == 0 ? psus : 0u; break;
+                case 13:
+                    value = index == 0 && State.PsuCount > 1 ? psus : 0u; break;
+                case 12: case 14:
+                    value = 0; break;
+                case 10:
+                    value = 1; break;
+                case 2: case 3: case 4: case 5: case 15:
+                    value = index < State.PsuCount ? 0u : (uint?)null; break;
+                default:
+                    c.Status = (byte)DiagnosticResponseStatus.InvalidModuleSubModule;
+                    DgDone(c);
+                    return;
             }
-            // One PSU's share of the platform draw: input power (W), output power at 94 % efficiency (W).
-            uint input = State.PlatformPower / (uint)State.PsuCount;
-            uint output = input * 94 / 100;
-            c.Set("PluginData", new byte[] { (byte)input, (byte)(input >> 8), (byte)output, (byte)(output >> 8) });
+            if (value == null)
+                c.Status = DgParameterOutOfRange;
+            else
+                c.Set("PluginData", BitConverter.GetBytes(value.Value));
             DgDone(c);
         }
 
@@ -207,12 +253,29 @@ namespace Common.Simulation
             if (DgNmOff(c)) return;
             if ((int)c.Req("DataSubID") >= State.CpuCount)
             {
-                c.Status = (byte)DiagnosticResponseStatus.InvalidModuleSubModule;
+                c.Status = DgParameterOutOfRange;
                 DgDone(c);
                 return;
             }
-            // Most recent CPU temperature read over PECI (°C).
-            c.Set("RecentValue", (ulong)IpmiCpuTemperature);
+            // Sensors read over PECI, by id: 0 CPU thermal status ([0] critical temperature,
+            // [1] PROCHOT#, [2] TCC activation), 1 TCC activation, 2 memory throttling (a memory
+            // limit below the draw).
+            bool tcc = IpmiCpuTemperature >= DgTccActivationTemperature;
+            switch (c.Req("DataID"))
+            {
+                case 0:
+                    c.Set("RecentValue", (IpmiCpuTemperature >= DgCriticalTemperature ? 1u : 0u) | (tcc ? 6u : 0u));
+                    break;
+                case 1:
+                    c.Set("RecentValue", tcc ? 1u : 0u);
+                    break;
+                case 2:
+                    c.Set("RecentValue", DgThrottlePercent(FirmwareState.MemoryDomain) > 0 ? 1u : 0u);
+                    break;
+                default:
+                    c.Status = (byte)DiagnosticResponseStatus.InvalidModuleSubModule;
+                    break;
+            }
             DgDone(c);
         }
 

@@ -48,6 +48,10 @@ namespace Common.Simulation
                 case 16: return (uint)IpmiCpuTjMax << 16;                        // temperature target
                 case 20: return IpmiProchotAsserted ? 0x04u : 0u;                // thermal status: bit 2 PROCHOT
                 case 27: return IpmiPsuAlert ? 0x8000u : 0u;                     // throttle cause: bit 15 SMBAlert forced throttling
+                case 65:                                                         // performance limit reasons, parameter 0 cores, 1 ring (CLM):
+                    if (parameter > 1) return null;                              // bit 0 PROCHOT, bit 10 package power limit (NM throttling)
+                    bool powerLimited = DgThrottlePercent(FirmwareState.CpuDomain) > 0 || DgThrottlePercent(FirmwareState.PlatformDomain) > 0;
+                    return (IpmiProchotAsserted ? 0x01u : 0u) | (powerLimited ? 0x400u : 0u);
                 default: return null;
             }
         }
