@@ -438,6 +438,9 @@ namespace BELBERIA
                 button.Width -= button.GetPreferredSize(Size.Empty).Width - button.Width;
                 button.Owner.PerformLayout();
             }
+            // Mono's stand-in font is wider than the designer's, and the fixed 140-pixel status
+            // labels would cut off the adapter ID or user name.
+            stripStatusLabel1.AutoSize = stripStatusLabel2.AutoSize = true;
         }
 
         private void fillOverridePlatformToolStripMenuItems(object sender, EventArgs e)

@@ -711,21 +711,25 @@ namespace BELBERIA
                 if (!Channel.IsOpen)
                 {
                     // Open may fail quietly, so IsOpen is checked afterwards rather than relying
-                    // on an exception.
-                    Channel.Open();
+                    // on an exception. A failure it reports (unreachable host, no session) ends
+                    // the same way, with its message under this one.
+                    ChannelType channelType = Channel.Type;
+                    Exception openError = null;
+                    try { Channel.Open(); }
+                    catch (Exception ex) { openError = ex; }
 
-                    if (Channel.IsOpen)
+                    if (openError == null && Channel.IsOpen)
                     {
+                        // The next start connects to this interface (MeDiag_Shown, autoConnect).
+                        Properties.Settings.Default.LastUsedInterface = (int)Channel.Type;
                         OnOpenChannel(false);
                     }
                     else
                     {
                         CloseChannel();
-                        // CloseChannel has already set Channel to null by this point, so reading
-                        // Channel.Type here throws a NullReferenceException instead of raising
-                        // this message; keep that in mind before relying on this exception
-                        // reaching the caller.
-                        throw new MeDiagException(String.Format("Failed to open {0} channel.", Channel.Type));
+                        // CloseChannel has already set Channel to null, so the type read before
+                        // opening names the channel.
+                        throw new MeDiagException(String.Format("Failed to open {0} channel.", channelType), openError);
                     }
                 }
             }

@@ -76,7 +76,7 @@ namespace BELBERIA
                     if (comboBox.Value == null)
                         throw new MeDiagException("Select Command Type!");
 
-                    foreach (RawDiagnosticFrameRequest frame in comboBox.Items.OfType<RawDiagnosticFrameRequest>())
+                    foreach (RawDiagnosticFrameRequest frame in ((System.Collections.IEnumerable)comboBox.DataSource ?? comboBox.Items).OfType<RawDiagnosticFrameRequest>())
                                 {
                                     if (frame.TypeCode == comboBox.Value.ToString())
                                     {

@@ -83,7 +83,10 @@ namespace BELBERIA
                 new BELBERIA.Reports.PeciStatistics(),
                 new BELBERIA.Reports.MctpStatistics (),
                 new BELBERIA.Reports.FpfStatistics(),
-                new BELBERIA.Reports.OemToken()
+                new BELBERIA.Reports.OemToken(),
+                new Reports.MeConfigBasicPartition(),
+                new Reports.CoverageDataReport(),
+                new Reports.ClearCoverageDataReport()
             };
         }
 

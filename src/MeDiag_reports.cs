@@ -120,6 +120,9 @@ namespace BELBERIA
                     { ReportsId.MCTP_STATS, checkInfoMctpStatistics},
                     { ReportsId.FPF_STATS, checkFpfStatistics},
                     { ReportsId.OEM_TOKEN, checkInfoOemToken},
+                    { ReportsId.ME_CONF_BASIC, checkInfoMEconfBasic },
+                    { ReportsId.GET_COVERAGE, getCoverageCheckBox },
+                    { ReportsId.CLEAR_COVERAGE, clearCoverageCheckBox },
                 };
             }
         }
