@@ -77,6 +77,8 @@ namespace BELBERIA
                 }
             }));
 
+            // One handler is enough; removing it first keeps repeated calls from piling handlers up.
+            chart.PrePaint -= new System.EventHandler<System.Windows.Forms.DataVisualization.Charting.ChartPaintEventArgs>(OnChartPaint);
             chart.PrePaint += new System.EventHandler<System.Windows.Forms.DataVisualization.Charting.ChartPaintEventArgs>(OnChartPaint);
             
         }

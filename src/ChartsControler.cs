@@ -672,21 +672,21 @@ namespace BELBERIA
                 case CommandType.DIAGNOSTIC:
                     {
                         // A saved request is found again by name together with platform mask.
-                        var request = DiagnosticCommand.AllDiagnosticRequests.FirstOrDefault(i =>i.Name == info.RequestInfo.Name && i.Definition.PlatformMask == info.RequestInfo.PlatformMask);
+                        var request = DiagnosticCommand.AllDiagnosticRequests.FirstOrDefault(i =>i.Name == info.RequestInfo.Name && i.Definition.PlatformMask.SequenceEqual(info.RequestInfo.PlatformMask));
                         request.LoadData(info.RequestInfo.Fields, 2, 0);
                         frame = new DiagnosticRequest(request);
                     }
                     break;
                 case CommandType.IPMI:
                     {
-                        var request = IpmiFrame.AllIpmiRequests.FirstOrDefault(i => i.Name == info.RequestInfo.Name && i.Definition.PlatformMask == info.RequestInfo.PlatformMask);
+                        var request = IpmiFrame.AllIpmiRequests.FirstOrDefault(i => i.Name == info.RequestInfo.Name && i.Definition.PlatformMask.SequenceEqual(info.RequestInfo.PlatformMask));
                         request.LoadData(info.RequestInfo.Fields, 0, 0);
                         frame = new IpmiRequest(request);
                     }
                     break;
                 case CommandType.HECI:
                     {
-                        var req = HeciFrame.AllHeciCommands.FirstOrDefault(i => i.Name == info.RequestInfo.Name && i.Definition.PlatformMask == info.RequestInfo.PlatformMask);
+                        var req = HeciFrame.AllHeciCommands.FirstOrDefault(i => i.Name == info.RequestInfo.Name && i.Definition.PlatformMask.SequenceEqual(info.RequestInfo.PlatformMask));
                         req.LoadData(info.RequestInfo.Fields, 0, 0);
                         frame = new HeciRequest(req);
                     }

@@ -583,7 +583,9 @@ namespace BELBERIA
 
         private void exitToolStripMenuItem_Click(object sender, EventArgs e)
         {
-            Application.Exit();
+            // Closing the main window ends Application.Run; Mono's Application.Exit would skip
+            // FormClosed, where the settings are saved.
+            Close();
         }
         #endregion exitToolStripMenuItem
 

@@ -49,7 +49,7 @@ namespace BELBERIA
             // 
             this.dataGridViewTextBoxColumn33.AutoSizeMode = System.Windows.Forms.DataGridViewAutoSizeColumnMode.Fill;
             this.dataGridViewTextBoxColumn33.FillWeight = 30F;
-            this.dataGridViewTextBoxColumn33.HeaderText = "Host Addr";
+            this.dataGridViewTextBoxColumn33.HeaderText = "ME Addr";
             this.dataGridViewTextBoxColumn33.MaxInputLength = 2;
             this.dataGridViewTextBoxColumn33.Name = "dataGridViewTextBoxColumn33";
             this.dataGridViewTextBoxColumn33.ReadOnly = true;
@@ -58,7 +58,7 @@ namespace BELBERIA
             // 
             this.dataGridViewTextBoxColumn34.AutoSizeMode = System.Windows.Forms.DataGridViewAutoSizeColumnMode.Fill;
             this.dataGridViewTextBoxColumn34.FillWeight = 30F;
-            this.dataGridViewTextBoxColumn34.HeaderText = "ME Addr";
+            this.dataGridViewTextBoxColumn34.HeaderText = "Host Addr";
             this.dataGridViewTextBoxColumn34.MaxInputLength = 2;
             this.dataGridViewTextBoxColumn34.Name = "dataGridViewTextBoxColumn34";
             this.dataGridViewTextBoxColumn34.ReadOnly = true;
@@ -76,7 +76,7 @@ namespace BELBERIA
             // 
             this.dataGridViewTextBoxColumn36.AutoSizeMode = System.Windows.Forms.DataGridViewAutoSizeColumnMode.Fill;
             this.dataGridViewTextBoxColumn36.FillWeight = 30F;
-            this.dataGridViewTextBoxColumn36.HeaderText = "Group";
+            this.dataGridViewTextBoxColumn36.HeaderText = "Reserved";
             this.dataGridViewTextBoxColumn36.MaxInputLength = 2;
             this.dataGridViewTextBoxColumn36.Name = "dataGridViewTextBoxColumn36";
             this.dataGridViewTextBoxColumn36.ReadOnly = true;
@@ -1378,7 +1378,7 @@ namespace BELBERIA
             // 
             this.dataGridViewTextBoxColumn26.AutoSizeMode = System.Windows.Forms.DataGridViewAutoSizeColumnMode.Fill;
             this.dataGridViewTextBoxColumn26.FillWeight = 30F;
-            this.dataGridViewTextBoxColumn26.HeaderText = "Host Addr";
+            this.dataGridViewTextBoxColumn26.HeaderText = "ME Addr";
             this.dataGridViewTextBoxColumn26.Name = "dataGridViewTextBoxColumn26";
             this.dataGridViewTextBoxColumn26.ReadOnly = true;
             // 
@@ -1386,7 +1386,7 @@ namespace BELBERIA
             // 
             this.dataGridViewTextBoxColumn27.AutoSizeMode = System.Windows.Forms.DataGridViewAutoSizeColumnMode.Fill;
             this.dataGridViewTextBoxColumn27.FillWeight = 30F;
-            this.dataGridViewTextBoxColumn27.HeaderText = "ME Addr";
+            this.dataGridViewTextBoxColumn27.HeaderText = "Host Addr";
             this.dataGridViewTextBoxColumn27.Name = "dataGridViewTextBoxColumn27";
             this.dataGridViewTextBoxColumn27.ReadOnly = true;
             // 
@@ -1402,7 +1402,7 @@ namespace BELBERIA
             // 
             this.dataGridViewTextBoxColumn29.AutoSizeMode = System.Windows.Forms.DataGridViewAutoSizeColumnMode.Fill;
             this.dataGridViewTextBoxColumn29.FillWeight = 30F;
-            this.dataGridViewTextBoxColumn29.HeaderText = "Group";
+            this.dataGridViewTextBoxColumn29.HeaderText = "Reserved";
             this.dataGridViewTextBoxColumn29.Name = "dataGridViewTextBoxColumn29";
             this.dataGridViewTextBoxColumn29.ReadOnly = true;
             // 
@@ -2150,6 +2150,7 @@ namespace BELBERIA
             this.checkInfoMEconfBasic.TabIndex = 21;
             this.checkInfoMEconfBasic.Text = "ME Config Basic";
             this.checkInfoMEconfBasic.UseVisualStyleBackColor = true;
+            this.checkInfoMEconfBasic.CheckedChanged += new System.EventHandler(this.checkReport_CheckedChanged);
             // 
             // checkInfoMEconfPresets
             // 
@@ -2176,6 +2177,7 @@ namespace BELBERIA
             this.getCoverageCheckBox.TabIndex = 24;
             this.getCoverageCheckBox.Text = "Get Coverage Data";
             this.getCoverageCheckBox.UseVisualStyleBackColor = true;
+            this.getCoverageCheckBox.CheckedChanged += new System.EventHandler(this.checkReport_CheckedChanged);
             // 
             // clearCoverageCheckBox
             // 
@@ -2184,6 +2186,7 @@ namespace BELBERIA
             this.clearCoverageCheckBox.TabIndex = 25;
             this.clearCoverageCheckBox.Text = "Clear Coverage Data";
             this.clearCoverageCheckBox.UseVisualStyleBackColor = true;
+            this.clearCoverageCheckBox.CheckedChanged += new System.EventHandler(this.checkReport_CheckedChanged);
             // 
             // panelSusramParse
             // 
@@ -2417,6 +2420,7 @@ namespace BELBERIA
             this.textBoxReports.WordWrap = false;
             this.textBoxReports.LinkClicked += new System.Windows.Forms.LinkClickedEventHandler(this.textBoxReports_LinkClicked);
             this.textBoxReports.KeyUp += new System.Windows.Forms.KeyEventHandler(this.textBoxReports_KeyUp);
+            this.textBoxReports.MouseClick += new System.Windows.Forms.MouseEventHandler(this.textBoxReports_MouseClick);
             // 
             // toolTipSusramParse
             // 

@@ -135,6 +135,9 @@ namespace BELBERIA
             // Views living in their own tabs.
             _chartsView = new ChartsView(this, tabConSMB) { Dock = DockStyle.Fill };
             tabPageCharts.Controls.Add(_chartsView);
+            tabPageNMDebug.Controls.Add(new NmDebugModuleHelpers.NmDebugView(this) { Dock = DockStyle.Fill });
+            tabPageTLB.Controls.Add(new TLB.TlbView { Dock = DockStyle.Fill });
+            tabVolumetric.Controls.Add(new VolumetricAirflow.AirflowCalculator { Dock = DockStyle.Fill });
             _idlm = new IDLM();
 
             ChannelStateChanged += MeDiag_ChannelStateChanged;
@@ -199,6 +202,9 @@ namespace BELBERIA
                 XmlContentParser.XmlRemoteDirectory = settings.SusramConfigRemoteDirectory;
             if (!string.IsNullOrEmpty(settings.SusramDllRemoteDirectory))
                 XmlContentParser.DllRemoteDirectory = settings.SusramDllRemoteDirectory;
+            // The charted commands MeDiag_FormClosed saved; they are looked up among the command
+            // definitions loaded above.
+            _chartsView.LoadSettings();
 
             autoConnectToolStripMenuItem.Checked = settings.Autoconnect;
             autoGetToolStripMenuItem.Checked = settings.Autoget;

@@ -172,6 +172,15 @@ namespace BELBERIA
                     if (BELBERIA.Properties.Settings.Default.AutoclearRaports)
                         clear = true;
 
+                    // Auto-clear runs on the UI thread before the pass starts, not with the first
+                    // report's output: the ME configuration listing records the MFS file ids its
+                    // links name while it runs, and a later clear would drop them.
+                    if (clear)
+                    {
+                        this.Invoke(new Action(() => buttonInfoClear_Click(null, null)));
+                        clear = false;
+                    }
+
                     var susramParserXmlPath = SusramParser.SusramXmlPath;
 
                     foreach (var item in items)
@@ -450,6 +459,31 @@ namespace BELBERIA
             {
                 DefaultExceptionHandler(ex, null);
             }
+        }
+
+        /// <summary>
+        /// Mono's RichTextBox detects only http, ftp and www links, so there the \\id tokens of
+        /// the ME configuration listing are plain text: a click on such a token is handed to the
+        /// link handler, as a link click is on Windows.
+        /// </summary>
+        private void textBoxReports_MouseClick(object sender, MouseEventArgs e)
+        {
+            if (Environment.OSVersion.Platform == PlatformID.Win32NT)
+                return;
+
+            string text = textBoxReports.Text;
+            int start = textBoxReports.GetCharIndexFromPosition(e.Location);
+            if (start < 0 || start >= text.Length || char.IsWhiteSpace(text[start]))
+                return;
+            int end = start;
+            while (start > 0 && !char.IsWhiteSpace(text[start - 1]))
+                start--;
+            while (end < text.Length && !char.IsWhiteSpace(text[end]))
+                end++;
+
+            string word = text.Substring(start, end - start);
+            if (System.Text.RegularExpressions.Regex.IsMatch(word, @"^\\\\\d+$"))
+                textBoxReports_LinkClicked(sender, new LinkClickedEventArgs(word));
         }
 
         private void checkInfoSusramParse_Click(object sender, EventArgs e)

@@ -78,8 +78,8 @@ namespace BELBERIA.CmdLine
                             }
                             // The value is removed before the switch so that the switch's index
                             // still points at the switch.
-                            tempArgs.Remove(tempArgs[index + 1]);
-                            tempArgs.Remove(tempArgs[index]);
+                            tempArgs.RemoveAt(index + 1);
+                            tempArgs.RemoveAt(index);
                         }
                         else
                         {
@@ -105,8 +105,8 @@ namespace BELBERIA.CmdLine
                             {
                                 throw new Exception(String.Format("Invalid value specified for {0} switch.", attr));
                             }
-                            tempArgs.Remove(tempArgs[index + 1]);
-                            tempArgs.Remove(tempArgs[index]);
+                            tempArgs.RemoveAt(index + 1);
+                            tempArgs.RemoveAt(index);
                             
                         }
                     }

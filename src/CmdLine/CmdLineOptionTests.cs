@@ -180,6 +180,11 @@ namespace BELBERIA.CmdLine
             testsIntializationArgs.CpuLoadAppPath = testsIntializationArgs.CpuLoadAppPath ?? Settings.Default.CPUloadAppPath;
             Console.WriteLine( "cpuLoadAppPath:".PadRight( 25 ) + "{0}", testsIntializationArgs.CpuLoadAppPath );
 
+            // No setting holds these three; an empty path makes the test ask for the application.
+            testsIntializationArgs.HighCpuLoadAppPath = testsIntializationArgs.HighCpuLoadAppPath ?? "";
+            testsIntializationArgs.MediumCpuLoadAppPath = testsIntializationArgs.MediumCpuLoadAppPath ?? "";
+            testsIntializationArgs.LowCpuLoadAppPath = testsIntializationArgs.LowCpuLoadAppPath ?? "";
+
             testsIntializationArgs.MemLoadAppPath = testsIntializationArgs.MemLoadAppPath ?? Settings.Default.MemLoadAppPath;
             Console.WriteLine( "memLoadAppPath:".PadRight( 25 ) + "{0}", testsIntializationArgs.MemLoadAppPath );
 

@@ -79,6 +79,11 @@ namespace BELBERIA.ComplianceTests
                     Result = ex.TestResult;
                     TestParamOut = ex.Message;
                 }
+                catch (Exception)
+                {
+                    Result = TestResultType.Failed;
+                    TestParamOut = "Test internal error.";
+                }
                 finally
                 {
                     if (isRestoreNeeded)

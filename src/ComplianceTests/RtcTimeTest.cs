@@ -46,7 +46,7 @@ namespace BELBERIA.ComplianceTests
                   {
                       throw new ComplianceTestException("Can not get response for " + "Get SEL Time command");
                   }
-                  else if ((response.Status != IPMIResponseStatus.OK) && (response.IsDataLoadedCorrect))
+                  else if ((response.Status != IPMIResponseStatus.OK) || !response.IsDataLoadedCorrect)
                   {
                        throw new ComplianceTestException(String.Format("Wrong response status 0x{0:X2} for " + 
                                                       "Get SEL Time command", response.CompCode));

@@ -21,6 +21,7 @@ namespace BELBERIA.NmDebugModuleHelpers
             Count = 0;
             bufferFileName = Path.GetRandomFileName();
             bufferFileName = Path.ChangeExtension(bufferFileName, ".temp");
+            bufferFileName = Path.Combine(Path.GetTempPath(), bufferFileName);
             FramesCountInQueueChunk = 10000;
             ShowedFramesBuffer = new ConcurrentQueue<INmDebug>();
             ShowedFramesMaxCount = 1000;

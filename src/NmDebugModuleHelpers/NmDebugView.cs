@@ -123,6 +123,9 @@ namespace BELBERIA.NmDebugModuleHelpers
 
         private void SaveFrames()
         {
+            // Without the styles the controller cannot build the tables and the frames would be lost.
+            if (_controller.Styles == null)
+                throw new MeDiagException("NmDbgStyles.xml is not loaded: load it with \"Load styles...\" first.");
             var count = _controller.GetFramesCount();
             _controller.Save();
             _lastSave = count > 0 ? string.Format(", {0} saved to {1}", count, Application.StartupPath) : ", nothing to save";

@@ -102,6 +102,11 @@ namespace TLB
         {
             if (_reader.IsBusy)
                 return;
+            if (BELBERIA.MeDiag.Channel == null)
+            {
+                MessageBox.Show("Connect to the ME first.", "TLB", MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                return;
+            }
             buttonRead.Enabled = false;
             _reader.RunWorkerAsync();
         }

@@ -158,6 +158,9 @@ namespace System.Windows.Forms.DataVisualization.Charting
     {
         private static readonly Color[] Palette = { Color.Blue, Color.Red, Color.Green, Color.Orange, Color.Magenta, Color.Brown, Color.DarkCyan, Color.Black };
         private readonly Timer _refresh;
+        // The axis scroll bar, shown while the scale view holds less than the data (tenths of an axis unit).
+        private readonly HScrollBar _scroll;
+        private double _scrollOrigin;
 
         public Chart()
         {
@@ -171,6 +174,14 @@ namespace System.Windows.Forms.DataVisualization.Charting
             _refresh = new Timer { Interval = 250 };
             _refresh.Tick += (s, e) => { if (Visible) Invalidate(); };
             _refresh.Start();
+            _scroll = new HScrollBar { Dock = DockStyle.Bottom, Visible = false };
+            _scroll.Scroll += (s, e) =>
+            {
+                if (ChartAreas.Count > 0)
+                    ChartAreas[0].AxisX.ScaleView.Position = _scrollOrigin + _scroll.Value / 10.0;
+                Invalidate();
+            };
+            Controls.Add(_scroll);
         }
 
         public ChartAreaCollection ChartAreas { get; private set; }
@@ -207,7 +218,7 @@ namespace System.Windows.Forms.DataVisualization.Charting
             if (ChartAreas.Count == 0)
                 return;
             var area = ChartAreas[0];
-            var plot = new Rectangle(60, 10, Width - 75, Height - 40);
+            var plot = new Rectangle(60, 10, Width - 75, Height - 40 - (_scroll.Visible ? _scroll.Height : 0));
             if (plot.Width < 10 || plot.Height < 10)
                 return;
 
@@ -221,13 +232,24 @@ namespace System.Windows.Forms.DataVisualization.Charting
             double xMin = !double.IsNaN(area.AxisX.Minimum) ? area.AxisX.Minimum : (all.Length > 0 ? all.Min(p => p.XValue) : 0);
             double xMax = !double.IsNaN(area.AxisX.Maximum) ? area.AxisX.Maximum : (all.Length > 0 ? all.Max(p => p.XValue) : 1);
             var view = area.AxisX.ScaleView;
+            bool scrollable = false;
             if (!double.IsNaN(view.Size) && view.Size > 0)
             {
                 double position = double.IsNaN(view.Position) ? xMin : view.Position;
                 position = Math.Max(xMin, Math.Min(position, Math.Max(xMin, xMax - view.Size)));
+                scrollable = xMax - xMin > view.Size;
+                if (scrollable)
+                {
+                    _scrollOrigin = xMin;
+                    _scroll.Maximum = (int)((xMax - xMin) * 10);
+                    _scroll.LargeChange = Math.Max(1, (int)(view.Size * 10));
+                    _scroll.Value = Math.Max(0, Math.Min(_scroll.Maximum, (int)((position - xMin) * 10)));
+                }
                 xMin = position;
                 xMax = position + view.Size;
             }
+            if (_scroll.Visible != scrollable)
+                _scroll.Visible = scrollable;
             if (xMax <= xMin)
                 xMax = xMin + 1;
 
@@ -283,6 +305,12 @@ namespace System.Windows.Forms.DataVisualization.Charting
                             float baseY = Limit(py(Math.Max(yMin, Math.Min(yMax, 0))));
                             foreach (var p in points)
                                 g.FillRectangle(brush, p.X - width / 2, Math.Min(p.Y, baseY), width, Math.Abs(baseY - p.Y));
+                            break;
+                        case SeriesChartType.Spline:
+                            if (points.Length > 2)
+                                g.DrawCurve(pen, points);
+                            else
+                                DrawPolyline(g, pen, brush, points);
                             break;
                         case SeriesChartType.StepLine:
                             var steps = new List<PointF> { points[0] };

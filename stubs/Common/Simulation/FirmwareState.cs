@@ -24,8 +24,21 @@ namespace Common.Simulation
         // Operation mode: SPS firmware from SPS 5.1 on reports 0, older SPS firmware 15.
         public const uint OperationModeSps40 = 15;
 
+        /// <summary>
+        /// What the device keeps across runs of the tool (a real device stays on when the tool exits):
+        /// the code-coverage records, which one run clears and another reads. Kept in this file beside
+        /// firmware.xml (the program's directory); deleting it clears them. The other settings live
+        /// in the handlers' fields and start from their defaults in every run.
+        /// </summary>
+        public const string KeptStateFileName = "firmware-state.xml";
+
         private readonly Dictionary<string, Dictionary<string, byte[]>> _stored =
             new Dictionary<string, Dictionary<string, byte[]>>(StringComparer.OrdinalIgnoreCase);
+        // Code coverage: (unit, statement, condition) executed since the last clear.
+        private readonly SortedSet<Tuple<int, int, byte>> _coverage = new SortedSet<Tuple<int, int, byte>>();
+        private readonly Dictionary<Tuple<byte, ushort>, uint> _iccAtBoot = new Dictionary<Tuple<byte, ushort>, uint>();
+        private readonly string _keptStatePath;
+        private bool _keptStateChanged;
         private readonly Dictionary<Tuple<int, int>, uint> _powerLimits = new Dictionary<Tuple<int, int>, uint>();
         private DateTime _meBootTime;
 
@@ -55,6 +68,14 @@ namespace Common.Simulation
             DimmWatts = Number(power, "DimmWatts");
             OtherWatts = Number(power, "OtherWatts");
             _meBootTime = DateTime.Now - TimeSpan.FromSeconds(Number(root.Element("Me"), "UptimeSeconds"));
+
+            foreach (var block in root.Elements("Icc").Elements("Registers"))
+                for (int offset = Number(block, "From"); offset <= Number(block, "To"); offset += 4)
+                    _iccAtBoot[Tuple.Create((byte)Number(block, "Id"), (ushort)offset)] = (uint)Number(block, "Value");
+
+            _keptStatePath = Path.Combine(Path.GetDirectoryName(Path.GetFullPath(path)), KeptStateFileName);
+            if (File.Exists(_keptStatePath))
+                LoadKeptState(XDocument.Load(_keptStatePath).Root);
         }
 
         /// <summary>firmware.xml beside the Common assembly (the program's directory), else in its Simulation folder.</summary>
@@ -85,6 +106,13 @@ namespace Common.Simulation
         public int CpuWatts { get; private set; }
         public int DimmWatts { get; private set; }
         public int OtherWatts { get; private set; }
+
+        /// <summary>An ICC register (endpoint id, offset) as the firmware leaves it after boot (firmware.xml), 0 when not listed.</summary>
+        public uint IccRegisterAtBoot(byte id, ushort offset)
+        {
+            uint value;
+            return _iccAtBoot.TryGetValue(Tuple.Create(id, offset), out value) ? value : 0;
+        }
 
         /// <summary>FWSTS1 of an operational (or, per firmware.xml, recovery) SPS firmware without errors.</summary>
         public uint FwStatus
@@ -180,6 +208,45 @@ namespace Common.Simulation
         public void ClearStored(string key)
         {
             _stored.Remove(key);
+        }
+
+        // Code coverage records
+        public IEnumerable<Tuple<int, int, byte>> Coverage { get { return _coverage; } }
+
+        public void AddCoverage(int unit, int statement, byte condition)
+        {
+            _keptStateChanged |= _coverage.Add(Tuple.Create(unit, statement, condition));
+        }
+
+        public void ClearCoverage()
+        {
+            _keptStateChanged |= _coverage.Count > 0;
+            _coverage.Clear();
+        }
+
+        /// <summary>Writes the kept state to its file when it changed (after every answered command).</summary>
+        public void SaveKeptState()
+        {
+            if (!_keptStateChanged)
+                return;
+            _keptStateChanged = false;
+            var root = new XElement("FirmwareState");
+            foreach (var r in _coverage)
+                root.Add(new XElement("Coverage", new XAttribute("Unit", r.Item1), new XAttribute("Statement", r.Item2), new XAttribute("Condition", r.Item3)));
+            try
+            {
+                new XDocument(root).Save(_keptStatePath);
+            }
+            catch (Exception e) when (e is IOException || e is UnauthorizedAccessException)
+            {
+                // A read-only program directory: the device keeps its state for this run only.
+            }
+        }
+
+        private void LoadKeptState(XElement root)
+        {
+            foreach (var e in root.Elements("Coverage"))
+                _coverage.Add(Tuple.Create((int)e.Attribute("Unit"), (int)e.Attribute("Statement"), (byte)(int)e.Attribute("Condition")));
         }
 
         // Power readings (watts). Domain 0 = platform, 1 = CPU subsystem, 2 = memory subsystem.

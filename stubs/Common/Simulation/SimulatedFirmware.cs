@@ -84,6 +84,7 @@ namespace Common.Simulation
                         Dispatch(cmd);
                     OnAnswered(cmd);
                     reply = FrameCodec.EncodeResponse(decoded, cmd.Status, cmd.Values, !cmd.IsNotSupported);
+                    State.SaveKeptState();
                 }
             }
             finally

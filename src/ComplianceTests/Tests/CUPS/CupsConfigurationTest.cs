@@ -38,32 +38,45 @@ namespace BELBERIA.ComplianceTests.Tests.CUPS
 
         protected override void Run()
         {
-            foreach (var sensor in sensors)
+            try
             {
-                var request = new GetSensorReadingRequest()
+                foreach (var sensor in sensors)
                 {
-                    SensorNumber = sensor.Key
-                };
+                    var request = new GetSensorReadingRequest()
+                    {
+                        SensorNumber = sensor.Key
+                    };
 
-                var response = MeDiag.Channel.SendRequest<GetSensorReadingRequest>(request) as GetSensorReadingsResponse;
-                // Only the exact value 0xC0 in Byte1 counts as a pass; any other bit pattern
-                // fails.
-                if (response.Status == IPMIResponseStatus.Ok && response.Byte1 == 0xC0)
-                {
-                    // Each passing sensor overwrites the result, so the final text names only the
-                    // last sensor checked.
-                    Result = TestResultType.Passed;
-                    TestParamOut = sensor.Value + " status OK.";
+                    var response = MeDiag.Channel.SendRequest<GetSensorReadingRequest>(request) as GetSensorReadingsResponse;
+                    // Only the exact value 0xC0 in Byte1 counts as a pass; any other bit pattern
+                    // fails.
+                    if (response.Status == IPMIResponseStatus.Ok && response.Byte1 == 0xC0)
+                    {
+                        // Each passing sensor overwrites the result, so the final text names only the
+                        // last sensor checked.
+                        Result = TestResultType.Passed;
+                        TestParamOut = sensor.Value + " status OK.";
 
+                    }
+                    else
+                    {
+                        Result = TestResultType.Failed;
+                        TestParamOut = sensor.Value + " status invalid.";
+                        // Stops the loop so the failure result and text are not overwritten by a later
+                        // passing sensor.
+                        break;
+                    }
                 }
-                else
-                {
-                    Result = TestResultType.Failed;
-                    TestParamOut = sensor.Value + " status invalid.";
-                    // Stops the loop so the failure result and text are not overwritten by a later
-                    // passing sensor.
-                    break;
-                }
+            }
+            catch (ComplianceTestException ex)
+            {
+                Result = ex.TestResult;
+                TestParamOut = ex.Message;
+            }
+            catch (Exception)
+            {
+                Result = TestResultType.Failed;
+                TestParamOut = "Test internal error.";
             }
         }
     }

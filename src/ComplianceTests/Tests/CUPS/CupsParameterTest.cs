@@ -28,28 +28,41 @@ namespace BELBERIA.ComplianceTests.Tests.CUPS
 
         protected override void Run()
         {
-            // Selector 0x03 picks the parameter block read below.
-            var request = new GetCUPSDataRequest { ParameterSelector = 0x03 };
-            var response = MeDiag.Channel.SendRequest<GetCUPSDataRequest>(request) as GetCUPSDataResponse;
-            if (response.Status != IPMIResponseStatus.Ok)
+            try
             {
-                this.Result = TestResultType.Failed;
-                this.TestParamOut = "Cannot get valid response";
-                return;
+                // Selector 0x03 picks the parameter block read below.
+                var request = new GetCUPSDataRequest { ParameterSelector = 0x03 };
+                var response = MeDiag.Channel.SendRequest<GetCUPSDataRequest>(request) as GetCUPSDataResponse;
+                if (response.Status != IPMIResponseStatus.Ok)
+                {
+                    this.Result = TestResultType.Failed;
+                    this.TestParamOut = "Cannot get valid response";
+                    return;
+                }
+                byte[] data = response.ResponseData;
+                // Three 8-byte values at offsets 3, 11 and 19, so ResponseData must hold at least 27
+                // bytes or BitConverter throws ArgumentException.
+                ulong[] scalFactor = new ulong[3] { BitConverter.ToUInt64(data, 3), BitConverter.ToUInt64(data, 11), BitConverter.ToUInt64(data, 19) };
+                if (scalFactor.All(p => p == 0))
+                {
+                    this.Result = TestResultType.Passed;
+                    this.TestParamOut = "Initialization succesful";
+                }
+                else
+                {
+                    this.Result = TestResultType.Failed;
+                    this.TestParamOut = "Initialization failed";
+                }
             }
-            byte[] data = response.ResponseData;
-            // Three 8-byte values at offsets 3, 11 and 19, so ResponseData must hold at least 27
-            // bytes or BitConverter throws ArgumentException.
-            ulong[] scalFactor = new ulong[3] { BitConverter.ToUInt64(data, 3), BitConverter.ToUInt64(data, 11), BitConverter.ToUInt64(data, 19) };
-            if (scalFactor.All(p => p == 0))
+            catch (ComplianceTestException ex)
             {
-                this.Result = TestResultType.Passed;
-                this.TestParamOut = "Initialization succesful";
+                Result = ex.TestResult;
+                TestParamOut = ex.Message;
             }
-            else
+            catch (Exception)
             {
-                this.Result = TestResultType.Failed;
-                this.TestParamOut = "Initialization failed";
+                Result = TestResultType.Failed;
+                TestParamOut = "Test internal error.";
             }
         }
     }

@@ -25,33 +25,46 @@ namespace BELBERIA.ComplianceTests.Tests.CUPS
 
         protected override void Run()
         {
-            var req = new GetCUPSConfigurationRequest { IntelManufacturerID = 343 };
-            // The direct cast throws on a reply of another type, and nothing in this method
-            // catches it.
-            var resp = (GetCUPSConfigurationResponse)MeDiag.Channel.SendRequest(req);
+            try
+            {
+                var req = new GetCUPSConfigurationRequest { IntelManufacturerID = 343 };
+                // The direct cast throws on a reply of another type, and nothing in this method
+                // catches it.
+                var resp = (GetCUPSConfigurationResponse)MeDiag.Channel.SendRequest(req);
 
 
-            // A missing reply is reported the same as a disabled feature.
-            if (resp == null || !resp.EnabledStatus)
+                // A missing reply is reported the same as a disabled feature.
+                if (resp == null || !resp.EnabledStatus)
+                {
+                    Result = TestResultType.Failed;
+                    TestParamOut = "CUPS are disabled.";
+                    return;
+                }
+
+                var capReq = new GetCUPSCapabilitiesRequest { IntelManufacturerID = 343 };
+                var capResp = (GetCUPSCapabilitiesResponse)MeDiag.Channel.SendRequest(capReq);
+
+                // capResp is not checked for null; CUPSCapabilities must equal 1 for a pass.
+                if (capResp.Status == IPMIResponseStatus.OK && capResp.CUPSCapabilities == 1)
+                {
+                    Result = TestResultType.Passed;
+                    TestParamOut = "CUPS are enabled.";
+                }
+                else
+                {
+                    Result = TestResultType.Failed;
+                    TestParamOut = "CUPS are disabled.";               
+                }
+            }
+            catch (ComplianceTestException ex)
+            {
+                Result = ex.TestResult;
+                TestParamOut = ex.Message;
+            }
+            catch (System.Exception)
             {
                 Result = TestResultType.Failed;
-                TestParamOut = "CUPS are disabled.";
-                return;
-            }
-
-            var capReq = new GetCUPSCapabilitiesRequest { IntelManufacturerID = 343 };
-            var capResp = (GetCUPSCapabilitiesResponse)MeDiag.Channel.SendRequest(capReq);
-
-            // capResp is not checked for null; CUPSCapabilities must equal 1 for a pass.
-            if (capResp.Status == IPMIResponseStatus.OK && capResp.CUPSCapabilities == 1)
-            {
-                Result = TestResultType.Passed;
-                TestParamOut = "CUPS are enabled.";
-            }
-            else
-            {
-                Result = TestResultType.Failed;
-                TestParamOut = "CUPS are disabled.";               
+                TestParamOut = "Test internal error.";
             }
         }
     }

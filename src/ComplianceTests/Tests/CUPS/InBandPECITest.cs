@@ -27,28 +27,41 @@ namespace BELBERIA.ComplianceTests.Tests.CUPS
 
         protected override void Run()
         {
-            // The frame bytes, CPU ID and lengths are sent exactly as written; the test checks
-            // only the response status, never the returned data.
-            SendRAWPECIRequest request = new SendRAWPECIRequest()
+            try
             {
-                CpuID = 0x70,
-                ReadLength = 5,
-                WriteLength = 5,
-                FrameData = new byte[] { 0xA1, 0x00, 0x14, 0x00, 0x00 }
-            };
+                // The frame bytes, CPU ID and lengths are sent exactly as written; the test checks
+                // only the response status, never the returned data.
+                SendRAWPECIRequest request = new SendRAWPECIRequest()
+                {
+                    CpuID = 0x70,
+                    ReadLength = 5,
+                    WriteLength = 5,
+                    FrameData = new byte[] { 0xA1, 0x00, 0x14, 0x00, 0x00 }
+                };
 
-            SendRAWPECIResponse response = MeDiag.Channel.SendRequest<SendRAWPECIRequest>(request) as SendRAWPECIResponse;
-            // The result of the "as" cast is not null-checked, so a response of another type ends
-            // the run with an exception here.
-            if (response.Status == DiagnosticResponseStatus.Ok)
-            {
-                Result = TestResultType.Passed;
-                TestParamOut = "PECI response successful";
+                SendRAWPECIResponse response = MeDiag.Channel.SendRequest<SendRAWPECIRequest>(request) as SendRAWPECIResponse;
+                // The result of the "as" cast is not null-checked, so a response of another type ends
+                // the run with an exception here.
+                if (response.Status == DiagnosticResponseStatus.Ok)
+                {
+                    Result = TestResultType.Passed;
+                    TestParamOut = "PECI response successful";
+                }
+                else
+                {
+                    Result = TestResultType.Failed;
+                    TestParamOut = "PECI response failed";
+                }
             }
-            else
+            catch (ComplianceTestException ex)
+            {
+                Result = ex.TestResult;
+                TestParamOut = ex.Message;
+            }
+            catch (System.Exception)
             {
                 Result = TestResultType.Failed;
-                TestParamOut = "PECI response failed";
+                TestParamOut = "Test internal error.";
             }
         }
     }

@@ -76,8 +76,8 @@ namespace BELBERIA.ComplianceTests.Tests.FDV
                     if (ShowMessage("You may test specific GPIO or skip it\n\nPress OK to test or Cancel to skip", Name) == DialogResult.OK)
                     {
                         String tmp;
-                        // Loops until parsing succeeds; a non-OK dialog result does not leave the
-                        // loop, it simply asks again.
+                        // Loops until parsing succeeds; a non-OK dialog result ends the test as
+                        // interrupted.
                         while (true)
                         {
                             if (ShowInputDialog("Please enter GPIO group value", Name, true, false, default(Point), out tmp) == DialogResult.OK)
@@ -99,6 +99,10 @@ namespace BELBERIA.ComplianceTests.Tests.FDV
                                     continue;
                                 }
                             }
+                            else
+                            {
+                                throw new ComplianceTestException("Test interrupted");
+                            }
                         }
                         while (true)
                         {
@@ -117,6 +121,10 @@ namespace BELBERIA.ComplianceTests.Tests.FDV
                                     ShowMessage("You must enter number in correct format", Name, true, false);
                                     continue;
                                 }
+                            }
+                            else
+                            {
+                                throw new ComplianceTestException("Test interrupted");
                             }
                         }
                         GpioData gpioData = GetGpio(group, pad);

@@ -33,44 +33,57 @@ namespace BELBERIA.ComplianceTests.Tests.MIC
 
         protected override void Run()
         {
-            string MicCardsDescriptor;
-            // The user is asked only when the external parameter is empty.
-            string micNumber = GetExteralParameterValue(ExternalParameters.MIC_CARDS, out MicCardsDescriptor);
-            if (String.IsNullOrEmpty(micNumber))
+            try
             {
-                if (DialogResult.OK != ShowInputDialog("Please enter number of MIC cards installed on platform.",
-                    this.Name, true, true, new Point(), out micNumber))
+                string MicCardsDescriptor;
+                // The user is asked only when the external parameter is empty.
+                string micNumber = GetExteralParameterValue(ExternalParameters.MIC_CARDS, out MicCardsDescriptor);
+                if (String.IsNullOrEmpty(micNumber))
                 {
-                    ComplianceTestLogger.Logger.LogError("Test interrupted");
-                    throw new ComplianceTestException("Test interrupted");
+                    if (DialogResult.OK != ShowInputDialog("Please enter number of MIC cards installed on platform.",
+                        this.Name, true, true, new Point(), out micNumber))
+                    {
+                        ComplianceTestLogger.Logger.LogError("Test interrupted");
+                        throw new ComplianceTestException("Test interrupted");
+                    }
+                }
+
+                // Instance 1 is requested; the check uses only the total count field of the response.
+                var request = new GetPCIeSMBusSlotCardInfoRequest
+                {
+                    CardInstance = 1
+                };
+                var response = MeDiag.Channel.SendRequest<GetPCIeSMBusSlotCardInfoRequest>(request) as GetPCIeSMBusSlotCardInfoResponse;
+
+                if (response.Status != IPMIResponseStatus.Ok)
+                {
+                    this.Result = TestResultType.Failed;
+                    this.TestParamOut = "Cannot get proper response";
+                    return;
+                }
+         
+                // Convert.ToByte throws on input that is not a number or is above 255. Nothing here
+                // catches it, so the exception goes to the caller.
+                if (response.TotalNumberCardsDetected == Convert.ToByte(micNumber))
+                {
+                    this.Result = TestResultType.Passed;
+                    this.TestParamOut = "All MIC cards detected"; 
+                }
+                else
+                {
+                    this.Result = TestResultType.Failed;
+                    this.TestParamOut = "Mismatch between MIC cards instaled and detected.";
                 }
             }
-
-            // Instance 1 is requested; the check uses only the total count field of the response.
-            var request = new GetPCIeSMBusSlotCardInfoRequest
+            catch (ComplianceTestException ex)
             {
-                CardInstance = 1
-            };
-            var response = MeDiag.Channel.SendRequest<GetPCIeSMBusSlotCardInfoRequest>(request) as GetPCIeSMBusSlotCardInfoResponse;
-
-            if (response.Status != IPMIResponseStatus.Ok)
-            {
-                this.Result = TestResultType.Failed;
-                this.TestParamOut = "Cannot get proper response";
-                return;
+                Result = ex.TestResult;
+                TestParamOut = ex.Message;
             }
-         
-            // Convert.ToByte throws on input that is not a number or is above 255. Nothing here
-            // catches it, so the exception goes to the caller.
-            if (response.TotalNumberCardsDetected == Convert.ToByte(micNumber))
+            catch (Exception)
             {
-                this.Result = TestResultType.Passed;
-                this.TestParamOut = "All MIC cards detected"; 
-            }
-            else
-            {
-                this.Result = TestResultType.Failed;
-                this.TestParamOut = "Mismatch between MIC cards instaled and detected.";
+                Result = TestResultType.Failed;
+                TestParamOut = "Test internal error.";
             }
         }
     }

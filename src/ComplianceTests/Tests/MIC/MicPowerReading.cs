@@ -29,32 +29,45 @@ namespace BELBERIA.ComplianceTests.Tests.MIC
 
         protected override void Run()
         {
-            GetNodeManagerStatisticsRequest req = new GetNodeManagerStatisticsRequest
+            try
             {
-                Mode = 0x01,
-                DomainID = (byte)NodeManagerDomain.HighPowerIOSubsystemDomain,
-                PolicyID = 0
-            };
-            GetNodeManagerStatisticsResponse resp = (GetNodeManagerStatisticsResponse)MeDiag.Channel.SendRequest(req);
-            if (resp.Status != IPMIResponseStatus.Success)
+                GetNodeManagerStatisticsRequest req = new GetNodeManagerStatisticsRequest
+                {
+                    Mode = 0x01,
+                    DomainID = (byte)NodeManagerDomain.HighPowerIOSubsystemDomain,
+                    PolicyID = 0
+                };
+                GetNodeManagerStatisticsResponse resp = (GetNodeManagerStatisticsResponse)MeDiag.Channel.SendRequest(req);
+                if (resp.Status != IPMIResponseStatus.Success)
+                {
+                    Result = TestResultType.Failed;
+                    TestParamOut = "Response is not valid.";
+                }
+                else if (resp.ManufacturerID != NodeManager.INTEL_MANUFACTURER_ID)
+                {
+                    Result = TestResultType.Failed;
+                    TestParamOut = "Manufacturer ID is not valid.";
+                }
+                else if (resp.CurrentValue != 0 && resp.MinimumValue != 0 && resp.MaximumValue != 0 && resp.AverageValue != 0)
+                {
+                    Result = TestResultType.Passed;
+                    TestParamOut = "Frame data is ok.";
+                }
+                else
+                {
+                    Result = TestResultType.Failed;
+                    TestParamOut = "Frame data is not valid";
+                }
+            }
+            catch (ComplianceTestException ex)
+            {
+                Result = ex.TestResult;
+                TestParamOut = ex.Message;
+            }
+            catch (System.Exception)
             {
                 Result = TestResultType.Failed;
-                TestParamOut = "Response is not valid.";
-            }
-            else if (resp.ManufacturerID != NodeManager.INTEL_MANUFACTURER_ID)
-            {
-                Result = TestResultType.Failed;
-                TestParamOut = "Manufacturer ID is not valid.";
-            }
-            else if (resp.CurrentValue != 0 && resp.MinimumValue != 0 && resp.MaximumValue != 0 && resp.AverageValue != 0)
-            {
-                Result = TestResultType.Passed;
-                TestParamOut = "Frame data is ok.";
-            }
-            else
-            {
-                Result = TestResultType.Failed;
-                TestParamOut = "Frame data is not valid";
+                TestParamOut = "Test internal error.";
             }
         }
     }

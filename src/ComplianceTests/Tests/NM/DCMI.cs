@@ -63,6 +63,11 @@ namespace BELBERIA.ComplianceTests.Tests.NM
                 Result = ex.TestResult;
                 TestParamOut = ex.Message;                
             }
+            catch (Exception)
+            {
+                Result = TestResultType.Failed;
+                TestParamOut = "Test internal error.";
+            }
             finally
             {
                 try
@@ -145,9 +150,8 @@ namespace BELBERIA.ComplianceTests.Tests.NM
             }
             finally
             {
-                // The load is ended only when more than one level was started. A failure during
-                // the first level skips this cleanup.
-                if (loadLevel > 1)
+                // The load is ended whenever a level was started.
+                if (loadLevel > 0)
                 {
                     MakeSureLoadHasEnded();
                 }

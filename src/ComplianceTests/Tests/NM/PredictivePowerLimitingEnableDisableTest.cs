@@ -159,6 +159,11 @@ namespace BELBERIA.ComplianceTests.Tests.NM
                 Result = cte.TestResult;
                 TestParamOut = cte.Message;
             }
+            catch (System.Exception)
+            {
+                Result = TestResultType.Failed;
+                TestParamOut = "Test internal error.";
+            }
             finally
             {
                 // Cleanup also turns off NM and platform domain control; a failure there is

@@ -37,9 +37,10 @@ namespace BELBERIA.ComplianceTests.Tests.NM
         /// </summary>
         protected override void Run()
         {
+            List<byte> defaultPsuConfig = null;
             try
             {
-                List<byte> defaultPsuConfig = GetPSUConfiguration(NodeManagerDomain.PLATFORM_NODE_MANAGER_DOMAIN_ID).ToList();
+                defaultPsuConfig = GetPSUConfiguration(NodeManagerDomain.PLATFORM_NODE_MANAGER_DOMAIN_ID).ToList();
 
                 // Each of the first two addresses is raised by one so they differ from the
                 // defaults; the byte cast wraps 0xFF to 0x00. At least two addresses must be
@@ -82,6 +83,7 @@ namespace BELBERIA.ComplianceTests.Tests.NM
                 {
                     throw new ComplianceTestException("Values are not changed back after reset.");
                 }
+                defaultPsuConfig = null;
 
 
                 Result = TestResultType.Passed;
@@ -90,6 +92,27 @@ namespace BELBERIA.ComplianceTests.Tests.NM
             {
                 Result = ex.TestResult;
                 TestParamOut = ex.Message;
+            }
+            catch (Exception)
+            {
+                Result = TestResultType.Failed;
+                TestParamOut = "Test internal error.";
+            }
+            finally
+            {
+                // The default addresses are put back whenever the test ends before the power
+                // cycle has restored them.
+                if (defaultPsuConfig != null)
+                {
+                    try
+                    {
+                        SetPSUConfiguration(NodeManagerDomain.PLATFORM_NODE_MANAGER_DOMAIN_ID, defaultPsuConfig);
+                    }
+                    catch
+                    {
+                        TestParamOut += " Problem with restoring PSU configuration";
+                    }
+                }
             }
 
         }

@@ -71,8 +71,9 @@ namespace BELBERIA.ComplianceTests.Tests.NM
                 // 8
                 var getNodeManagerPolicyAfterReset = SendGetNodeManagerPolicy(domainPolicyPair); 
 
-                // Any other status, OK included, counts as the policy surviving.
-                if (getNodeManagerPolicyAfterReset.Status != IPMIResponseStatus.InvalidCommandForProvidedLun)
+                // Any other status, OK included, counts as the policy surviving. 0x80 is the Node
+                // Manager "invalid policy ID" code (as in GetFreePolicies).
+                if (getNodeManagerPolicyAfterReset.Status != IPMIResponseStatus.InvalidCommandForProvidedLun && getNodeManagerPolicyAfterReset.CompCode != 0x80)
                 {
                     throw new ComplianceTestException("Policy is still set");
                 }
@@ -97,7 +98,7 @@ namespace BELBERIA.ComplianceTests.Tests.NM
                     if (policyAdded)
                     {
                         // 9
-                        RemovePolicy(new DomainPolicyPair(policyId, 1));
+                        RemovePolicy(new DomainPolicyPair(policyId, 0));
                     }
                 }
                 catch

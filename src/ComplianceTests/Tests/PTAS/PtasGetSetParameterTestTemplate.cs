@@ -15,40 +15,53 @@ namespace BELBERIA.ComplianceTests.Tests.PTAS
         /// </summary>
         protected override void Run()
         {
-            uint? value = GetParameterValue();
-            if (!value.HasValue)
-            {
-                return;
-            }
-
-            SetParameterValue();
-            value = GetParameterValue();
-            if (!value.HasValue)
-            {
-                return;
-            }
-
-            if (value == NewValue)
-            {
-                Result = TestResultType.Passed;
-                TestParamOut = "Parameter change was successful.";
-            }
-            else
-            {
-                Result = TestResultType.Failed;
-                TestParamOut = "Parameter change failed.";
-            }
-
-            // Runs only after both reads succeeded; an exception in the set or read skips it
-            // entirely.
             try
             {
-                CleanUp();
+                uint? value = GetParameterValue();
+                if (!value.HasValue)
+                {
+                    return;
+                }
+
+                SetParameterValue();
+                value = GetParameterValue();
+                if (!value.HasValue)
+                {
+                    return;
+                }
+
+                if (value == NewValue)
+                {
+                    Result = TestResultType.Passed;
+                    TestParamOut = "Parameter change was successful.";
+                }
+                else
+                {
+                    Result = TestResultType.Failed;
+                    TestParamOut = "Parameter change failed.";
+                }
+
+                // Runs only after both reads succeeded; an exception in the set or read skips it
+                // entirely.
+                try
+                {
+                    CleanUp();
+                }
+                catch (System.Exception)
+                {
+                    // Replaces the pass or fail message rather than appending to it.
+                    TestParamOut = "Couldn't reset ME default values";
+                }
+            }
+            catch (ComplianceTestException ex)
+            {
+                Result = ex.TestResult;
+                TestParamOut = ex.Message;
             }
             catch (System.Exception)
             {
-                // Replaces the pass or fail message rather than appending to it.
-                TestParamOut = "Couldn't reset ME default values";
+                Result = TestResultType.Failed;
+                TestParamOut = "Test internal error.";
             }
         }
 

@@ -15,12 +15,25 @@ namespace BELBERIA.ComplianceTests.Tests.PTAS
 
         protected override void Run()
         {
-            byte sensorNumber;
-            // Statistics are checked only if the sensor reading check returns true, and they use
-            // the sensor number it outputs.
-            if (CheckSensorReading(out sensorNumber, 189))
+            try
             {
-                CheckNodeManagerStatistics(sensorNumber, 5);
+                byte sensorNumber;
+                // Statistics are checked only if the sensor reading check returns true, and they use
+                // the sensor number it outputs.
+                if (CheckSensorReading(out sensorNumber, 189))
+                {
+                    CheckNodeManagerStatistics(sensorNumber, 5);
+                }
+            }
+            catch (ComplianceTestException ex)
+            {
+                Result = ex.TestResult;
+                TestParamOut = ex.Message;
+            }
+            catch (System.Exception)
+            {
+                Result = TestResultType.Failed;
+                TestParamOut = "Test internal error.";
             }
         }
     }

@@ -16,13 +16,26 @@ namespace BELBERIA.ComplianceTests.Tests.PTAS
 
         protected override void Run()
         {
-            byte booleanValueReading;
-            // 162 is passed unchanged to CheckSensorReading.
-            if (CheckSensorReading(out booleanValueReading, 162))
+            try
             {
-                // The reading is scaled by ten before the statistics check, so a reading of 12 is
-                // compared as 120.
-                CheckNodeManagerStatistics(booleanValueReading * 10, 4);
+                byte booleanValueReading;
+                // 162 is passed unchanged to CheckSensorReading.
+                if (CheckSensorReading(out booleanValueReading, 162))
+                {
+                    // The reading is scaled by ten before the statistics check, so a reading of 12 is
+                    // compared as 120.
+                    CheckNodeManagerStatistics(booleanValueReading * 10, 4);
+                }
+            }
+            catch (ComplianceTestException ex)
+            {
+                Result = ex.TestResult;
+                TestParamOut = ex.Message;
+            }
+            catch (System.Exception)
+            {
+                Result = TestResultType.Failed;
+                TestParamOut = "Test internal error.";
             }
         }
     }

@@ -60,31 +60,44 @@ namespace BELBERIA.ComplianceTests.Tests.PTU
         /// </summary>
         protected override void Run()
         {
-            GetNMPowerCharacterizationRangeRequest req = new GetNMPowerCharacterizationRangeRequest { DomainID = DomainID };
-            GetNMPowerCharacterizationRangeResponse resp = (GetNMPowerCharacterizationRangeResponse)MeDiag.Channel.SendRequest(req);
-            if (resp.Status != IPMIResponseStatus.Success)
+            try
+            {
+                GetNMPowerCharacterizationRangeRequest req = new GetNMPowerCharacterizationRangeRequest { DomainID = DomainID };
+                GetNMPowerCharacterizationRangeResponse resp = (GetNMPowerCharacterizationRangeResponse)MeDiag.Channel.SendRequest(req);
+                if (resp.Status != IPMIResponseStatus.Success)
+                {
+                    Result = TestResultType.Failed;
+                    TestParamOut = "Cannot get proper response";
+                    return;
+                }
+
+                if (resp.ManufacturerID != NodeManager.INTEL_MANUFACTURER_ID)
+                {
+                    Result = TestResultType.Failed;
+                    TestParamOut = "Manufacturer ID is not valid";
+                    return;
+                }
+
+                // No characterization result carries a zero or all-ones timestamp.
+                if (resp.NMCTimeStamp == 0 || resp.NMCTimeStamp == uint.MaxValue)
+                {
+                    Result = TestResultType.Failed;
+                    TestParamOut = "Timestamp is not valid";
+                    return;
+                }
+
+                CheckPowerDraws(resp);
+            }
+            catch (ComplianceTestException ex)
+            {
+                Result = ex.TestResult;
+                TestParamOut = ex.Message;
+            }
+            catch (System.Exception)
             {
                 Result = TestResultType.Failed;
-                TestParamOut = "Cannot get proper response";
-                return;
+                TestParamOut = "Test internal error.";
             }
-
-            if (resp.ManufacturerID != NodeManager.INTEL_MANUFACTURER_ID)
-            {
-                Result = TestResultType.Failed;
-                TestParamOut = "Manufacturer ID is not valid";
-                return;
-            }
-
-            // A millisecond component is never negative, so this branch never fails the test.
-            if (resp.TimeStamp.Millisecond < 0)
-            {
-                Result = TestResultType.Failed;
-                TestParamOut = "Timestamp is not valid";
-                return;
-            }
-
-            CheckPowerDraws(resp);
         }
     }
 

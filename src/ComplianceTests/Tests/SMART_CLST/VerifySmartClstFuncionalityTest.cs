@@ -120,11 +120,18 @@ namespace BELBERIA.ComplianceTests.Tests.SMART_CLST
             }
             finally{
                 // The request object still carries the write flags and lengths set above, so only
-                // the payload changes; a failure here is not caught.
+                // the payload changes; a failure here is added to the result text.
                 if (finallyenable)
                 {
-                    sendRawRequest.PMBusCommand = oldData;
-                    Channel.SendRequest(sendRawRequest);
+                    try
+                    {
+                        sendRawRequest.PMBusCommand = oldData;
+                        Channel.SendRequest(sendRawRequest);
+                    }
+                    catch
+                    {
+                        TestParamOut += " Problem with restoring PMBus command 0x51";
+                    }
                 }
             }
         }

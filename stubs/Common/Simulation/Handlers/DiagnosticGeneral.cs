@@ -32,12 +32,12 @@ namespace Common.Simulation
         {
             if (c.Req("ClearCoverageData") != 0)
             {
-                _dgCoverage.Clear();
+                State.ClearCoverage();
                 return;
             }
             int unit = (int)c.Req("Unit"), statement = (int)c.Req("Subprogram");
             byte condition = (byte)c.Req("Condition");
-            var next = _dgCoverage.FirstOrDefault(r => r.Item3 == condition && (r.Item1 > unit || (r.Item1 == unit && r.Item2 > statement)));
+            var next = State.Coverage.FirstOrDefault(r => r.Item3 == condition && (r.Item1 > unit || (r.Item1 == unit && r.Item2 > statement)));
             if (next == null)
             {
                 c.Status = (byte)DiagnosticResponseStatus.Status_Get_DataCoverage_End_Of_Data;
@@ -52,8 +52,8 @@ namespace Common.Simulation
         [CommandHandler("CheckCoverageNumber")]
         private void DiagCheckCoverageNumber(SimCommand c)
         {
-            c.Set("StatementNumber", (ulong)_dgCoverage.Count(r => r.Item3 == DgCoverageStatement));
-            c.Set("BranchNumber", (ulong)_dgCoverage.Count(r => r.Item3 == DgCoverageTrue));
+            c.Set("StatementNumber", (ulong)State.Coverage.Count(r => r.Item3 == DgCoverageStatement));
+            c.Set("BranchNumber", (ulong)State.Coverage.Count(r => r.Item3 == DgCoverageTrue));
         }
 
         // ------------------------------------------------------------------ ICC
@@ -61,8 +61,10 @@ namespace Common.Simulation
         [CommandHandler("GetICCRegister")]
         private void DiagGetIccRegister(SimCommand c)
         {
+            var key = Tuple.Create((byte)c.Req("Id"), (ushort)c.Req("Offset"));
             uint value;
-            _dgIccRegisters.TryGetValue(Tuple.Create((byte)c.Req("Id"), (ushort)c.Req("Offset")), out value);
+            if (!_dgIccRegisters.TryGetValue(key, out value))
+                value = State.IccRegisterAtBoot(key.Item1, key.Item2);
             c.Set("RegisterValue", value);
             DgDone(c);
         }

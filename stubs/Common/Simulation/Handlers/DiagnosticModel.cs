@@ -29,9 +29,6 @@ namespace Common.Simulation
         // Requests answered in each second of ME uptime (page-fault rates).
         private readonly Dictionary<long, uint> _dgRequestsPerSecond = new Dictionary<long, uint>();
 
-        // Code coverage: (unit, statement, condition) hit since the last clear.
-        private readonly SortedSet<Tuple<int, int, byte>> _dgCoverage = new SortedSet<Tuple<int, int, byte>>();
-
         // PECI transactions sent by the host (raw / aggregated PECI), per CPU index.
         private readonly Dictionary<int, DgPeciCounters> _dgPeci = new Dictionary<int, DgPeciCounters>();
         private uint _dgPeciInband;
@@ -101,8 +98,8 @@ namespace Common.Simulation
                 if (definition.Name == "GetCoverageData" || definition.Name == "CheckCoverageNumber")
                     return;
                 int unit = definition.Protocol == FrameProtocol.Heci ? 0x100 + definition.Module : definition.Group;
-                _dgCoverage.Add(Tuple.Create(unit, (int)definition.Command, DgCoverageStatement));
-                _dgCoverage.Add(Tuple.Create(unit, (int)definition.Command, c.Status == 0 ? DgCoverageTrue : DgCoverageFalse));
+                State.AddCoverage(unit, definition.Command, DgCoverageStatement);
+                State.AddCoverage(unit, definition.Command, c.Status == 0 ? DgCoverageTrue : DgCoverageFalse);
             }
         }
 

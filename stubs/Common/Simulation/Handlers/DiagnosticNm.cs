@@ -98,13 +98,22 @@ namespace Common.Simulation
                 DgDone(c);
                 return;
             }
-            // P-state 0 is the fastest; a CPU limit pushes the allowed P-state down (15 = slowest),
-            // T-states take over only past 80 % throttling.
-            uint throttle = Math.Max(DgThrottlePercent(FirmwareState.CpuDomain), DgThrottlePercent(FirmwareState.PlatformDomain));
-            c.Set("PState", Math.Min(15u, throttle * 15 / 80));
-            c.Set("TState", throttle > 80 ? (throttle - 80) * 7 / 20 : 0u);
+            c.Set("PState", DgPState);
+            c.Set("TState", DgTState);
             DgDone(c);
         }
+
+        /// <summary>CPU throttling (percent) that the CPU and platform limits ask for.</summary>
+        private uint DgCpuThrottle
+        {
+            get { return Math.Max(DgThrottlePercent(FirmwareState.CpuDomain), DgThrottlePercent(FirmwareState.PlatformDomain)); }
+        }
+
+        /// <summary>P-state 0 is the fastest; a CPU limit pushes the allowed P-state down (15 = slowest).</summary>
+        private uint DgPState { get { return Math.Min(15u, DgCpuThrottle * 15 / 80); } }
+
+        /// <summary>T-states take over only past 80 % throttling.</summary>
+        private uint DgTState { get { return DgCpuThrottle > 80 ? (DgCpuThrottle - 80) * 7 / 20 : 0u; } }
 
         [CommandHandler("NMGetPTAMState")]
         private void DiagNmGetPtamState(SimCommand c)
@@ -276,43 +285,6 @@ namespace Common.Simulation
                     c.Status = (byte)DiagnosticResponseStatus.InvalidModuleSubModule;
                     break;
             }
-            DgDone(c);
-        }
-
-        [CommandHandler("NMGetPbcData")]
-        private void DiagNmGetPbcData(SimCommand c)
-        {
-            if (DgNmOff(c)) return;
-            // Power budget control: the platform's current draw in watts.
-            c.Set("CapabilitiesData", State.PlatformPower);
-            DgDone(c);
-        }
-
-        [CommandHandler("NMGetPscData")]
-        private void DiagNmGetPscData(SimCommand c)
-        {
-            if (DgNmOff(c)) return;
-            // Power steering: throttling percent applied to the platform.
-            c.Set("CapabilitiesData", DgThrottlePercent(FirmwareState.PlatformDomain));
-            DgDone(c);
-        }
-
-        [CommandHandler("NMGetPsuOptimData")]
-        private void DiagNmGetPsuOptimData(SimCommand c)
-        {
-            if (DgNmOff(c)) return;
-            // Throttling level (percent) the PSU optimisation currently applies.
-            c.Set("CapabilitiesData", (ulong)DgThrottlePercent(FirmwareState.PlatformDomain));
-            DgDone(c);
-        }
-
-        [CommandHandler("NMGetPtamData")]
-        private void DiagNmGetPtamData(SimCommand c)
-        {
-            if (DgNmOff(c)) return;
-            // Platform, CPU and memory draw (W), 16 bits each.
-            ulong data = State.PlatformPower | ((ulong)State.CpuPower << 16) | ((ulong)State.MemoryPower << 32);
-            c.Set("CapabilitiesData", data);
             DgDone(c);
         }
 

@@ -12,6 +12,8 @@ namespace Common.Simulation
         private const byte IpmiPeciOk = 0x40;
         private const byte IpmiPeciInvalid = 0x90;
         private const int IpmiCpuTjMax = 100;
+        // PSU efficiency: input power = output power * 100 / efficiency.
+        private const int PsuEfficiencyPercent = 92;
 
         // PECI package configuration space of each CPU: values written with WrPkgConfig.
         private readonly Dictionary<Tuple<int, int, int>, uint> _peciPackageConfig = new Dictionary<Tuple<int, int, int>, uint>();
@@ -157,7 +159,7 @@ namespace Common.Simulation
                 case 0x88: return BitConverter.GetBytes(IpmiLinear11(230));                 // READ_VIN
                 case 0x8D: return BitConverter.GetBytes(IpmiLinear11(IpmiPsuTemperature));      // READ_TEMPERATURE_1
                 case 0x96: return BitConverter.GetBytes(IpmiLinear11(IpmiPsuOutputPower));      // READ_POUT
-                case 0x97: return BitConverter.GetBytes(IpmiLinear11(IpmiPsuOutputPower / 0.92)); // READ_PIN
+                case 0x97: return BitConverter.GetBytes(IpmiLinear11(IpmiPsuOutputPower * 100 / PsuEfficiencyPercent)); // READ_PIN
                 case 0x98: return new byte[] { 0x22 };                                  // PMBUS_REVISION 1.2
                 default: return new byte[0];
             }
@@ -168,12 +170,15 @@ namespace Common.Simulation
         {
             get
             {
-                return IpmiPsuList.Any(psu =>
-                {
-                    var limit = IpmiPmbusRead(psu, 0x51).Concat(new byte[2]).ToArray();
-                    return IpmiPsuTemperature > IpmiFromLinear11(BitConverter.ToUInt16(limit, 0));
-                });
+                return IpmiPsuList.Any(psu => IpmiPsuOverLimit(psu, 0x51));
             }
+        }
+
+        /// <summary>A PSU is warmer than one of its limits (0x51 OT_WARN_LIMIT, 0x4F OT_FAULT_LIMIT).</summary>
+        private bool IpmiPsuOverLimit(byte psu, byte limitCommand)
+        {
+            var limit = IpmiPmbusRead(psu, limitCommand).Concat(new byte[2]).ToArray();
+            return IpmiPsuTemperature > IpmiFromLinear11(BitConverter.ToUInt16(limit, 0));
         }
 
         [CommandHandler("Ipmi:SendRawPMBusCommand")]

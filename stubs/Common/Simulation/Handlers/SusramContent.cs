@@ -31,6 +31,10 @@ namespace Common.Simulation
             var v = values == null ? new XElement("File") : new XElement(values);
             if (file.Name.EndsWith("cserstcnt"))
                 v.SetAttributeValue("Count", (ulong)((int?)v.Attribute("Count") ?? 0) + (ulong)State.ResetCount);
+            // A syserror entry was logged by this firmware while it was operational: without a
+            // FwStatus of its own it carries the firmware's status register.
+            foreach (var entry in v.Descendants("ProcessSysErrorLogEntrySpsExt").Where(e => e.Attribute("FwStatus") == null))
+                entry.SetAttributeValue("FwStatus", string.Format("0x{0:X8}", State.FwStatus));
             return v;
         }
     }
