@@ -8,14 +8,16 @@ namespace BELBERIA
     public class MeDiagUtils
     {
         /// <summary>
-        /// Paths start with a backslash, so they are meant to be appended to a base directory
-        /// rather than used alone.
+        /// Paths start with a directory separator (a backslash on Windows), so they are meant to be
+        /// appended to a base directory rather than used alone. Mono on Linux takes a backslash
+        /// as part of a directory name, hence the platform's separator.
         /// </summary>
-        static string MAIN_LOGS_DIR = "\\Logs";
-        public static string TRACE_LOGS_DIR = MAIN_LOGS_DIR + "\\Trace";
-        public static string REPORTS_LOGS_DIR = MAIN_LOGS_DIR + "\\Information";
-        public static string CMPTESTS_LOGS_DIR = MAIN_LOGS_DIR + "\\Compliance Tests";
-        public static string CHARTS_LOGS_DIR = MAIN_LOGS_DIR + "\\Charts_Log";
+        static readonly char Sep = System.IO.Path.DirectorySeparatorChar;
+        static string MAIN_LOGS_DIR = Sep + "Logs";
+        public static string TRACE_LOGS_DIR = MAIN_LOGS_DIR + Sep + "Trace";
+        public static string REPORTS_LOGS_DIR = MAIN_LOGS_DIR + Sep + "Information";
+        public static string CMPTESTS_LOGS_DIR = MAIN_LOGS_DIR + Sep + "Compliance Tests";
+        public static string CHARTS_LOGS_DIR = MAIN_LOGS_DIR + Sep + "Charts_Log";
     }
 
 }
