@@ -547,6 +547,8 @@ namespace BELBERIA
                 // In raw mode the request grid becomes editable and the structured editors are
                 // disabled. Unchecking reverses every one of these settings.
                 DG_IpmiCmds_REQ.ReadOnly = false;
+                // Mono keeps the designer's column ReadOnly flags once the grid is writable.
+                foreach (DataGridViewColumn column in DG_IpmiCmds_REQ.Columns) column.ReadOnly = false;
             }
             else
             {
@@ -696,6 +698,8 @@ namespace BELBERIA
                 this.SMBusCmd.Enabled = false;
 
                 this.myReqData.ReadOnly = false;
+                // Mono keeps the designer's column ReadOnly flags once the grid is writable.
+                foreach (DataGridViewColumn column in myReqData.Columns) column.ReadOnly = false;
                 // Cells 0, 2 and 4 stay read-only in raw mode. Cell 2 is computed, and cell 4
                 // holds the sequence number.
                 this.myReqData.Rows[0].Cells[0].ReadOnly = true;

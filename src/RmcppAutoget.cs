@@ -639,13 +639,9 @@ namespace BELBERIA
                     Major = 1,
                     Minor = 1
                 };
-                // The diagnostic channel is built from CurrentRmcpp only when none exists, and is
-                // then reused by every later scenario.
-                if (MeDiag.Channel == null)
-                {
-                    MeDiag.Channel = new Rmcpp(CurrentRmcpp);
-                }
-                var response = (GetVersionResponse)MeDiag.Channel.SendRequest(command);
+                // Sent over the scenario's own session, like GetDeviceId: the window's channel is
+                // neither another interface nor replaced by this dialog.
+                var response = (GetVersionResponse)CurrentRmcpp.SendRequest(command);
 
                 if (response.Status != DiagnosticResponse.StatusCode.Success)
                 {

@@ -199,6 +199,7 @@ namespace BELBERIA
             this.TB_Rmcpp_BmcIpAdr_0.Size = new System.Drawing.Size(31, 21);
             this.TB_Rmcpp_BmcIpAdr_0.TabIndex = 5;
             this.TB_Rmcpp_BmcIpAdr_0.Text = "0";
+            this.TB_Rmcpp_BmcIpAdr_0.TextChanged += new System.EventHandler(this.TB_Rmcpp_BmcIpAdr_TextChanged);
             this.TB_Rmcpp_BmcIpAdr_0.KeyPress += new System.Windows.Forms.KeyPressEventHandler(this.TB_Rmcpp_IsDigit);
             this.TB_Rmcpp_BmcIpAdr_0.Leave += new System.EventHandler(this.TB_Rmcpp_ValidateMinMax);
             // 
@@ -226,6 +227,7 @@ namespace BELBERIA
             this.TB_Rmcpp_BmcIpAdr_2.Size = new System.Drawing.Size(31, 21);
             this.TB_Rmcpp_BmcIpAdr_2.TabIndex = 3;
             this.TB_Rmcpp_BmcIpAdr_2.Text = "0";
+            this.TB_Rmcpp_BmcIpAdr_2.TextChanged += new System.EventHandler(this.TB_Rmcpp_BmcIpAdr_TextChanged);
             this.TB_Rmcpp_BmcIpAdr_2.KeyPress += new System.Windows.Forms.KeyPressEventHandler(this.TB_Rmcpp_IsDigit);
             this.TB_Rmcpp_BmcIpAdr_2.Leave += new System.EventHandler(this.TB_Rmcpp_ValidateMinMax);
             // 
@@ -239,6 +241,7 @@ namespace BELBERIA
             this.TB_Rmcpp_BmcIpAdr_1.Size = new System.Drawing.Size(31, 21);
             this.TB_Rmcpp_BmcIpAdr_1.TabIndex = 4;
             this.TB_Rmcpp_BmcIpAdr_1.Text = "0";
+            this.TB_Rmcpp_BmcIpAdr_1.TextChanged += new System.EventHandler(this.TB_Rmcpp_BmcIpAdr_TextChanged);
             this.TB_Rmcpp_BmcIpAdr_1.KeyPress += new System.Windows.Forms.KeyPressEventHandler(this.TB_Rmcpp_IsDigit);
             this.TB_Rmcpp_BmcIpAdr_1.Leave += new System.EventHandler(this.TB_Rmcpp_ValidateMinMax);
             // 

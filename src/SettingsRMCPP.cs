@@ -198,6 +198,9 @@ namespace BELBERIA
 
         private void BT_Rmcpp_Autoget_Click(object sender, EventArgs e)
         {
+            // The window's channel closed here is opened again at the end, so it stays usable
+            // when the settings turn out unchanged and no reconnect follows.
+            Rmcpp closedChannel = null;
             try
             {
 
@@ -205,6 +208,7 @@ namespace BELBERIA
                 if (_rmcpp != null && _rmcpp.IsOpen)
                 {
                     _rmcpp.Close();
+                    closedChannel = _rmcpp;
                 }
 
                 string me = TB_Rmcpp_MeIpmiAdr.Text;
@@ -272,6 +276,11 @@ namespace BELBERIA
             catch (MeDiagException meDiagException)
             {
                 MessageBox.Show(meDiagException.Message, ErrorMessageTitle, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+            }
+            finally
+            {
+                try { if (closedChannel != null) closedChannel.Open(); }
+                catch (Exception ex) { MeDiag.DefaultExceptionHandlerForMessageBoxes(this, ex); }
             }
         }
 

@@ -142,9 +142,18 @@ namespace BELBERIA.FwStatusParsing
             case ServerSegment.Storage:
             case ServerSegment.ConvergedCommunicationsPlatform:
                 return 1;
-            default:
-                // The other segments are the server platforms' own (SPS...): normal is M0 with UMA, as on Server.
+            case ServerSegment.SPS_50:
+            case ServerSegment.AP:
+            case ServerSegment.C620_AP:
+            case ServerSegment.EGSSPS:
+            case ServerSegment.EGSSPS_32MB:
+            case ServerSegment.EGSSPS_128MB:
+            case ServerSegment.GNR_SPS:
+            case ServerSegment.SRF_SPS:
                 return 1;
+            default:
+                // The other SPS segments run in M0 without UMA, as MeFwHealthCheck expects of them.
+                return 5;
             }
         }
 

@@ -1,0 +1,127 @@
+using System;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.Drawing;
+using System.Linq;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
+using System.Windows.Forms.DataVisualization.Charting;
+using BELBERIA.Charts;
+using BELBERIA.Properties;
+using Common.Communication;
+using Common.Communication.Diagnostic;
+using Common.Simulation;
+using Xunit;
+
+namespace BELBERIA.Tests
+{
+    /// <summary>The Charts tab: a command added from the Diagnostic tab is polled and plotted; its setup outlives a restart.</summary>
+    public class ChartsTests : IDisposable
+    {
+        private readonly int _lastUsedInterface = Settings.Default.LastUsedInterface;
+        private readonly string _chartSettings = Settings.Default.ChartSettings;
+        private readonly List<Form> _forms = new List<Form>();
+
+        public ChartsTests()
+        {
+            // A start that neither asks for an interface nor connects by itself, with no saved charts.
+            Settings.Default.LastUsedInterface = (int)ChannelType.SMBUS;
+            Settings.Default.ChartSettings = string.Empty;
+        }
+
+        public void Dispose()
+        {
+            if (MeDiag.Channel != null)
+                MeDiag.Channel.Close();
+            foreach (var form in _forms)
+            {
+                form.Hide();
+                form.Dispose();
+            }
+            Settings.Default.LastUsedInterface = _lastUsedInterface;
+            Settings.Default.ChartSettings = _chartSettings;
+        }
+
+        [Fact]
+        public void CommandAddedFromTheDiagnosticTabIsPolledAndItsFieldPlotted()
+        {
+            var form = Start();
+            MeDiag.SMBusInitialization("SMBus", 0);
+            Call(form, "OpenChannel");
+
+            // Diagnostic tab: group NM, command NMGetStats (mode 0, domain 0 = platform power), Add to Chart.
+            Get<Panel>(form, "flowLayoutPanelDiagGroup").Controls.OfType<RadioButton>().First(r => r.Text == "NM").Checked = true;
+            var combo = Get<ComboBox>(form, "SMBusCmd");
+            combo.SelectedItem = combo.Items.OfType<DiagnosticRequest>().First(r => r.Name == "NMGetStats");
+            Call(form, "diagButtonAddToChart_Click", null, EventArgs.Empty);
+
+            var chartsView = Get<ChartsView>(form, "_chartsView");
+            var view = Find<ChartCmdSettingsView>(chartsView).Single();
+            var request = Get<Frame>(view, "_request");
+            var setting = Get<IChartsControler>(chartsView, "_controler").GetSetting(request);
+
+            // Edit...: draw "Current", divided by 10.
+            using (var dialog = new ChartCmdFields(setting))
+            {
+                var grid = Get<DataGridView>(dialog, "gridFields");
+                grid.Rows.Cast<DataGridViewRow>().First(r => (string)r.Cells[1].Value == "Current").Cells[0].Value = true;
+                Get<NumericUpDown>(dialog, "numericDivider").Value = 10;
+                Call(dialog, "buttonOk_Click", null, EventArgs.Empty);
+            }
+
+            Call(view, "buttonRun_Click", null, EventArgs.Empty);
+            var chart = Find<ChartUC>(chartsView).First(c => c.Active);
+            Series series = null;
+            Pump(() => (series = chart.Series.FirstOrDefault(s => s.Name == "NMGetStats - Current")) != null && series.Points.Count >= 2);
+            Call(view, "buttonEnd_Click", null, EventArgs.Empty);
+            Pump(() => setting.DrowingThreadState == DrawingThreadState.ENDED);
+
+            Assert.NotNull(series);
+            Assert.True(series.Points.Count >= 2);
+            double watts = SimulatedFirmware.Instance.State.PlatformPower;
+            Assert.All(series.Points, p => Assert.Equal(watts / 10, p.YValues[0]));
+            Assert.True(series.Points[1].XValue > series.Points[0].XValue);
+        }
+
+        private MeDiag Start()
+        {
+            var form = new MeDiag();
+            _forms.Add(form);
+            form.Show();
+            Application.DoEvents();
+            return form;
+        }
+
+        private static void Pump(Func<bool> done)
+        {
+            var watch = Stopwatch.StartNew();
+            while (!done() && watch.Elapsed < TimeSpan.FromSeconds(20))
+            {
+                Application.DoEvents();
+                Thread.Sleep(20);
+            }
+        }
+
+        private static IEnumerable<T> Find<T>(Control parent) where T : Control
+        {
+            foreach (Control c in parent.Controls)
+            {
+                if (c is T)
+                    yield return (T)c;
+                foreach (var inner in Find<T>(c))
+                    yield return inner;
+            }
+        }
+
+        private static T Get<T>(object target, string field)
+        {
+            return (T)target.GetType().GetField(field, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue(target);
+        }
+
+        private static object Call(object target, string method, params object[] args)
+        {
+            return target.GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).Invoke(target, args);
+        }
+    }
+}
