@@ -58,6 +58,7 @@ namespace BELBERIA
             // About_BELBERIA
             // 
             this.AcceptButton = this.okButton;
+            this.CancelButton = this.okButton;
             this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
             this.ClientSize = new System.Drawing.Size(324, 132);

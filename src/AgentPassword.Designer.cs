@@ -74,7 +74,7 @@ namespace BELBERIA
             this.MinimizeBox = false;
             this.Name = "AgentPassword";
             this.ShowInTaskbar = false;
-            this.StartPosition = System.Windows.Forms.FormStartPosition.CenterParent;
+            this.StartPosition = System.Windows.Forms.FormStartPosition.CenterScreen;
             this.Text = "Agent password";
             this.ResumeLayout(false);
             this.PerformLayout();

@@ -99,7 +99,7 @@ namespace BELBERIA
             using (var openFileDialog1 = new OpenFileDialog
                 {
                     Filter = "(*.xml)|*.xml",
-                    InitialDirectory = Path.GetDirectoryName(Assembly.GetEntryAssembly().Location) + "\\Logs\\Trace", 
+                    InitialDirectory = Path.GetDirectoryName(Assembly.GetEntryAssembly().Location) + MeDiagUtils.TRACE_LOGS_DIR, 
                     RestoreDirectory = true, 
                     Title = "Select trace xml file log"
                 })
@@ -149,7 +149,7 @@ namespace BELBERIA
             using (var saveFileDialog = new SaveFileDialog
                 {
                     Filter = "(*.xml)|*.xml",
-                    InitialDirectory = Path.GetDirectoryName(Assembly.GetEntryAssembly().Location) + "\\Logs\\Trace",
+                    InitialDirectory = Path.GetDirectoryName(Assembly.GetEntryAssembly().Location) + MeDiagUtils.TRACE_LOGS_DIR,
                     RestoreDirectory = true
                 })
             {

@@ -248,7 +248,9 @@ namespace BELBERIA
 
                                 // The new file's ACL gives the current user full control.
                                 System.Security.AccessControl.FileSecurity security = new System.Security.AccessControl.FileSecurity();
-                                security.AddAccessRule(new System.Security.AccessControl.FileSystemAccessRule(System.Security.Principal.WindowsIdentity.GetCurrent().Name, System.Security.AccessControl.FileSystemRights.FullControl, System.Security.AccessControl.AccessControlType.Allow));
+                                // Windows accounts only: Mono cannot map a Unix user name to a SID.
+                                if (Environment.OSVersion.Platform == PlatformID.Win32NT)
+                                    security.AddAccessRule(new System.Security.AccessControl.FileSystemAccessRule(System.Security.Principal.WindowsIdentity.GetCurrent().Name, System.Security.AccessControl.FileSystemRights.FullControl, System.Security.AccessControl.AccessControlType.Allow));
 
                                 using (FileStream fileStream = new FileStream(saveFileDialog.FileName, FileMode.Create, System.Security.AccessControl.FileSystemRights.FullControl, FileShare.None, 4096, FileOptions.None, security))
                                 using (StreamWriter streamWriter = new StreamWriter(fileStream))
@@ -288,7 +290,9 @@ namespace BELBERIA
                         if (saveFileDialog.ShowDialog(this) == DialogResult.OK)
                         {
                             System.Security.AccessControl.FileSecurity security = new System.Security.AccessControl.FileSecurity();
-                            security.AddAccessRule(new System.Security.AccessControl.FileSystemAccessRule(System.Security.Principal.WindowsIdentity.GetCurrent().Name, System.Security.AccessControl.FileSystemRights.FullControl, System.Security.AccessControl.AccessControlType.Allow));
+                            // Windows accounts only: Mono cannot map a Unix user name to a SID.
+                            if (Environment.OSVersion.Platform == PlatformID.Win32NT)
+                                security.AddAccessRule(new System.Security.AccessControl.FileSystemAccessRule(System.Security.Principal.WindowsIdentity.GetCurrent().Name, System.Security.AccessControl.FileSystemRights.FullControl, System.Security.AccessControl.AccessControlType.Allow));
 
                             using (FileStream fileStream = new FileStream(saveFileDialog.FileName, FileMode.Create, System.Security.AccessControl.FileSystemRights.FullControl, FileShare.None, 4096, FileOptions.None, security))
                             {
@@ -359,7 +363,8 @@ namespace BELBERIA
                 // final sentinel so the last slice has an end position.
                 List<int> positions = new List<int>();
                 List<string> tpmPath = new List<string>();
-                textBoxReports.SelectAll();
+                // Select(0, length), not SelectAll: Mono's RichTextBox.SelectAll selects nothing.
+                textBoxReports.Select(0, textBoxReports.TextLength);
                 string reportsRtf = textBoxReports.SelectedText;
                 positions = Utils.IndicesOf(reportsRtf, @"-= [");
                 positions.Add(reportsRtf.Length);
@@ -405,6 +410,9 @@ namespace BELBERIA
                     // name.
                     for (int i = 0, j = 0; i < positions.Count -1; i += 2, j++)
                     {
+                        // The old selection is dropped first: Mono's RichTextBox selects
+                        // nothing when SelectionStart moves while a selection is set.
+                        textBoxReports.SelectionLength = 0;
                         textBoxReports.SelectionStart = positions[i];
                         textBoxReports.SelectionLength = positions[i + 2] - positions[i];
                         // The RTF is copied through a scratch box so each report keeps its

@@ -414,7 +414,8 @@ namespace BELBERIA
                     OnPlatformConfigChanged(newConfig, ChannelType.PciBus);
             }
             toolStripSplitButtonFwType.ForeColor = System.Drawing.Color.Green;
-            toolStripSplitButtonFwType.Text = platformType.Name;
+            // After a release the platform read from the firmware is shown again.
+            toolStripSplitButtonFwType.Text = (enforceAllToOn ? platformType : Platform.PlatformType).Name;
             // " (forced)" is added only when the override is on and the resulting platform segment
             // is set.
             if (enforceAllToOn && Platform.PlatformType.ServerSegment != ServerSegment.NotSet)
@@ -443,9 +444,24 @@ namespace BELBERIA
             stripStatusLabel1.AutoSize = stripStatusLabel2.AutoSize = true;
         }
 
+        /// <summary>
+        /// The override items move between the Files menu and the FW-type button's menu. Mono's
+        /// Add leaves an item in the menu it was last shown in (and drawn there), so it is taken
+        /// out first.
+        /// </summary>
+        private static void RemoveFromOwner(IEnumerable<ToolStripMenuItem> items)
+        {
+            foreach (ToolStripMenuItem item in items)
+            {
+                if (item.Owner != null)
+                    item.Owner.Items.Remove(item);
+            }
+        }
+
         private void fillOverridePlatformToolStripMenuItems(object sender, EventArgs e)
         {
             setAllFeaturesONToolStripMenuItem.DropDownItems.Clear();
+            RemoveFromOwner(overrideOnPlatformMenuItems);
             setAllFeaturesONToolStripMenuItem.DropDownItems.AddRange(this.overrideOnPlatformMenuItems.ToArray());
         }
 
@@ -472,6 +488,7 @@ namespace BELBERIA
                 //Menu item: setAllFeaturesONToolStripMenuItem
                 menuItem = new ToolStripMenuItem(setAllFeaturesONToolStripMenuItem.Text);
 
+                RemoveFromOwner(overrideOnPlatformMenuItems);
                 foreach (var subitem in overrideOnPlatformMenuItems)
                 {
                     menuItem.DropDownItems.Add(subitem);
@@ -912,7 +929,7 @@ namespace BELBERIA
         {
             // Mono repaints the owner-drawn combo while its items are replaced, and its DrawItem
             // handler calls back here: the nested call is skipped.
-            if (_fillingSvenCatalogs) return;
+            if (_fillingSvenCatalogs) { _svenCatalogsRefill |= sender is ComboBox; return; }
             _fillingSvenCatalogs = true;
             try
             {
@@ -932,6 +949,12 @@ namespace BELBERIA
             {
                 _fillingSvenCatalogs = false;
             }
+            // The skipped repaint call would have refilled an empty selection, taking the first
+            // catalog: do it now.
+            bool refill = _svenCatalogsRefill && !(sender is ComboBox) && comboBoxSvenCatalogFile.SelectedItem == null;
+            _svenCatalogsRefill = false;
+            if (refill)
+                FillComboBoxSvenCatalogFile(comboBoxSvenCatalogFile, e);
         }
         /// <summary>
         /// When user select "Load from file..." item, show a OpenFileDialog so user can select a file from their PC.

@@ -555,6 +555,8 @@ namespace BELBERIA
                 _oldCheckState = _checkBox.CheckState;
                 _checkState = _checkBox.CheckState;
                 _checkBox.CheckStateChanged += new EventHandler(_checkBox_CheckStateChanged);
+                // Mono raises only CheckedChanged when Checked is set (or the box is clicked).
+                _checkBox.CheckedChanged += new EventHandler(_checkBox_CheckStateChanged);
             }
 
             public CheckBox CheckBox { get { return _checkBox; } }
@@ -565,6 +567,9 @@ namespace BELBERIA
 
             private void _checkBox_CheckStateChanged(object sender, EventArgs e)
             {
+                // A change already seen through the other of the two events.
+                if (_checkBox.CheckState == _checkState)
+                    return;
                 _oldCheckState = _checkState;
                 _checkState = _checkBox.CheckState;
 

@@ -637,6 +637,9 @@ namespace BELBERIA
                         // A refused page is always cancelled, even when the validation type has no
                         // hint branch.
                         e.Cancel = true;
+                        // The hint is shown when the tab is drawn next (DrawOnTabPage); Mono does
+                        // not redraw the tabs after a refused click by itself.
+                        tabControlChg.Invalidate();
                     }
                 }
             }

@@ -50,7 +50,7 @@ namespace BELBERIA
                     foreach (var req in Common.Communication.Diagnostic.DiagnosticCommand.AllDiagnosticRequests)
                     {
                         FrameBasicInfo relevantCommand = null;
-                        relevantCommand = commands.FirstOrDefault(i => i.Name == req.Name && i.PlatformMask == req.Definition.PlatformMask &&
+                        relevantCommand = commands.FirstOrDefault(i => i.Name == req.Name && i.PlatformMask.SequenceEqual(req.Definition.PlatformMask) &&
                                                                  i.FeaturesRequired == req.Definition.FeaturesRequired && i.Type == CommandType.DIAGNOSTIC);
                         if (relevantCommand != null) req.LoadData(relevantCommand.Fields, 2);
                     }
@@ -177,7 +177,7 @@ namespace BELBERIA
 
                     foreach (var req in HeciFrame.AllHeciCommands)
                     {
-						var relevantCommand = commands.FirstOrDefault(i => i.Name == req.Name && i.PlatformMask == req.Definition.PlatformMask &&
+						var relevantCommand = commands.FirstOrDefault(i => i.Name == req.Name && i.PlatformMask.SequenceEqual(req.Definition.PlatformMask) &&
                                                                  i.FeaturesRequired == req.Definition.FeaturesRequired && i.Type == CommandType.HECI);
 
 						if (relevantCommand != null) req.LoadData(relevantCommand.Fields);
@@ -252,7 +252,7 @@ namespace BELBERIA
             List<FrameBasicInfo> heciCommandsBasicInfo = new List<FrameBasicInfo>();
             foreach (var cmd in HeciFrame.AllHeciCommands)
             {
-                heciCommandsBasicInfo.Add(new FrameBasicInfo(cmd.Name, PlatformType.None, cmd.Data, CommandType.HECI, cmd.Definition.FeaturesRequired));
+                heciCommandsBasicInfo.Add(new FrameBasicInfo(cmd.Name, cmd.Definition.PlatformMask, cmd.Data, CommandType.HECI, cmd.Definition.FeaturesRequired));
             }
 
             using (var serializedCmds = new MemoryStream())
@@ -273,8 +273,10 @@ namespace BELBERIA
                 if (senderTabControl == null) throw new NullReferenceException();
                 var tabPage = senderTabControl.TabPages[e.Index];
 
+                // Only the inside of the tab: Mono's bounds include the tab's border, which shows
+                // the selected tab.
                 using (var brush = new SolidBrush(tabPage.BackColor))
-                    e.Graphics.FillRectangle(brush, e.Bounds);
+                    e.Graphics.FillRectangle(brush, Rectangle.Inflate(e.Bounds, -2, -2));
 
                 var sizeF = e.Graphics.MeasureString(tabPage.Text, e.Font);
                 using (var brush = new SolidBrush(TabAvailable(tabPage) ? tabPage.ForeColor : SystemColors.GrayText))

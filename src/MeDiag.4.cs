@@ -59,7 +59,7 @@ namespace BELBERIA
                     foreach (var req in Communication.IPMI.IpmiFrame.AllIpmiRequests)
                     {
                         var info = ipmiRequestsInfo
-                            .FirstOrDefault(i => i.Name == req.Name && i.PlatformMask == req.Definition.PlatformMask && i.Type == CommandType.IPMI);
+                            .FirstOrDefault(i => i.Name == req.Name && i.PlatformMask.SequenceEqual(req.Definition.PlatformMask) && i.Type == CommandType.IPMI);
                         if (info != null)
                             req.LoadData(info.Fields);
                     }

@@ -507,7 +507,7 @@ namespace BELBERIA
                 // The timestamp makes each file name unique to the second. Saving twice in the
                 // same second overwrites the first file because of FileMode.Create.
                 var dateTime = dt.ToString("yyyy-MM-dd-HH-mm-ss");
-                var fileName = string.Format("{2}{3}\\{0}-{1}.rtf", 
+                var fileName = string.Format("{2}{3}/{0}-{1}.rtf", 
                                     Settings.Default.Logs_fileName, dateTime, Application.StartupPath, MeDiagUtils.TRACE_LOGS_DIR);
 
                 var directory = Path.GetDirectoryName(fileName);
@@ -518,8 +518,9 @@ namespace BELBERIA
 
                 FileSecurity fSecurity = new FileSecurity();
                 // The file is created with an ACL granting full control to the current Windows
-                // user.
-                fSecurity.AddAccessRule((new FileSystemAccessRule(WindowsIdentity.GetCurrent().Name, FileSystemRights.FullControl, AccessControlType.Allow)));
+                // user (Windows accounts only: Mono cannot map a Unix user name to a SID).
+                if (Environment.OSVersion.Platform == PlatformID.Win32NT)
+                    fSecurity.AddAccessRule((new FileSystemAccessRule(WindowsIdentity.GetCurrent().Name, FileSystemRights.FullControl, AccessControlType.Allow)));
                 using (FileStream writer = new FileStream(fileName, FileMode.Create, FileSystemRights.FullControl, FileShare.None, 4096, FileOptions.None, fSecurity))
                 using (StreamWriter sw = new StreamWriter(writer))
                 {
@@ -561,7 +562,9 @@ namespace BELBERIA
                 }
 
                 FileSecurity fSecurity = new FileSecurity();
-                fSecurity.AddAccessRule((new FileSystemAccessRule(WindowsIdentity.GetCurrent().Name, FileSystemRights.FullControl, AccessControlType.Allow)));
+                // Windows accounts only: Mono cannot map a Unix user name to a SID.
+                if (Environment.OSVersion.Platform == PlatformID.Win32NT)
+                    fSecurity.AddAccessRule((new FileSystemAccessRule(WindowsIdentity.GetCurrent().Name, FileSystemRights.FullControl, AccessControlType.Allow)));
                 using (FileStream writer = new FileStream(fileName, FileMode.Create, FileSystemRights.FullControl, FileShare.None, 4096, FileOptions.None, fSecurity))
                 using (StreamWriter sw = new StreamWriter(writer))
                 {

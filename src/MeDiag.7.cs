@@ -221,9 +221,12 @@ namespace BELBERIA
                                             buffer.AppendText(Environment.NewLine);
                                         }
                                 }
-                                buffer.SelectAll();
+                                // Mono's SelectAll selects nothing in a box without a window.
+                                buffer.Select(0, buffer.TextLength);
                                 // The formatted RTF goes to a shared builder under its own lock
                                 // rather than into the control, since this runs off the UI thread.
+                                // A batch with nothing shown adds nothing (Mono's box throws on an empty insert).
+                                if (buffer.TextLength > 0)
                                 lock (traceTextLocker)
                                     rtfForTrace.Append(buffer.SelectedRtf);
 

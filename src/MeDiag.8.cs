@@ -104,7 +104,9 @@ namespace BELBERIA
             FileSecurity fs = new FileSecurity();
             // The file is created with full control for the current user and opened with no
             // sharing while the header is written.
-            fs.AddAccessRule(new FileSystemAccessRule(System.Security.Principal.WindowsIdentity.GetCurrent().Name, FileSystemRights.FullControl, AccessControlType.Allow));
+            // Windows accounts only: Mono cannot map a Unix user name to a SID.
+            if (Environment.OSVersion.Platform == PlatformID.Win32NT)
+                fs.AddAccessRule(new FileSystemAccessRule(System.Security.Principal.WindowsIdentity.GetCurrent().Name, FileSystemRights.FullControl, AccessControlType.Allow));
             /* Create XML log file */
             using (FileStream fstream = new FileStream(filePath, FileMode.Create, FileSystemRights.FullControl, FileShare.None, 4096, FileOptions.None, fs))
             {

@@ -92,6 +92,7 @@ namespace BELBERIA
         private Dictionary<CheckBox, bool> properControlsStateForEventFilter = new Dictionary<CheckBox, bool>();
         private bool showToolTip;
         private bool _fillingSvenCatalogs;
+        private bool _svenCatalogsRefill;
         #endregion
 
         #region Log window

@@ -123,7 +123,10 @@ namespace BELBERIA
             overrideOnPlatformMenuItems.Add(currentAllFeaturesToolStripMenuItem);
             foreach (PlatformType platformType in platformTypeList)
             {
-                if (string.IsNullOrEmpty(platformType.Name))
+                // One item per platform: not the "no platform" and "all platforms" values, and not
+                // a second spelling of a segment already listed.
+                if (string.IsNullOrEmpty(platformType.Name) || platformType.ServerSegment == ServerSegment.None ||
+                    platformType.ServerSegment == ServerSegment.All || overrideOnPlatformMenuItems.Any(i => i.Text == platformType.Name))
                     continue;
                 PlatformType forced = platformType;
                 ToolStripMenuItem item = new ToolStripMenuItem(platformType.Name);

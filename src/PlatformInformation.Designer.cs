@@ -42,6 +42,7 @@ namespace BELBERIA
             // PlatformInformation
             // 
             this.AcceptButton = this.okButton;
+            this.CancelButton = this.okButton;
             this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
             this.ClientSize = new System.Drawing.Size(424, 312);

@@ -1,73 +1,89 @@
 using System;
+using System.Drawing;
 using System.IO;
-using System.Linq;
 using System.Windows.Forms;
 using System.Xml.Linq;
+using Common.Communication.SvenFrames;
 using Common.Communication.Trace;
 
 namespace BELBERIA
 {
     /// <summary>
     /// Shows a trace log saved by the Trace tab (a Logs root with Frame and Control elements) in
-    /// the trace window again, each frame decoded anew (SVEN messages with the loaded catalog).
-    /// Runs on a worker thread, so the controls are written through Invoke.
+    /// the trace window again, each frame decoded anew (SVEN messages with the loaded catalog) and
+    /// shown by the capture's rules. Runs on a worker thread: the text is built in a box of its
+    /// own and handed to the window's controls through Invoke.
     /// </summary>
     public class SvenXmlParser
     {
         public void Parse(string path, RichTextBox traceLog, TextBox result)
         {
-            int frames = 0;
+            int shown = 0, skipped = 0;
             try
             {
                 var document = XDocument.Load(path);
-                foreach (var node in document.Root.Elements())
+                // MDES frames are timed against the previous one of this log, not of the capture.
+                MDES.InitializeMDES();
+                using (var buffer = new RichTextBox { Font = traceLog.Font })
                 {
-                    if (node.Name.LocalName == "Control")
+                    foreach (var node in document.Root.Elements())
                     {
-                        Append(traceLog, string.Format("--- {0} {1} ---", (string)node.Attribute("action"), (string)node.Element("TimeStamp")));
-                    }
-                    else
-                    {
-                        // A trace frame is decoded again and shown as the capture showed it.
-                        var frame = TraceFrame.FromXmlNode(node);
-                        if (frame != null)
-                            traceLog.Invoke(new Action(() => frame.AppendToRichTextBox(traceLog)));
+                        if (node.Name.LocalName == "Control")
+                        {
+                            // Start and Stop as the capture wrote them in the window.
+                            buffer.SelectionStart = buffer.TextLength;
+                            buffer.SelectionColor = Color.Green;
+                            buffer.AppendText(string.Format("{0} {1}{2}", ((string)node.Attribute("action") ?? string.Empty).ToUpper(), (string)node.Element("TimeStamp"), Environment.NewLine));
+                        }
+                        else if (AppendFrame(buffer, TraceFrame.FromXmlNode(node)))
+                            shown++;
                         else
-                            Append(traceLog, FrameText(node));
-                        frames++;
+                            skipped++;
                     }
+                    buffer.Select(0, buffer.TextLength);
+                    string rtf = buffer.TextLength > 0 ? buffer.SelectedRtf : null;
+                    traceLog.Invoke(new Action(() =>
+                    {
+                        if (rtf == null) return;
+                        traceLog.SelectionStart = traceLog.TextLength;
+                        traceLog.SelectionLength = 0;
+                        traceLog.SelectedRtf = rtf;
+                        traceLog.ScrollToCaret();
+                    }));
                 }
-                SetText(result, string.Format("{0} frame(s) loaded from {1}", frames, Path.GetFileName(path)));
+                Append(result, string.Format("{0} trace frame(s) loaded from {1}, {2} not shown", shown, Path.GetFileName(path), skipped));
             }
             catch (Exception ex)
             {
-                SetText(result, "Cannot load trace log: " + ex.Message);
+                Append(result, "Cannot load trace log: " + ex.Message);
             }
         }
 
         /// <summary>
-        /// An element that is no trace frame: its own text when it has one, else its attributes
-        /// and fields as name=value.
+        /// A frame as the capture shows it, with an empty line after it. Not shown: elements that
+        /// are no trace frame, MDES frames not meant for display (NM debug readings), frames kept
+        /// off the console and messages the loaded catalog lacks.
         /// </summary>
-        private static string FrameText(XElement frame)
+        private static bool AppendFrame(RichTextBox buffer, TraceFrame frame)
         {
-            var text = frame.Element("Text");
-            if (text != null)
-                return text.Value;
-
-            var parts = frame.Attributes().Select(a => a.Name.LocalName + "=" + a.Value)
-                .Concat(frame.Elements().Select(e => e.Name.LocalName + "=" + e.Value));
-            return string.Join(" ", parts);
+            if (frame == null || (frame is MDES && !((MDES)frame).ToDisplay) || !frame.ShouldDisplayOnTraceConsole)
+                return false;
+            try
+            {
+                frame.AppendToRichTextBox(buffer);
+            }
+            catch (SvenMsgDecoder.SvenMsgNotFoundException)
+            {
+                return false;
+            }
+            buffer.AppendText(Environment.NewLine);
+            buffer.AppendText(Environment.NewLine);
+            return true;
         }
 
-        private static void Append(RichTextBox box, string line)
+        private static void Append(TextBox box, string line)
         {
             box.Invoke(new Action(() => box.AppendText(line + Environment.NewLine)));
-        }
-
-        private static void SetText(TextBox box, string text)
-        {
-            box.Invoke(new Action(() => box.Text = text));
         }
     }
 }

@@ -50,10 +50,10 @@ namespace BELBERIA.Tests
             MeDiag.SMBusInitialization("SMBus", 0);
             Call(form, "OpenChannel");
 
-            // Diagnostic tab: group NM, command NMGetStats (mode 0, domain 0 = platform power), Add to Chart.
-            Get<Panel>(form, "flowLayoutPanelDiagGroup").Controls.OfType<RadioButton>().First(r => r.Text == "NM").Checked = true;
+            // Diagnostic tab: group General, command GetVersion, Add to Chart.
+            Get<Panel>(form, "flowLayoutPanelDiagGroup").Controls.OfType<RadioButton>().First(r => r.Text == "General").Checked = true;
             var combo = Get<ComboBox>(form, "SMBusCmd");
-            combo.SelectedItem = combo.Items.OfType<DiagnosticRequest>().First(r => r.Name == "NMGetStats");
+            combo.SelectedItem = combo.Items.OfType<DiagnosticRequest>().First(r => r.Name == "GetVersion");
             Call(form, "diagButtonAddToChart_Click", null, EventArgs.Empty);
 
             var chartsView = Get<ChartsView>(form, "_chartsView");
@@ -61,11 +61,11 @@ namespace BELBERIA.Tests
             var request = Get<Frame>(view, "_request");
             var setting = Get<IChartsControler>(chartsView, "_controler").GetSetting(request);
 
-            // Edit...: draw "Current", divided by 10.
+            // Edit...: draw the firmware's build number, divided by 10.
             using (var dialog = new ChartCmdFields(setting))
             {
                 var grid = Get<DataGridView>(dialog, "gridFields");
-                grid.Rows.Cast<DataGridViewRow>().First(r => (string)r.Cells[1].Value == "Current").Cells[0].Value = true;
+                grid.Rows.Cast<DataGridViewRow>().First(r => (string)r.Cells[1].Value == "Build").Cells[0].Value = true;
                 Get<NumericUpDown>(dialog, "numericDivider").Value = 10;
                 Call(dialog, "buttonOk_Click", null, EventArgs.Empty);
             }
@@ -73,23 +73,57 @@ namespace BELBERIA.Tests
             Call(view, "buttonRun_Click", null, EventArgs.Empty);
             var chart = Find<ChartUC>(chartsView).First(c => c.Active);
             Series series = null;
-            Pump(() => (series = chart.Series.FirstOrDefault(s => s.Name == "NMGetStats - Current")) != null && series.Points.Count >= 2);
+            Pump(() => (series = chart.Series.FirstOrDefault(s => s.Name == "GetVersion - Build")) != null && series.Points.Count >= 2);
             Call(view, "buttonEnd_Click", null, EventArgs.Empty);
             Pump(() => setting.DrowingThreadState == DrawingThreadState.ENDED);
 
             Assert.NotNull(series);
             Assert.True(series.Points.Count >= 2);
-            double watts = SimulatedFirmware.Instance.State.PlatformPower;
-            Assert.All(series.Points, p => Assert.Equal(watts / 10, p.YValues[0]));
+            double build = SimulatedFirmware.Instance.State.Build;
+            Assert.All(series.Points, p => Assert.Equal(build / 10, p.YValues[0]));
             Assert.True(series.Points[1].XValue > series.Points[0].XValue);
+        }
+
+        [Fact]
+        public void ChartSetupSavedAtCloseIsFoundAgainAtTheNextStart()
+        {
+            var first = Start();
+            var chartsView = Get<ChartsView>(first, "_chartsView");
+            var request = new DiagnosticRequest(DiagnosticCommand.AllDiagnosticRequests.First(r => r.Name == "NMGetStats"));
+            ((Frame.ValueField)request.GetField("PolicyID")).Value = 3;
+            chartsView.AddNewCommand(request);
+            var setting = Get<IChartsControler>(chartsView, "_controler").GetSetting(request);
+            setting.SelectedRespFieldsAndColors = new Dictionary<string, Color> { { "Current", Color.Blue } };
+            setting.SelectedRespFieldsAndType = new Dictionary<string, SeriesChartType> { { "Current", SeriesChartType.StepLine } };
+            setting.Divider = 1000;
+            setting.LogToCsv = true;
+            chartsView.SaveSettings();
+            // The saved command is found again among the definitions (a failure here would show a message box at the next start).
+            var controler = Get<IChartsControler>(chartsView, "_controler");
+            Assert.NotNull(controler.GetRequest(controler.DeserializeSettings().Single()));
+
+            var restarted = Get<ChartsView>(Start(), "_chartsView");
+
+            var view = Find<ChartCmdSettingsView>(restarted).Single();
+            var restored = Get<IChartsControler>(restarted, "_controler").GetSetting(Get<Frame>(view, "_request"));
+            Assert.Equal("NMGetStats", restored.Name);
+            Assert.Equal(3ul, restored.Request.GetValue("PolicyID"));
+            Assert.Equal(Color.Blue, restored.SelectedRespFieldsAndColors["Current"]);
+            Assert.Equal(SeriesChartType.StepLine, restored.SelectedRespFieldsAndType["Current"]);
+            Assert.Equal(new[] { "NMGetStats - Current" }, restored.Series.Select(s => s.Name));
+            Assert.DoesNotContain("Current", restored.RespFields);
+            Assert.Equal(1000, restored.Divider);
+            Assert.True(restored.LogToCsv);
         }
 
         private MeDiag Start()
         {
             var form = new MeDiag();
             _forms.Add(form);
+            bool loaded = false;
+            form.Load += (s, e) => loaded = true;
             form.Show();
-            Application.DoEvents();
+            Pump(() => loaded);
             return form;
         }
 

@@ -1,5 +1,7 @@
 using System;
 using System.Collections.Generic;
+using System.Diagnostics;
+using System.IO;
 using System.Linq;
 using Common;
 using Common.Communication;
@@ -75,7 +77,7 @@ namespace BELBERIA.Tests
         [Fact]
         public void CoverageClearedInOneRunStaysClearedInTheNext()
         {
-            MeDiag.Channel.SendRequest(new GetVersionRequest());
+            MeDiag.Channel.SendRequest(new GetSMBusAddressRequest());
             // The next program run loads the device from the same files (-getCoverageData after -clearCoverageData).
             Assert.NotEmpty(new FirmwareState(FirmwareState.DefaultPath).Coverage);
 
@@ -83,6 +85,138 @@ namespace BELBERIA.Tests
 
             Assert.Equal(DiagnosticResponseStatus.Success, clear.Status);
             Assert.Empty(new FirmwareState(FirmwareState.DefaultPath).Coverage);
+        }
+
+        [Fact]
+        public void IdentificationReadsAfterAClearLeaveNoCoverageRecords()
+        {
+            MeDiag.Channel.SendRequest(new GetCoverageDataRequest { ClearCoverageData = 1 });
+            // What every -getCoverageData run sends before it reads the records.
+            MeDiag.Platform.MEConfigurationRefresh();
+            MeDiag.Platform.GetMEConfig(true);
+
+            var first = MeDiag.Channel.SendRequest(new GetCoverageDataRequest { Condition = 0xFF });
+
+            Assert.Equal(DiagnosticResponseStatus.Status_Get_DataCoverage_End_Of_Data, first.Status);
+        }
+
+        [Fact]
+        public void EveryFeatureATestRequiresIsInTheBitsTheProgramReads()
+        {
+            // PlatformConfig.FWFeatures keeps bits 0-12 of the firmware's features.
+            var tests = new ComplianceTestControler(null).TestsArray;
+            Assert.All(tests, t => Assert.Equal(0UL, (ulong)t.RequiredFeatures & ~0x1FFFUL));
+
+            // The aliases keep the names the program shows (the disabled-test message, the FW-type menu).
+            Assert.Equal("NodeManager", FWFeatures.SDRS.ToString());
+            Assert.Equal("IntelME", FWFeatures.IME_FW_UPDATE_AMT_BASE_ON.ToString());
+
+            MeDiag.Platform.MEConfigurationRefresh();
+            foreach (var id in new[] { "NM_005", "NM_007", "NM_012", "NM_014", "NM_Policy_001", "NM_Policy_002", "PTAS_001", "PTAS_002" })
+                Assert.True(MeDiag.Platform.FWFeatures.HasFlag(tests.Single(t => t.TestNrName == id).RequiredFeatures), id);
+        }
+
+        [Fact]
+        public void FastLimitingHoldsThePlatformInItsDrawRangeUnderTheLoadsOfLoadBat()
+        {
+            // NM_014 with the stand-in load applications of stubs/tools, started from their directory
+            // (the test upper-cases the whole line, so a name without a path).
+            string tools = Path.GetFullPath(Path.Combine(Path.GetDirectoryName(typeof(MeDiag).Assembly.Location), "..", "..", "..", "..", "stubs", "tools"));
+            var test = new ComplianceTestControler(null).TestsArray.Single(t => t.TestNrName == "NM_014");
+            TextReader savedIn = Console.In;
+            TextWriter savedOut = Console.Out;
+            string savedCpu = ComplianceTest.CPUloadApp, savedMem = ComplianceTest.MEMloadApp, savedDirectory = Environment.CurrentDirectory;
+            try
+            {
+                Environment.CurrentDirectory = tools;
+                ComplianceTest.CPUloadApp = "LOAD.BAT CPU 100 10";
+                ComplianceTest.MEMloadApp = "LOAD.BAT MEM 100 10";
+                Console.SetIn(new StringReader("o\no\no\n"));
+                Console.SetOut(new StringWriter());
+                test.Run(MeDiag.Channel);
+
+                Assert.True(test.Result == TestResultType.Passed, test.TestParamOut);
+            }
+            finally
+            {
+                Console.SetIn(savedIn);
+                Console.SetOut(savedOut);
+                ComplianceTest.CPUloadApp = savedCpu;
+                ComplianceTest.MEMloadApp = savedMem;
+                Environment.CurrentDirectory = savedDirectory;
+                EndLoads();
+            }
+            Assert.Equal(_firmware.UnlimitedDraw(FirmwareState.PlatformDomain), _firmware.PlatformPower);
+            Assert.Equal((uint)(_firmware.CpuCount * _firmware.CpuWatts), _firmware.CpuPower);
+        }
+
+        /// <summary>Ends the loads LOAD.BAT marks as running (it removes its mark when told to end).</summary>
+        private static void EndLoads()
+        {
+            foreach (var mark in Directory.Exists(FirmwareState.LoadDirectory) ? Directory.GetFiles(FirmwareState.LoadDirectory, "load-*") : new string[0])
+            {
+                int pid;
+                if (!int.TryParse(File.ReadAllText(mark).Split(' ').Last().Trim(), out pid))
+                    continue;
+                using (var kill = Process.Start(new ProcessStartInfo("kill", pid.ToString()) { UseShellExecute = false }))
+                    kill.WaitForExit();
+                for (int i = 0; i < 50 && File.Exists(mark); i++)
+                    System.Threading.Thread.Sleep(100);
+            }
+        }
+
+        [Fact]
+        public void NmDebugPowerReadingsKeepOneMessageNumber()
+        {
+            var frames = new List<MDESNmDebug>();
+            Action<Common.Communication.SMBUS.SMBusFrame> collect = f => { var nm = f as MDESNmDebug; if (nm != null) lock (frames) frames.Add(nm); };
+            SimulatedFirmware.Instance.FramePushed += collect;
+            try
+            {
+                MeDiag.Channel.SendRequest(new DiagnosticRequest("TurnLoggerOn"));
+                System.Threading.Thread.Sleep(2500);
+            }
+            finally
+            {
+                MeDiag.Channel.SendRequest(new DiagnosticRequest("TurnLoggerOff"));
+                SimulatedFirmware.Instance.FramePushed -= collect;
+            }
+
+            lock (frames)
+            {
+                // Two ticks, one reading of each domain per tick: one table per domain in the NM debug view.
+                Assert.True(frames.Count >= 2 * 3, frames.Count.ToString());
+                Assert.All(frames, f => Assert.Equal(1UL, f.MdesNmDbgMsgNum));
+                Assert.Equal(3, frames.Select(f => f.DomainId).Distinct().Count());
+            }
+        }
+
+        [Fact]
+        public void UmaSettingOfFirmwareXmlSetsTheOperationState()
+        {
+            string dir = Path.Combine(Path.GetTempPath(), "sim-uma-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(dir);
+            try
+            {
+                var xml = System.Xml.Linq.XDocument.Load(FirmwareState.DefaultPath);
+                string path = Path.Combine(dir, FirmwareState.FileName);
+                // Default identity: no setting, the health check's operation state of its segment (M0 without UMA).
+                Assert.Null(_firmware.Uma);
+                Assert.Equal(FirmwareState.OperationStateM0WithoutUma, (_firmware.FwStatus >> 6) & 7);
+
+                xml.Root.Element("Me").SetAttributeValue("Uma", "true");
+                xml.Save(path);
+                // What PTT_001 and UMA_001 (after DRAM init done) read: 0x245 in the low bits.
+                Assert.Equal(0x245u, new FirmwareState(path).FwStatus & 0x3FF);
+
+                xml.Root.Element("Me").SetAttributeValue("Uma", "false");
+                xml.Save(path);
+                Assert.Equal(FirmwareState.OperationStateM0WithoutUma, (new FirmwareState(path).FwStatus >> 6) & 7);
+            }
+            finally
+            {
+                Directory.Delete(dir, true);
+            }
         }
 
         [Fact]

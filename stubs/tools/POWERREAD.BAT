@@ -7,7 +7,8 @@ here=$(dirname "$0")
 xml=${BELBERIA_FIRMWARE_XML:-$here/../../src/bin/Debug/net48/firmware.xml}
 [ -f "$xml" ] || xml=$here/../Common/Simulation/firmware.xml
 attr() { sed -n "s/.*<$1 [^>]*$2=\"\([0-9]*\)\".*/\1/p" "$xml" | head -n 1; }
-load() { f=${TMPDIR:-/tmp}/belberia-sim/load-$1; if [ -f "$f" ]; then cut -d' ' -f1 "$f"; else echo 0; fi; }
+# A mark whose load process is gone no longer counts (the simulated firmware reads the marks the same way).
+load() { f=${TMPDIR:-/tmp}/belberia-sim/load-$1; pct=0; [ -f "$f" ] && read p pid < "$f" && kill -0 "$pid" 2>/dev/null && pct=$p; [ "$pct" -gt 100 ] && pct=100; echo "$pct"; }
 cpus=$(attr Cpus Count); dimms=$(attr Cpus DimmsPerCpu)
 cpuw=$(attr Power CpuWatts); dimmw=$(attr Power DimmWatts); otherw=$(attr Power OtherWatts)
 echo $(( cpus * cpuw * (100 + $(load cpu)) / 100 + cpus * dimms * dimmw * (100 + $(load mem)) / 100 + otherw * (100 + $(load hpio)) / 100 ))

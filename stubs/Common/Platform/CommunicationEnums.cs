@@ -145,31 +145,37 @@ namespace Common.Communication
         Basic = 1UL << 0,
         Diag = 1UL << 1,
 
-        // Order within a group picks the name ToString shows (NodeManager here).
+        // Mono's ToString finds the name by a binary search over the names in declared order; with
+        // this order (26 names) it meets NodeManager first (CommonChannelTests checks it).
         NM = NodeManager,
-        NodeManager = 1UL << 2,
         Nm = NM,
         NODE_MANAGER = NM,
         NODE_MGR = NM,
         FeatNM = NM,
         // PlatformConfig.NMEnabled reads "NM on" under this name.
         NetworkManagerOn = NM,
+        // Node Manager capabilities the tests name on their own: they are served by Node Manager
+        // (DCMI power management too: the DCMI tests require NODE_MANAGER), and the program reads
+        // only bits 0-12 of the firmware's features (PlatformConfig.FWFeatures masks 0x1FFF).
+        NM_General_Monitor_2 = NM,
+        NM_PF_Capabilities_At_Host_Domain = NM,
+        NodeManager = 1UL << 2,
+        IPMI_DCMI_CAPABILITIES = NM,
+        // Required only by the NM fast limiting test (NM_014), which exercises Node Manager alone.
+        SDRS = NM,
 
         PECI = 1UL << 3,
         PMBus = 1UL << 4,
         BMC = 1UL << 5,
         IsAlive = 1UL << 6,
         IntelME = 1UL << 7,
+        // Intel ME firmware update (AMT based): a capability of the Intel ME firmware.
+        IME_FW_UPDATE_AMT_BASE_ON = IntelME,
         PTT = 1UL << 8,
         BTG = 1UL << 9,
         IeBootGuard = 1UL << 10,
         FDV = 1UL << 11,
         TXT = 1UL << 12,
-        SDRS = 1UL << 13,
-        IPMI_DCMI_CAPABILITIES = 1UL << 14,
-        NM_General_Monitor_2 = 1UL << 15,
-        NM_PF_Capabilities_At_Host_Domain = 1UL << 16,
-        IME_FW_UPDATE_AMT_BASE_ON = 1UL << 17,
     }
 
     /// <summary>

@@ -204,11 +204,6 @@ namespace Common
             { FWFeatures.IeBootGuard, "IE Boot Guard" },
             { FWFeatures.FDV, "FDV" },
             { FWFeatures.TXT, "TXT" },
-            { FWFeatures.SDRS, "SDRS" },
-            { FWFeatures.IPMI_DCMI_CAPABILITIES, "IPMI DCMI Capabilities" },
-            { FWFeatures.NM_General_Monitor_2, "NM General Monitor 2" },
-            { FWFeatures.NM_PF_Capabilities_At_Host_Domain, "NM PF Capabilities At Host Domain" },
-            { FWFeatures.IME_FW_UPDATE_AMT_BASE_ON, "FW Update AMT Base" },
         };
 
         /// <summary>Display name of one feature bit; empty when the platform does not have that feature.</summary>

@@ -68,6 +68,7 @@ namespace Common.Simulation
             DimmWatts = Number(power, "DimmWatts");
             OtherWatts = Number(power, "OtherWatts");
             _meBootTime = DateTime.Now - TimeSpan.FromSeconds(Number(root.Element("Me"), "UptimeSeconds"));
+            Uma = (bool?)root.Element("Me").Attribute("Uma");
 
             foreach (var block in root.Elements("Icc").Elements("Registers"))
                 for (int offset = Number(block, "From"); offset <= Number(block, "To"); offset += 4)
@@ -129,14 +130,17 @@ namespace Common.Simulation
         }
 
         /// <summary>
-        /// Operation state of the running firmware: the firmware of the SPS 5 / Eagle Stream era
-        /// platforms runs in M0 with UMA, the others in M0 without UMA (what the health check
-        /// expects of each segment).
+        /// Operation state of the running firmware: M0 with UMA when firmware.xml's Me/@Uma is
+        /// true, M0 without UMA when it is false. Without the setting, the firmware of the
+        /// SPS 5 / Eagle Stream era platforms runs with UMA and the others without (what the
+        /// health check expects of each segment).
         /// </summary>
         public uint OperationState
         {
             get
             {
+                if (Uma.HasValue)
+                    return Uma.Value ? OperationStateM0WithUma : OperationStateM0WithoutUma;
                 switch (ServerSegment)
                 {
                     case ServerSegment.SPS_50:
@@ -153,6 +157,9 @@ namespace Common.Simulation
                 }
             }
         }
+
+        /// <summary>firmware.xml's Me/@Uma: whether the firmware runs with host memory (UMA); null when not set.</summary>
+        public bool? Uma { get; private set; }
 
         /// <summary>FWSTS2 (extended status): all clear, no pending event.</summary>
         public uint FwStatusExt { get { return 0; } }
@@ -249,11 +256,13 @@ namespace Common.Simulation
                 _coverage.Add(Tuple.Create((int)e.Attribute("Unit"), (int)e.Attribute("Statement"), (byte)(int)e.Attribute("Condition")));
         }
 
-        // Power readings (watts). Domain 0 = platform, 1 = CPU subsystem, 2 = memory subsystem.
-        // A limit set by an active policy clamps the reading of its domain.
+        // Power readings (watts). Domain 0 = platform, 1 = CPU subsystem, 2 = memory subsystem,
+        // 4 = high power I/O (half of the rest of the platform). A limit set by an active policy
+        // (or a power draw range) clamps the reading of its domain.
         public const int PlatformDomain = 0;
         public const int CpuDomain = 1;
         public const int MemoryDomain = 2;
+        public const int HpioDomain = 4;
 
         /// <summary>Sets (watts) or removes (null) the limit of one policy of one domain.</summary>
         public void SetPowerLimit(int domain, int policyId, uint? watts)
@@ -272,19 +281,79 @@ namespace Common.Simulation
             return limits.Count == 0 ? (uint?)null : limits.Min();
         }
 
-        public uint CpuPower { get { return Clamp(CpuDomain, (uint)(CpuCount * CpuWatts)); } }
-        public uint MemoryPower { get { return Clamp(MemoryDomain, (uint)(CpuCount * DimmsPerCpu * DimmWatts)); } }
-        public uint PlatformPower { get { return Clamp(PlatformDomain, CpuPower + MemoryPower + (uint)OtherWatts); } }
+        /// <summary>
+        /// Where the host load applications (stubs/tools/LOAD.BAT) mark a running load: the file
+        /// load-cpu, load-mem or load-hpio holds "PERCENT PID" while the load runs.
+        /// </summary>
+        public static string LoadDirectory { get { return Path.Combine(Path.GetTempPath(), "belberia-sim"); } }
 
-        public uint DomainPower(int domain)
+        /// <summary>Percent (0-100, 100 = full load) by which a running host load of one kind (cpu, mem, hpio) raises its part's power; 0 when none runs.</summary>
+        public static int LoadPercent(string kind)
         {
+            string[] mark;
+            try
+            {
+                mark = File.ReadAllText(Path.Combine(LoadDirectory, "load-" + kind)).Split((char[])null, StringSplitOptions.RemoveEmptyEntries);
+            }
+            catch (Exception e) when (e is IOException || e is UnauthorizedAccessException)
+            {
+                return 0;
+            }
+            int percent, pid;
+            if (mark.Length < 2 || !int.TryParse(mark[0], out percent) || !int.TryParse(mark[1], out pid))
+                return 0;
+            try
+            {
+                // A load killed before it could remove its mark no longer counts.
+                System.Diagnostics.Process.GetProcessById(pid).Dispose();
+            }
+            catch (ArgumentException)
+            {
+                return 0;
+            }
+            return Math.Max(0, Math.Min(FullLoadPercent, percent));
+        }
+
+        public const int FullLoadPercent = 100;
+
+        /// <summary>CPU, DIMM and other watts of firmware.xml, raised by the running loads or, for fullLoad, by a full load.</summary>
+        private uint[] Parts(bool fullLoad)
+        {
+            Func<int, string, uint> loaded = (watts, kind) =>
+                (uint)((long)watts * (100 + (fullLoad ? FullLoadPercent : LoadPercent(kind))) / 100);
+            return new[] { loaded(CpuCount * CpuWatts, "cpu"), loaded(CpuCount * DimmsPerCpu * DimmWatts, "mem"), loaded(OtherWatts, "hpio") };
+        }
+
+        /// <summary>What a domain draws without any limit now, or (fullLoad) the most it draws: under a full load of every part.</summary>
+        public uint UnlimitedDraw(int domain, bool fullLoad = false)
+        {
+            var p = Parts(fullLoad);
             switch (domain)
             {
-                case CpuDomain: return CpuPower;
-                case MemoryDomain: return MemoryPower;
-                default: return PlatformPower;
+                case CpuDomain: return p[0];
+                case MemoryDomain: return p[1];
+                case HpioDomain: return p[2] / 2;
+                default: return p[0] + p[1] + p[2];
             }
         }
+
+        /// <summary>What a domain draws now: the running loads raise it, the domain's limits clamp it (the platform's parts with their own limits).</summary>
+        public uint DomainPower(int domain)
+        {
+            var p = Parts(false);
+            uint cpu = Clamp(CpuDomain, p[0]), memory = Clamp(MemoryDomain, p[1]), hpio = Clamp(HpioDomain, p[2] / 2);
+            switch (domain)
+            {
+                case CpuDomain: return cpu;
+                case MemoryDomain: return memory;
+                case HpioDomain: return hpio;
+                default: return Clamp(PlatformDomain, cpu + memory + (p[2] - p[2] / 2) + hpio);
+            }
+        }
+
+        public uint CpuPower { get { return DomainPower(CpuDomain); } }
+        public uint MemoryPower { get { return DomainPower(MemoryDomain); } }
+        public uint PlatformPower { get { return DomainPower(PlatformDomain); } }
 
         private uint Clamp(int domain, uint watts)
         {

@@ -17,6 +17,17 @@ namespace Common.Simulation
         private const byte DgCoverageTrue = 1;
         private const byte DgCoverageFalse = 0;
 
+        /// <summary>
+        /// Commands left out of the coverage records: the coverage commands (they read the records)
+        /// and the identification reads the tool sends on every connection before any job
+        /// (version, configuration, features). So the records are what the jobs run since the last
+        /// clear executed, and a get right after a clear finds none.
+        /// </summary>
+        private static readonly HashSet<string> DgNotMeasured = new HashSet<string>
+        {
+            "GetCoverageData", "CheckCoverageNumber", "GetVersion", "GetMEConfig", "GetMEFeatures",
+        };
+
         private readonly object _dgLock = new object();
         private int _dgResetCount = -1;
         private SimCommand _dgLastDone;
@@ -94,8 +105,7 @@ namespace Common.Simulation
                 if (c.Channel == ChannelType.HECI)
                     DgRecordHeci(c, responsePayload);
 
-                // The coverage commands read the records; they are not part of what is measured.
-                if (definition.Name == "GetCoverageData" || definition.Name == "CheckCoverageNumber")
+                if (DgNotMeasured.Contains(definition.Name))
                     return;
                 int unit = definition.Protocol == FrameProtocol.Heci ? 0x100 + definition.Module : definition.Group;
                 State.AddCoverage(unit, definition.Command, DgCoverageStatement);

@@ -16,6 +16,7 @@ namespace Common.Simulation
 
         // Power limit keys in FirmwareState besides the policy ids 0..255.
         private const int TotalBudgetLimitId = 0x100;
+        private const int DrawRangeLimitId = 0x101;
         private const byte DcmiPolicyId = 0xFE;
 
         // Capabilities every domain reports (milliseconds / seconds).
@@ -79,39 +80,25 @@ namespace Common.Simulation
 
         private static ushort Word(double v) { return (ushort)Math.Max(0, Math.Min(ushort.MaxValue, Math.Round(v))); }
 
-        /// <summary>Power a domain draws without any limit (watts).</summary>
+        /// <summary>Power a domain draws without any limit (watts), running host loads included.</summary>
         private uint NominalPower(int domain)
         {
-            uint cpu = (uint)(State.CpuCount * State.CpuWatts);
-            uint memory = (uint)(State.CpuCount * State.DimmsPerCpu * State.DimmWatts);
-            switch (domain)
-            {
-                case 1: return cpu;
-                case 2: return memory;
-                case 4: return (uint)State.OtherWatts / 2;
-                default: return cpu + memory + (uint)State.OtherWatts;
-            }
+            return State.UnlimitedDraw(domain == 3 ? FirmwareState.PlatformDomain : domain);
         }
 
-        /// <summary>Power a domain draws now, with the active limits applied (watts).</summary>
+        /// <summary>Power a domain draws now, with the active limits applied (watts); domain 3 (HW protection) covers the platform.</summary>
         private uint DomainPowerNow(int domain)
         {
-            if (domain == 4)
-            {
-                uint? limit = State.PowerLimit(4);
-                uint nominal = NominalPower(4);
-                return limit.HasValue && limit.Value < nominal ? limit.Value : nominal;
-            }
-            return State.DomainPower(domain == 3 ? 0 : domain);
+            return State.DomainPower(domain == 3 ? FirmwareState.PlatformDomain : domain);
         }
 
-        /// <summary>Default power draw range of a domain: 40 % to 100 % of its nominal power.</summary>
+        /// <summary>Default power draw range of a domain: 40 % to 100 % of the most it draws (under a full load).</summary>
         private ushort[] DrawRange(int domain)
         {
             ushort[] range;
             if (_nmDrawRanges.TryGetValue(domain, out range)) return range;
-            uint nominal = NominalPower(domain);
-            return new[] { Word(nominal * 0.4), Word(nominal) };
+            uint most = State.UnlimitedDraw(domain == 3 ? FirmwareState.PlatformDomain : domain, true);
+            return new[] { Word(most * 0.4), Word(most) };
         }
 
         /// <summary>A reset of the ME (cold reset, forced recovery, diagnostic reset) drops volatile policies and statistics.</summary>
@@ -139,7 +126,7 @@ namespace Common.Simulation
             return p.Enabled && p.PowerPolicy && _nmGlobalControl && !_nmDisabledDomains.Contains(p.Domain);
         }
 
-        /// <summary>Hands the limits of the active power policies and budgets to the power model.</summary>
+        /// <summary>Hands the limits of the active power policies, budgets and power draw ranges to the power model.</summary>
         private void ApplyNmLimits()
         {
             foreach (var key in _nmLimitKeys)
@@ -149,6 +136,9 @@ namespace Common.Simulation
                 SetNmLimit(p.Domain, p.Id, p.Limit);
             foreach (var b in _nmBudgets.Where(b => b.Value != 0))
                 SetNmLimit(b.Key, TotalBudgetLimitId, b.Value);
+            // A set power draw range caps what its domain draws (policy control does not matter).
+            foreach (var r in _nmDrawRanges)
+                SetNmLimit(r.Key, DrawRangeLimitId, r.Value[1]);
         }
 
         private void SetNmLimit(int domain, int id, uint watts)
@@ -424,6 +414,7 @@ namespace Common.Simulation
             // 0/0 returns to the domain's default range.
             if (max == 0) _nmDrawRanges.Remove(domain);
             else _nmDrawRanges[domain] = new[] { min, max };
+            ApplyNmLimits();
         }
 
         [CommandHandler("Ipmi:SetTotalPowerBudget")]

@@ -57,8 +57,8 @@ namespace Common.Simulation
             NmSyncReset();
             int domain = (int)c.Req("DomainID") & 0x0F;
             if (domain > 2) { c.Status = NmInvalidDomainId; return; }
-            // Characterized draws: full load, 40 % (idle) and 70 % (most efficient) of the nominal power.
-            uint nominal = NominalPower(domain);
+            // Characterized draws: the most the domain draws (under a full load), 40 % (idle) and 70 % (most efficient) of it.
+            uint nominal = State.UnlimitedDraw(domain, true);
             c.Set("NMCTimeStamp", (ulong)new DateTimeOffset(PtuCharacterizedAt ?? State.MeBootTime).ToUnixTimeSeconds());
             c.Set("MaxPowerDraw", nominal);
             c.Set("MinPowerDraw", Word(nominal * 0.4));

@@ -31,6 +31,8 @@ namespace Common.Simulation
 
         /// <summary>Reading type of the NM debug power readings, and the NM domains they cover.</summary>
         private const byte NmReadingPower = 1;
+        /// <summary>NM debug message number of the power reading (one message, sent for each domain every tick: the NM debug view puts each message number in its own table).</summary>
+        private const uint NmDebugMsgPowerReading = 1;
         private static readonly int[] NmDebugDomains = { FirmwareState.PlatformDomain, FirmwareState.CpuDomain, FirmwareState.MemoryDomain };
 
         private const int TracePeriodMs = 1000;
@@ -41,7 +43,6 @@ namespace Common.Simulation
         private Timer _traceTimer;
         private int _traceTicks;
         private int _traceResetCount;
-        private uint _nmDebugMessages;
 
         /// <summary>ME uptime in the 10 µs units of MDES time stamps.</summary>
         private uint FwTimeStamp { get { return (uint)(State.MeUptime.Ticks / 100); } }
@@ -80,7 +81,7 @@ namespace Common.Simulation
                     foreach (var domain in NmDebugDomains)
                     {
                         LogEvent(MDESEventGroup.GENERIC, SeverityInfo, TraceEventFilter.Debug, MDES.NmDebugMessageId,
-                                 ++_nmDebugMessages, (uint)(NmReadingPower | domain << 8 | 1 << 16),
+                                 NmDebugMsgPowerReading, (uint)(NmReadingPower | domain << 8 | 1 << 16),
                                  State.DomainPower(domain), (uint)State.MeUptime.TotalMilliseconds);
                     }
                 }
