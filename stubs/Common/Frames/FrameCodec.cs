@@ -106,6 +106,8 @@ namespace Common.Communication
         {
             if (reply == null) reply = new byte[0];
             var def = request.CommandDefinition;
+            // The reply to a raw frame is the reply of the command its header names.
+            if (request is RawDiagnosticFrameRequest && reply.Length > 2) def = DiagnosticCommand.Find(reply[0], reply[2]) ?? def;
             var protocol = ProtocolOf(request);
             Frame response;
             byte[] payload;
