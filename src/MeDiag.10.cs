@@ -525,7 +525,7 @@ namespace BELBERIA
             {
                 // Platform state is loaded first, so FWStatusLow already holds the value from this
                 // response when the LED is updated.
-                Platform.Load(responseFrame, false);
+                Platform.Load(responseFrame);
 
                 switch ((DiagnosticCode)responseFrame.CommandCode)
                 {

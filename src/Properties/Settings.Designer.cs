@@ -72,7 +72,7 @@ namespace BELBERIA.Properties {
         
         [global::System.Configuration.UserScopedSettingAttribute()]
         [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-        [global::System.Configuration.DefaultSettingValueAttribute("False")]
+        [global::System.Configuration.DefaultSettingValueAttribute("True")]
         public bool Autoconnect {
             get {
                 return ((bool)(this["Autoconnect"]));

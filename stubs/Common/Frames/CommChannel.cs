@@ -98,7 +98,8 @@ namespace Common.Communication
                 Frame response;
                 try { response = FrameCodec.DecodeResponse(request, reply); }
                 catch (CommChannelException e) { throw new CommChannelException(e.Message, Type); }
-                foreach (var h in ResponseReceivedHandlers.ToArray()) h(response);
+                // A subscriber's failure (e.g. a window that cannot use this reply) does not fail the request.
+                foreach (var h in ResponseReceivedHandlers.ToArray()) { try { h(response); } catch (Exception) { } }
                 return response;
             }
         }

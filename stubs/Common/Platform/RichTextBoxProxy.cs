@@ -2,6 +2,7 @@
 using System;
 using System.Collections.Generic;
 using System.Drawing;
+using System.Reflection;
 using System.Text;
 using System.Windows.Forms;
 
@@ -75,11 +76,34 @@ namespace Common
                 int length = Math.Min(h.Length, box.TextLength - start);
                 if (start < 0 || length <= 0)
                     continue;
+                // Mono selects nothing when the start moves while a selection is set.
+                box.SelectionLength = 0;
                 box.Select(start, length);
                 box.SelectionBackColor = h.Color;
+                MonoSelectionBackColor(box, h.Color);
             }
             box.SelectionStart = box.TextLength;
             box.SelectionLength = 0;
+        }
+
+        /// <summary>
+        /// Mono's RichTextBox keeps SelectionBackColor without drawing it; its document draws a
+        /// text run's back colour when it is set as the SelectionColor setter sets the fore colour.
+        /// </summary>
+        private static void MonoSelectionBackColor(RichTextBox box, Color color)
+        {
+            if (Type.GetType("Mono.Runtime") == null)
+                return;
+            const BindingFlags flags = BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public;
+            object document = typeof(TextBoxBase).GetField("document", flags).GetValue(box);
+            object first = document.GetType().GetField("selection_start", flags).GetValue(document);
+            object last = document.GetType().GetField("selection_end", flags).GetValue(document);
+            Type marker = first.GetType();
+            Type specified = typeof(TextBoxBase).Assembly.GetType("System.Windows.Forms.FormatSpecified");
+            document.GetType().GetMethod("FormatText", flags).Invoke(document, new object[] {
+                marker.GetField("line", flags).GetValue(first), (int)marker.GetField("pos", flags).GetValue(first) + 1,
+                marker.GetField("line", flags).GetValue(last), (int)marker.GetField("pos", flags).GetValue(last) + 1,
+                null, Color.Empty, color, Enum.Parse(specified, "BackColor") });
         }
 
         public void Dispose()
