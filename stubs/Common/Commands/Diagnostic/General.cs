@@ -24,7 +24,7 @@ namespace Common.Communication.Diagnostic
         public ushort Build { get { return Get<ushort>("Build"); } }
         public uint FWStatus { get { return Get<uint>("FWStatus"); } }
         public uint FWStatusExt { get { return Get<uint>("FWStatusExt"); } }
-        public uint Uptime { get { return Get<uint>("Uptime"); } }
+        public long Uptime { get { return Get<long>("Uptime"); } }
         public byte OprState { get { return Get<byte>("OprState"); } }
         public bool FdvStatus { get { return Get<bool>("FdvStatus"); } }
 
