@@ -76,6 +76,18 @@ namespace Common.Communication
         public XElement RequestNode { get; set; }
         /// <summary>The Response node; each field element carries "name" and "Size".</summary>
         public XElement ResponseNode { get; set; }
+
+        /// <summary>Makes this the definition of a frame typed in by hand: one variable-length
+        /// RecordData field each way. Returns this definition.</summary>
+        internal CommandDefinition WithRawRecordData()
+        {
+            AllPlatforms = true;
+            RequestNode = new XElement("Request");
+            ResponseNode = new XElement("Response", new XElement("Field", new XAttribute("name", "RecordData"), new XAttribute("size", "*"), new XAttribute("Size", "*")));
+            RequestFields.Add(new FieldDefinition { Name = "RecordData", Size = -1, Kind = FieldKind.Bytes });
+            ResponseFields.Add(new FieldDefinition { Name = "RecordData", Size = -1, Kind = FieldKind.Bytes });
+            return this;
+        }
         public List<FieldDefinition> RequestFields { get; set; }
         public List<FieldDefinition> ResponseFields { get; set; }
 

@@ -186,9 +186,7 @@ namespace Common.Communication.Diagnostic
             var sb = new StringBuilder();
             sb.AppendFormat("{0} response (seq {1:X2}), status: {2}", Name, SequenceByte, Status);
             if (RawFrame != null) sb.Append(": ").Append(Hex(RawFrame));
-            if (fields)
-                foreach (var f in SingleFieldsRecursively)
-                    sb.AppendLine().AppendFormat("  {0} = {1}", f.Name, f);
+            if (fields) AppendFieldLines(sb);
             return sb.ToString();
         }
     }
@@ -213,12 +211,8 @@ namespace Common.Communication.Diagnostic
                 Protocol = FrameProtocol.Diagnostic,
                 Name = "RawDiagnosticFrame",
                 FrameType = dfx ? FrameType.DFX : FrameType.Agent,
-                AllPlatforms = true,
-                RequestNode = new XElement("Request"),
-                ResponseNode = new XElement("Response", new XElement("Field", new XAttribute("name", "RecordData"), new XAttribute("size", "*"), new XAttribute("Size", "*"))),
             };
-            d.RequestFields.Add(new FieldDefinition { Name = "RecordData", Size = -1, Kind = FieldKind.Bytes });
-            d.ResponseFields.Add(new FieldDefinition { Name = "RecordData", Size = -1, Kind = FieldKind.Bytes });
+            d.WithRawRecordData();
             return d;
         }
 

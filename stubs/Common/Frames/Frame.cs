@@ -183,6 +183,13 @@ namespace Common.Communication
 
         // ------------------------------------------------------------------ text
 
+        /// <summary>One line per field, "  Name = value", for the ToString(bool) of the responses.</summary>
+        protected void AppendFieldLines(StringBuilder sb)
+        {
+            foreach (var f in SingleFieldsRecursively)
+                sb.AppendLine().AppendFormat("  {0} = {1}", f.Name, f);
+        }
+
         public override string ToString()
         {
             var sb = new StringBuilder();

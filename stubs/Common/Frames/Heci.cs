@@ -117,9 +117,7 @@ namespace Common.Communication.HECI
             var sb = new StringBuilder();
             sb.AppendFormat("{0} response", Name);
             if (RawFrame != null) sb.Append(": ").Append(Hex(RawFrame));
-            if (fields)
-                foreach (var f in SingleFieldsRecursively)
-                    sb.AppendLine().AppendFormat("  {0} = {1}", f.Name, f);
+            if (fields) AppendFieldLines(sb);
             return sb.ToString();
         }
     }
@@ -133,12 +131,8 @@ namespace Common.Communication.HECI
             {
                 Protocol = FrameProtocol.Heci,
                 Name = "RawHECIFrame",
-                AllPlatforms = true,
-                RequestNode = new XElement("Request"),
-                ResponseNode = new XElement("Response", new XElement("Field", new XAttribute("name", "RecordData"), new XAttribute("size", "*"), new XAttribute("Size", "*"))),
             };
-            d.RequestFields.Add(new FieldDefinition { Name = "RecordData", Size = -1, Kind = FieldKind.Bytes });
-            d.ResponseFields.Add(new FieldDefinition { Name = "RecordData", Size = -1, Kind = FieldKind.Bytes });
+            d.WithRawRecordData();
             Attach(d);
             RsvdOverride = 0;
             CommandOverride = 0;

@@ -130,9 +130,7 @@ namespace Common.Communication.IPMI
             var sb = new StringBuilder();
             sb.AppendFormat("{0} response, completion code: {1:X2} ({2})", Name, CompletionByte, Status);
             if (RawFrame != null) sb.Append(": ").Append(Hex(RawFrame));
-            if (fields)
-                foreach (var f in SingleFieldsRecursively)
-                    sb.AppendLine().AppendFormat("  {0} = {1}", f.Name, f);
+            if (fields) AppendFieldLines(sb);
             return sb.ToString();
         }
     }
@@ -146,12 +144,8 @@ namespace Common.Communication.IPMI
             {
                 Protocol = FrameProtocol.Ipmi,
                 Name = "RawIPMIFrame",
-                AllPlatforms = true,
-                RequestNode = new XElement("Request"),
-                ResponseNode = new XElement("Response", new XElement("Field", new XAttribute("name", "RecordData"), new XAttribute("size", "*"), new XAttribute("Size", "*"))),
             };
-            d.RequestFields.Add(new FieldDefinition { Name = "RecordData", Size = -1, Kind = FieldKind.Bytes });
-            d.ResponseFields.Add(new FieldDefinition { Name = "RecordData", Size = -1, Kind = FieldKind.Bytes });
+            d.WithRawRecordData();
             Attach(d);
             NetFnLunOverride = 0;
             CommandOverride = 0;
