@@ -299,6 +299,7 @@ namespace BELBERIA
             // The state is saved after the switch so the next tick can see a change into
             // TestsRunning.
             _lastGlobalTestsStateType = _complianceTestControler.GlobalTestsState;
+            BT_CmpTestsBreak.Enabled = _lastGlobalTestsStateType == GlobalTestsStateType.TestsRunning;
             Thread.Sleep(100);
         }
 

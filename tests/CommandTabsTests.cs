@@ -232,10 +232,19 @@ namespace BELBERIA.Tests
             return form;
         }
 
+        /// <summary>A window of the program's own (not a dialog to answer) that stays open until Dispose.</summary>
+        public void Own(Form form)
+        {
+            _forms.Add(form);
+        }
+
         /// <summary>Starts the window and opens the channel the way the Interface menu does.</summary>
         public MeDiag Connect(Action initializeChannel)
         {
             var form = Start();
+            // A channel another test left open would be taken over without the connect steps.
+            if (MeDiag.Channel != null)
+                MeDiag.Channel.Close();
             initializeChannel();
             Call(form, "OpenChannel");
             return form;

@@ -2,12 +2,14 @@ using System;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
+using System.Windows.Forms;
 using System.Xml.Linq;
 using BELBERIA.CmdLine;
 using BELBERIA.ComplianceTests;
 using Common.Communication;
 using Common.Simulation;
 using Xunit;
+using static BELBERIA.Tests.CommandWindow;
 
 namespace BELBERIA.Tests
 {
@@ -123,6 +125,46 @@ namespace BELBERIA.Tests
             Assert.Equal("Test interrupted", ptu.TestParamOut);
             Assert.Equal(TestResultType.Failed, dcmi.Result);
             Assert.Equal("Test internal error. Problem with restoring default values", dcmi.TestParamOut);
+        }
+
+        [Fact]
+        public void BreakInTheWindowEndsTheRunAfterTheTestWhosePromptsTheOperatorAnswers()
+        {
+            using (var window = new CommandWindow())
+            {
+                MeDiag form = window.Connect(() => MeDiag.SMBusInitialization("SMBus", 0));
+                var controller = Get<ComplianceTestControler>(form, "_complianceTestControler");
+                var requester = Get<TestsRequester>(form, "testsRequester");
+                window.Own(requester);
+                var breakButton = Get<Button>(form, "BT_CmpTestsBreak");
+                // The list fills once the platform the firmware reports is known.
+                Pump(() => controller.TestsArray.Any(t => t.TestNrName == "PTT_002" && t.Enabled));
+                foreach (IComplianceTest test in controller.TestsArray.Where(t => t.Enabled))
+                    test.Checked = test.TestNrName == "NM_PTU_007" || test.TestNrName == "PTT_002";
+
+                window.Run(form, "BT_CmpTests_Click");
+                Pump(() => breakButton.Enabled);
+                Assert.True(breakButton.Enabled);
+                Call(form, "BT_CmpTestsBreak_Click", null, EventArgs.Empty);
+                int answered = 0;
+                Pump(() =>
+                {
+                    if (requester.Visible && Get<Button>(requester, "buttonOk").Visible && requester.DialogResult == DialogResult.None)
+                    {
+                        Call(requester, "buttonOk_Click", null, EventArgs.Empty);
+                        answered++;
+                    }
+                    return controller.GlobalTestsState == GlobalTestsStateType.TestsCanceled;
+                });
+                Pump(() => !breakButton.Enabled);
+
+                var results = Get<ListView>(form, "Results_listView").Items.Cast<ListViewItem>().ToList();
+                Assert.Equal(new[] { "NM_PTU_007" }, results.Select(r => r.Text));
+                Assert.Equal(2, answered);
+                Assert.Equal(TestResultType.Passed, controller.TestsArray.Single(t => t.TestNrName == "NM_PTU_007").Result);
+                Assert.Equal("Tests have been cancelled.", form.guiMessageBoxText);
+                Assert.False(breakButton.Enabled);
+            }
         }
     }
 }
