@@ -38,9 +38,9 @@ namespace Common.Susram
         internal SyserrorLogEntry(SusramNode n)
         {
             ErrorType = (SUSRAM_ERROR_TYPE)(uint)n.Number("ErrorType");
-            CpuException = new SyserrorCpuException(n.Node("CpuException"));
-            PageFault = new SyserrorPageFault(n.Node("PageFault"));
-            SwException = new SyserrorSwException(n.Node("SwException"));
+            CpuException = new SyserrorCpuException<SyserrorLogCommon>(n.Node("CpuException"), c => new SyserrorLogCommon(c));
+            PageFault = new SyserrorPageFault<SyserrorLogCommon>(n.Node("PageFault"), c => new SyserrorLogCommon(c));
+            SwException = new SyserrorSwException<SyserrorLogCommon>(n.Node("SwException"), c => new SyserrorLogCommon(c));
             IntegrityFailure = new SyserrorIntegrityFailure(n.Node("IntegrityFailure"));
             KernelStackCanary = new SyserrorKernelStackCanary(n.Node("KernelStackCanary"));
             SystemEvent = new SyserrorSystemEvent(n.Node("SystemEvent"));
@@ -48,9 +48,9 @@ namespace Common.Susram
             ProcessSysErrorLogEntrySpsExt = new ProcessSyserrorLogEntrySpsExt(n.Node("ProcessSysErrorLogEntrySpsExt"));
         }
         public SUSRAM_ERROR_TYPE ErrorType { get; private set; }
-        public SyserrorCpuException CpuException { get; private set; }
-        public SyserrorPageFault PageFault { get; private set; }
-        public SyserrorSwException SwException { get; private set; }
+        public SyserrorCpuException<SyserrorLogCommon> CpuException { get; private set; }
+        public SyserrorPageFault<SyserrorLogCommon> PageFault { get; private set; }
+        public SyserrorSwException<SyserrorLogCommon> SwException { get; private set; }
         public SyserrorIntegrityFailure IntegrityFailure { get; private set; }
         public SyserrorKernelStackCanary KernelStackCanary { get; private set; }
         public SyserrorSystemEvent SystemEvent { get; private set; }
@@ -71,18 +71,18 @@ namespace Common.Susram
         {
             EntryHeader = new SyserrorEntryHeader(n.Node("EntryHeader"));
             ErrorType = (SUSRAM_ERROR_TYPE)(uint)n.Number("ErrorType");
-            CpuException = new SyserrorCpuExceptionSps50(n.Node("CpuException"));
-            PageFault = new SyserrorPageFaultSps50(n.Node("PageFault"));
-            SwException = new SyserrorSwExceptionSps50(n.Node("SwException"));
+            CpuException = new SyserrorCpuException<SyserrorLogCommonSps50>(n.Node("CpuException"), c => new SyserrorLogCommonSps50(c));
+            PageFault = new SyserrorPageFault<SyserrorLogCommonSps50>(n.Node("PageFault"), c => new SyserrorLogCommonSps50(c));
+            SwException = new SyserrorSwException<SyserrorLogCommonSps50>(n.Node("SwException"), c => new SyserrorLogCommonSps50(c));
             IntegrityFailure = new SyserrorIntegrityFailure(n.Node("IntegrityFailure"));
             KernelStackCanary = new SyserrorKernelStackCanary(n.Node("KernelStackCanary"));
             ProcessSysErrorLogEntrySpsExt = new ProcessSyserrorLogEntrySpsExt(n.Node("ProcessSysErrorLogEntrySpsExt"));
         }
         public SyserrorEntryHeader EntryHeader { get; private set; }
         public SUSRAM_ERROR_TYPE ErrorType { get; private set; }
-        public SyserrorCpuExceptionSps50 CpuException { get; private set; }
-        public SyserrorPageFaultSps50 PageFault { get; private set; }
-        public SyserrorSwExceptionSps50 SwException { get; private set; }
+        public SyserrorCpuException<SyserrorLogCommonSps50> CpuException { get; private set; }
+        public SyserrorPageFault<SyserrorLogCommonSps50> PageFault { get; private set; }
+        public SyserrorSwException<SyserrorLogCommonSps50> SwException { get; private set; }
         public SyserrorIntegrityFailure IntegrityFailure { get; private set; }
         public SyserrorKernelStackCanary KernelStackCanary { get; private set; }
         public ProcessSyserrorLogEntrySpsExt ProcessSysErrorLogEntrySpsExt { get; private set; }
@@ -131,77 +131,43 @@ namespace Common.Susram
         internal SyserrorLogCommonSps50(SusramNode n) : base(n) { }
     }
 
-    public class SyserrorCpuException
+    /// <summary>A CPU exception entry; TCommon is its common part (SyserrorLogCommon, or SyserrorLogCommonSps50 in the SPS 5.0 layout).</summary>
+    public class SyserrorCpuException<TCommon>
     {
-        internal SyserrorCpuException(SusramNode n)
+        internal SyserrorCpuException(SusramNode n, Func<SusramNode, TCommon> common)
         {
-            Common = new SyserrorLogCommon(n.Node("Common"));
+            Common = common(n.Node("Common"));
             Ecode = (uint)n.Number("Ecode");
             ExceptionVector = (uint)n.Number("ExceptionVector");
         }
-        public SyserrorLogCommon Common { get; private set; }
+        public TCommon Common { get; private set; }
         public uint Ecode { get; private set; }
         public uint ExceptionVector { get; private set; }
     }
 
-    public class SyserrorCpuExceptionSps50
+    /// <summary>A page fault entry; TCommon is its common part (SyserrorLogCommon, or SyserrorLogCommonSps50 in the SPS 5.0 layout).</summary>
+    public class SyserrorPageFault<TCommon>
     {
-        internal SyserrorCpuExceptionSps50(SusramNode n)
+        internal SyserrorPageFault(SusramNode n, Func<SusramNode, TCommon> common)
         {
-            Common = new SyserrorLogCommonSps50(n.Node("Common"));
-            Ecode = (uint)n.Number("Ecode");
-            ExceptionVector = (uint)n.Number("ExceptionVector");
-        }
-        public SyserrorLogCommonSps50 Common { get; private set; }
-        public uint Ecode { get; private set; }
-        public uint ExceptionVector { get; private set; }
-    }
-
-    public class SyserrorPageFault
-    {
-        internal SyserrorPageFault(SusramNode n)
-        {
-            Common = new SyserrorLogCommon(n.Node("Common"));
+            Common = common(n.Node("Common"));
             Ecode = (uint)n.Number("Ecode");
             FailingAddress = (uint)n.Number("FailingAddress");
         }
-        public SyserrorLogCommon Common { get; private set; }
+        public TCommon Common { get; private set; }
         public uint Ecode { get; private set; }
         public uint FailingAddress { get; private set; }
     }
 
-    public class SyserrorPageFaultSps50
+    /// <summary>A processor software exception entry; TCommon is its common part (SyserrorLogCommon, or SyserrorLogCommonSps50 in the SPS 5.0 layout).</summary>
+    public class SyserrorSwException<TCommon>
     {
-        internal SyserrorPageFaultSps50(SusramNode n)
+        internal SyserrorSwException(SusramNode n, Func<SusramNode, TCommon> common)
         {
-            Common = new SyserrorLogCommonSps50(n.Node("Common"));
-            Ecode = (uint)n.Number("Ecode");
-            FailingAddress = (uint)n.Number("FailingAddress");
-        }
-        public SyserrorLogCommonSps50 Common { get; private set; }
-        public uint Ecode { get; private set; }
-        public uint FailingAddress { get; private set; }
-    }
-
-    public class SyserrorSwException
-    {
-        internal SyserrorSwException(SusramNode n)
-        {
-            Common = new SyserrorLogCommon(n.Node("Common"));
+            Common = common(n.Node("Common"));
             InternalCode = (uint)n.Number("InternalCode");
         }
-        public SyserrorLogCommon Common { get; private set; }
-        public uint InternalCode { get; private set; }
-    }
-
-    public class SyserrorSwExceptionSps50
-    {
-        internal SyserrorSwExceptionSps50(SusramNode n)
-        {
-            Common = new SyserrorLogCommonSps50(n.Node("Common"));
-            InternalCode = (uint)n.Number("InternalCode");
-        }
-        public SyserrorLogCommonSps50 Common { get; private set; }
+        public TCommon Common { get; private set; }
         public uint InternalCode { get; private set; }
     }
 
