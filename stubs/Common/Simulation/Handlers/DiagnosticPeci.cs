@@ -126,17 +126,23 @@ namespace Common.Simulation
             return id <= State.CpuCount ? id - 1 : (int?)null;
         }
 
+        /// <summary>Totals of the CPU a statistics command names; null once a CPU there is not has been refused.</summary>
+        private DgPeciCounters DgStatisticsTotals(SimCommand c)
+        {
+            var cpu = DgStatisticsCpu(c);
+            if (cpu != null)
+                return DgPeciTotals(cpu.Value);
+            c.Status = (byte)DiagnosticResponseStatus.InvalidModuleSubModule;
+            DgDone(c);
+            return null;
+        }
+
         [CommandHandler("GetPECIStatistics")]
         private void DiagGetPeciStatistics(SimCommand c)
         {
-            var cpu = DgStatisticsCpu(c);
-            if (cpu == null)
-            {
-                c.Status = (byte)DiagnosticResponseStatus.InvalidModuleSubModule;
-                DgDone(c);
+            var n = DgStatisticsTotals(c);
+            if (n == null)
                 return;
-            }
-            var n = DgPeciTotals(cpu.Value);
             c.Set("DataSendPhys", n.BitsSent);
             c.Set("DataRcvdPhys", n.BitsReceived);
             c.Set("DataSend", n.BytesSent);
@@ -148,14 +154,9 @@ namespace Common.Simulation
         [CommandHandler("GetPECIExtStatistics")]
         private void DiagGetPeciExtStatistics(SimCommand c)
         {
-            var cpu = DgStatisticsCpu(c);
-            if (cpu == null)
-            {
-                c.Status = (byte)DiagnosticResponseStatus.InvalidModuleSubModule;
-                DgDone(c);
+            var n = DgStatisticsTotals(c);
+            if (n == null)
                 return;
-            }
-            var n = DgPeciTotals(cpu.Value);
             c.Set("NbOfStartTrans", n.Transactions);
             c.Set("NbOfTransWithResponse", n.Transactions);
             c.Set("NbOfUnsuccessfulTrans", n.Failed);
