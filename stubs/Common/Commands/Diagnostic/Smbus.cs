@@ -15,8 +15,8 @@ namespace Common.Communication.Diagnostic
         public byte MasterSlave { get { return Get<byte>("MasterSlave"); } set { Set("MasterSlave", value); } }
     }
 
-    /// <summary>Response of the GetSMTStatisticsPerInterface diagnostic command.</summary>
-    public class GetSMTStatisticsPerInterfaceResponse : DiagnosticResponse, IGetStatisticsResponse
+    /// <summary>The SMT driver statistics both the per-interface and the per-device command answer with.</summary>
+    public abstract class SmtStatisticsResponse : DiagnosticResponse, IGetStatisticsResponse
     {
         public uint DrvStatState { get { return Get<uint>("DrvStatState"); } }
         public uint SendTime { get { return Get<uint>("SendTime"); } }
@@ -34,6 +34,9 @@ namespace Common.Communication.Diagnostic
         public uint NbOfSystemFails { get { return Get<uint>("NbOfSystemFails"); } }
         public uint MaxTransTime { get { return Get<uint>("MaxTransTime"); } }
     }
+
+    /// <summary>Response of the GetSMTStatisticsPerInterface diagnostic command.</summary>
+    public class GetSMTStatisticsPerInterfaceResponse : SmtStatisticsResponse { }
 
     /// <summary>Request of the GetSMTStatisticsPerDevice diagnostic command (definition "GetSMTStatisticsPerDevice" in diagcmds.xml).</summary>
     public class GetSMTStatisticsPerDeviceRequest : DiagnosticRequest
@@ -44,24 +47,7 @@ namespace Common.Communication.Diagnostic
     }
 
     /// <summary>Response of the GetSMTStatisticsPerDevice diagnostic command.</summary>
-    public class GetSMTStatisticsPerDeviceResponse : DiagnosticResponse, IGetStatisticsResponse
-    {
-        public uint DrvStatState { get { return Get<uint>("DrvStatState"); } }
-        public uint SendTime { get { return Get<uint>("SendTime"); } }
-        public uint RcvdTime { get { return Get<uint>("RcvdTime"); } }
-        public uint DataSendPhys { get { return Get<uint>("DataSendPhys"); } }
-        public uint DataRcvdPhys { get { return Get<uint>("DataRcvdPhys"); } }
-        public uint DataSend { get { return Get<uint>("DataSend"); } }
-        public uint DataRcvd { get { return Get<uint>("DataRcvd"); } }
-        public uint NbOfRepeats { get { return Get<uint>("NbOfRepeats"); } }
-        public uint NbOfChecksumError { get { return Get<uint>("NbOfChecksumError"); } }
-        public uint NbOfLackOfResp { get { return Get<uint>("NbOfLackOfResp"); } }
-        public uint NbOfTimeouts { get { return Get<uint>("NbOfTimeouts"); } }
-        public uint NbOfBusErrors { get { return Get<uint>("NbOfBusErrors"); } }
-        public uint NbOfFailedTrans { get { return Get<uint>("NbOfFailedTrans"); } }
-        public uint NbOfSystemFails { get { return Get<uint>("NbOfSystemFails"); } }
-        public uint MaxTransTime { get { return Get<uint>("MaxTransTime"); } }
-    }
+    public class GetSMTStatisticsPerDeviceResponse : SmtStatisticsResponse { }
 
     /// <summary>Request of the GetDeviceInventory diagnostic command (definition "GetDeviceInventory" in diagcmds.xml).</summary>
     public class GetDeviceInventoryRequest : DiagnosticRequest
