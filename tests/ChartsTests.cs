@@ -19,16 +19,8 @@ namespace BELBERIA.Tests
     /// <summary>The Charts tab: a command added from the Diagnostic tab is polled and plotted; its setup outlives a restart.</summary>
     public class ChartsTests : IDisposable
     {
-        private readonly int _lastUsedInterface = Settings.Default.LastUsedInterface;
-        private readonly string _chartSettings = Settings.Default.ChartSettings;
+        private readonly StartSettings _settings = new StartSettings();
         private readonly List<Form> _forms = new List<Form>();
-
-        public ChartsTests()
-        {
-            // A start that neither asks for an interface nor connects by itself, with no saved charts.
-            Settings.Default.LastUsedInterface = (int)ChannelType.SMBUS;
-            Settings.Default.ChartSettings = string.Empty;
-        }
 
         public void Dispose()
         {
@@ -39,8 +31,7 @@ namespace BELBERIA.Tests
                 form.Hide();
                 form.Dispose();
             }
-            Settings.Default.LastUsedInterface = _lastUsedInterface;
-            Settings.Default.ChartSettings = _chartSettings;
+            _settings.Dispose();
         }
 
         [Fact]

@@ -21,17 +21,11 @@ namespace BELBERIA.Tests
     public class CommandTabsTests : IDisposable
     {
         private readonly CommandWindow _window = new CommandWindow();
-        private readonly string _diagRequests = Settings.Default.DiagRequests;
-        private readonly string _heciRequests = Settings.Default.HECIRequests;
-        private readonly string _ipmiRequests = Settings.Default.IPMIRequests;
         private readonly string _oemCapturePath = OemCaptureXml.OemCaptureXmlPath;
 
         public void Dispose()
         {
             _window.Dispose();
-            Settings.Default.DiagRequests = _diagRequests;
-            Settings.Default.HECIRequests = _heciRequests;
-            Settings.Default.IPMIRequests = _ipmiRequests;
             OemCaptureXml.OemCaptureXmlPath = _oemCapturePath;
         }
 
@@ -188,14 +182,13 @@ namespace BELBERIA.Tests
     /// </summary>
     internal sealed class CommandWindow : IDisposable
     {
-        private readonly int _lastUsedInterface = Settings.Default.LastUsedInterface;
+        private readonly StartSettings _settings = new StartSettings();
         private readonly List<Form> _forms = new List<Form>();
         private readonly List<string> _files = new List<string>();
         private readonly System.Windows.Forms.Timer _dialogs = new System.Windows.Forms.Timer { Interval = 100 };
 
         public CommandWindow()
         {
-            Settings.Default.LastUsedInterface = (int)ChannelType.SMBUS;
             _dialogs.Tick += AnswerDialogs;
             _dialogs.Start();
         }
@@ -218,7 +211,7 @@ namespace BELBERIA.Tests
             }
             foreach (var file in _files)
                 System.IO.File.Delete(file);
-            Settings.Default.LastUsedInterface = _lastUsedInterface;
+            _settings.Dispose();
         }
 
         public MeDiag Start()

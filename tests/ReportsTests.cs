@@ -23,15 +23,12 @@ namespace BELBERIA.Tests
     public class ReportsTests : IDisposable
     {
         private const BindingFlags Members = BindingFlags.Instance | BindingFlags.Static | BindingFlags.NonPublic | BindingFlags.Public;
-        private readonly int _lastUsedInterface = Settings.Default.LastUsedInterface;
-        private readonly uint _reports = Settings.Default.Reports;
-        private readonly bool _autoClear = Settings.Default.AutoclearRaports;
+        private readonly StartSettings _settings = new StartSettings();
         private MeDiag _form;
 
         public ReportsTests()
         {
-            // A start that neither asks for an interface nor connects by itself, with no channel yet.
-            Settings.Default.LastUsedInterface = (int)ChannelType.SMBUS;
+            // No channel yet.
             if (MeDiag.Channel != null)
                 MeDiag.Channel.Close();
             MeDiag.Channel = null;
@@ -46,9 +43,7 @@ namespace BELBERIA.Tests
                 _form.Hide();
                 _form.Dispose();
             }
-            Settings.Default.LastUsedInterface = _lastUsedInterface;
-            Settings.Default.Reports = _reports;
-            Settings.Default.AutoclearRaports = _autoClear;
+            _settings.Dispose();
         }
 
         [Fact]

@@ -18,6 +18,7 @@ namespace BELBERIA.Tests
     public class TraceTests : IDisposable
     {
         private readonly FirmwareState _firmware = SimulatedFirmware.Instance.State;
+        private readonly StartSettings _settings = new StartSettings();
         private readonly MeDiag _window = new MeDiag();
 
         public TraceTests()
@@ -33,6 +34,7 @@ namespace BELBERIA.Tests
             MeDiag.Platform.IsLoggerOn = false;
             MeDiag.Channel.Close();
             _window.Dispose();
+            _settings.Dispose();
         }
 
         private T Field<T>(string name)

@@ -18,17 +18,7 @@ namespace BELBERIA.Tests
     public class WindowConnectTests : IDisposable
     {
         private readonly List<Form> _forms = new List<Form>();
-
-        public WindowConnectTests()
-        {
-            // A start that neither asks for an interface nor connects by itself (a test that wants
-            // either sets it); Dispose puts back what the settings file holds.
-            Settings.Default.LastUsedInterface = (int)ChannelType.SMBUS;
-            Settings.Default.Autoconnect = false;
-            Settings.Default.gView = "Advanced";
-            Settings.Default.Autoget = true;
-            Settings.Default.AutoFetch = false;
-        }
+        private readonly StartSettings _settings = new StartSettings();
 
         public void Dispose()
         {
@@ -40,7 +30,7 @@ namespace BELBERIA.Tests
                 form.Hide();
                 form.Dispose();
             }
-            Settings.Default.Reload();
+            _settings.Dispose();
         }
 
         [Fact]
