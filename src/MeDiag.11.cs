@@ -386,7 +386,8 @@ namespace BELBERIA
 
         private void OverrideFwFeatures(bool enforceAllToOn, PlatformType platformType)
         {
-            var oldConfig = Platform.GetMEConfig();
+            // Read from what is cached and forced: a refresh from the firmware needs a channel.
+            var oldConfig = Platform.GetMEConfig(false, false);
             if (enforceAllToOn)
             {
                 // The flags are added together. The sum equals their bitwise OR only while each
@@ -404,7 +405,7 @@ namespace BELBERIA
                 // releases the forced features.
                 Platform.ForceFWFeatures(false, unchecked((FWFeatures)(-1)));
             }
-            var newConfig = Platform.GetMEConfig();
+            var newConfig = Platform.GetMEConfig(false, false);
             // The test list and GUI are updated only when the configuration actually changed.
             if (HasPlatformConfigChanged(oldConfig, newConfig))
             {

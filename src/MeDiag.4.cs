@@ -728,11 +728,13 @@ namespace BELBERIA
                         {
                             Platform = PlatformConfig.ConfigInstance;
                             Platform.Channel = Channel;
-                            OpenChannel();
+                            OpenChannel(mode == ConnectMode.AUTO);
 
+                            // The end selects the Reports tab and starts the reports: that is
+                            // done on the window's thread.
                             thd = new Thread(delegate()
                             {
-                                onAutoConnectEnd(true);
+                                BeginInvoke(new Action(() => onAutoConnectEnd(true)));
                             });
                             thd.IsBackground = true;
                             thd.Name = "Auto Thread";

@@ -100,6 +100,9 @@ namespace BELBERIA
                 {
                     item.Checked = false;
                 }
+                // The firmware's own platform and features show again.
+                Platform.ForcePlatformType(false);
+                Platform.ForceFWFeatures(false);
 
                 if (Channel != null && Channel.IsOpen)
                 {
@@ -709,7 +712,7 @@ namespace BELBERIA
             toolStripStatusLabel2.Text = status;
         }
 
-        private void OpenChannel()
+        private void OpenChannel(bool autoConnect = false)
         {
             if (Channel != null)
             {
@@ -727,7 +730,7 @@ namespace BELBERIA
                     {
                         // The next start connects to this interface (MeDiag_Shown, autoConnect).
                         Properties.Settings.Default.LastUsedInterface = (int)Channel.Type;
-                        OnOpenChannel(false);
+                        OnOpenChannel(autoConnect);
                     }
                     else
                     {

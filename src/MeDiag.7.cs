@@ -49,10 +49,12 @@ namespace BELBERIA
 
         private void CheckSetTabPage()
         {
-            if (!TabAvailable(tabConSMB.SelectedTab)) // If the current selection is not visible...
+            // A view switch whose saved tab the interface refuses leaves no tab selected.
+            if (tabConSMB.SelectedTab == null || !TabAvailable(tabConSMB.SelectedTab)) // If the current selection is not visible...
             {
                 // Searches forward from the selected tab, wrapping around, for the first visible
-                // tab; if none is found the selection is left as is.
+                // tab; if none is found the selection is left as is. With none selected it starts
+                // at the first tab and ends on Reports at the latest (no interface refuses it).
                 for (int i = ((tabConSMB.SelectedIndex + 1) % tabConSMB.TabPages.Count); i != tabConSMB.SelectedIndex; i = ((i + 1) % tabConSMB.TabPages.Count))
                 {
                     if (TabAvailable(tabConSMB.TabPages[i]))

@@ -108,8 +108,8 @@ namespace BELBERIA
         {
             get
             {
-                // A forced value beats any cached response, and only ForcePlatformType, the
-                // setter, MEConfigurationRefresh or ImageVersionRefresh change it.
+                // A forced value beats any cached response, and only ForcePlatformType or the
+                // setter change it: it holds across refreshes until the override is taken off.
                 if (_forcedPlatformType != null)
                     return (PlatformType)_forcedPlatformType;
 
@@ -547,9 +547,8 @@ namespace BELBERIA
             var resp = Channel.SendRequest(req) as GetMEConfigResponse;
             Load(resp);
 
-            // Overrides are dropped only after a successful load, so fresh firmware values show
-            // through again.
-            _forcedPlatformType = null;
+            // The SW override is dropped only after a successful load, so fresh firmware values
+            // show through again.
             _forcedSW = null;
         }
 
@@ -564,8 +563,6 @@ namespace BELBERIA
             req = new GetImageVersionRequest { Image = resp.ImageNumber };
             var resp2 = Channel.SendRequest(req) as GetImageVersionResponse;
             Load(resp2);
-
-            _forcedPlatformType = null;
         }
 
         public FwBasicInfo GetBasicInfo()
@@ -679,9 +676,11 @@ namespace BELBERIA
                 }
             }
 
-            // Features are queried only in the normal state. Otherwise they are forced to zero, so
-            // stale or partial values are not shown.
-            if (refreshFWFeatures &&
+            // Features are queried only over an open channel in the normal state. Otherwise they
+            // are forced to zero, so stale or partial values are not shown. A forced platform
+            // keeps the features forced with it until the override is taken off.
+            refreshFWFeatures = refreshFWFeatures && _forcedPlatformType == null;
+            if (refreshFWFeatures && Channel != null && Channel.IsOpen &&
                 GetFWState() == IgnitionDiagnostics.Fwsts1CurrentStateType.IGNINT_FWSTS1_CURSTATE_NORMAL)
             {
                 FWFeaturesRefresh();

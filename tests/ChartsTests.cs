@@ -39,7 +39,7 @@ namespace BELBERIA.Tests
         {
             var form = Start();
             MeDiag.SMBusInitialization("SMBus", 0);
-            Call(form, "OpenChannel");
+            Call(form, "OpenChannel", false);
 
             // Diagnostic tab: group General, command GetVersion, Add to Chart.
             Get<Panel>(form, "flowLayoutPanelDiagGroup").Controls.OfType<RadioButton>().First(r => r.Text == "General").Checked = true;

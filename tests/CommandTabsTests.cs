@@ -239,7 +239,7 @@ namespace BELBERIA.Tests
             if (MeDiag.Channel != null)
                 MeDiag.Channel.Close();
             initializeChannel();
-            Call(form, "OpenChannel");
+            Call(form, "OpenChannel", false);
             return form;
         }
 

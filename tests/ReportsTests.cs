@@ -57,7 +57,7 @@ namespace BELBERIA.Tests
             _form.Show();
             Pump(() => loaded);
             MeDiag.SMBusInitialization("SMBus", 0);
-            Call(_form, "OpenChannel");
+            Call(_form, "OpenChannel", false);
 
             var boxes = (Dictionary<ReportsId, CheckBox>)Get(_form, "ReportsMappingCollection");
             foreach (var box in boxes.Values)

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.ComponentModel;
 using System.Diagnostics;
 using System.Linq;
 using System.Reflection;
@@ -74,7 +75,7 @@ namespace BELBERIA.Tests
             var form = Start();
             MeDiag.Channel = new Rmcpp(2000, 2000, 0x2C, "192.0.2.1", "admin", "admin", 3, 6, true, true, true);
 
-            var error = Assert.Throws<MeDiagException>(() => Call(form, "OpenChannel"));
+            var error = Assert.Throws<MeDiagException>(() => Call(form, "OpenChannel", false));
 
             Assert.Equal(string.Format("Failed to open {0} channel.", ChannelType.RMCPP), error.Message);
             Assert.Contains("192.0.2.1", Assert.IsType<Common.Communication.TimeoutException>(error.InnerException).Message);
@@ -96,11 +97,80 @@ namespace BELBERIA.Tests
             Assert.Equal(reportsTab, Settings.Default.gLastTabAdvanced);
         }
 
-        private MeDiag Start()
+        [Fact]
+        public void ViewSwitchEndsOnATabTheInterfaceAllows()
+        {
+            // The saved tab of each view is Trace, which IPMI over EC does not offer.
+            var form = Start();
+            var tabs = Get<TabControl>(form, "tabConSMB");
+            var trace = Get<TabPage>(form, "tabPgCtrl");
+            Settings.Default.gLastTabBasic = 0;
+            Settings.Default.gLastTabAdvanced = tabs.TabPages.IndexOf(trace);
+            MeDiag.IPMIoverECInitialization();
+            Call(form, "OpenChannel", false);
+
+            Call(form, "SMI_Menu_View_Basic_Click", null, EventArgs.Empty);
+            Assert.Equal("tabReports", tabs.SelectedTab.Name);
+            Call(form, "SMI_Menu_View_Advanced_Click", null, EventArgs.Empty);
+            Assert.NotNull(tabs.SelectedTab);
+            Assert.NotSame(trace, tabs.SelectedTab);
+        }
+
+        [Fact]
+        public void AutoFetchRunsTheCheckedReportsAfterTheStartsConnect()
+        {
+            Settings.Default.LastUsedSMbusDevId = (uint)AardvarkDevice.GetAardvarks(false).First().ID;
+            Settings.Default.Autoconnect = true;
+            Settings.Default.AutoFetch = true;
+            Settings.Default.Reports = (uint)ReportsId.ME_FW_HEALTH_CHECK;
+
+            int endedOn = 0;
+            var form = Start(f => Get<BackgroundWorker>(f, "BW_Reports").RunWorkerCompleted += (s, e) => endedOn = Thread.CurrentThread.ManagedThreadId);
+            var reports = Get<RichTextBox>(form, "textBoxReports");
+            Pump(() => !form.IsAutoWorking && endedOn != 0);
+
+            // Started from the window's thread, the reports end there and take the controls back.
+            Assert.Equal(Thread.CurrentThread.ManagedThreadId, endedOn);
+            Assert.Same(Get<TabPage>(form, "tabReports"), Get<TabControl>(form, "tabConSMB").SelectedTab);
+            Assert.Contains("ME FW VER: ", reports.Text);
+        }
+
+        [Fact]
+        public void ForcedPlatformShowsUntilTheOverrideIsTakenOffAndGetFwConfigurationNeedsAnInterface()
+        {
+            var form = Start();
+            var platforms = Get<List<ToolStripMenuItem>>(form, "overrideOnPlatformMenuItems");
+            var ap = platforms.Single(i => i.Text == new PlatformType(ServerSegment.AP).Name);
+            Func<string> info = () => (string)Call(form, "GetPlatformInfoString", false, false);
+
+            // Nothing connected: the platform is forced all the same, and Get FW Configuration says what is missing.
+            ap.PerformClick();
+            Assert.Contains("AP (forced)", Get<ToolStripDropDownButton>(form, "toolStripSplitButtonFwType").Text);
+            Call(form, "getPlatformTypeToolStripMenuItem_Click", null, EventArgs.Empty);
+            Assert.Contains("Communication interface not initialized.", Get<TextBox>(form, "txtRes").Text);
+
+            // Connected: the forced platform and its features outlive the reads that follow.
+            MeDiag.SMBusInitialization("SMBus", 0);
+            Call(form, "OpenChannel", false);
+            Assert.NotEqual(ServerSegment.AP, SimulatedFirmware.Instance.State.ServerSegment);
+            ap.PerformClick();
+            Assert.Equal(ServerSegment.AP, MeDiag.Platform.GetMEConfig(true).PlatformType.ServerSegment);
+            Assert.Contains("AP", info());
+            var tests = Get<MeConfigType>(Get<object>(form, "_complianceTestControler"), "MeConfiguration");
+            Assert.Equal(ServerSegment.AP, tests.PlatformType.ServerSegment);
+            Assert.NotEqual(SimulatedFirmware.Instance.State.Features, tests.Features);
+
+            ap.PerformClick();
+            Assert.Equal(SimulatedFirmware.Instance.State.ServerSegment, MeDiag.Platform.PlatformType.ServerSegment);
+            Assert.DoesNotContain("AP", info());
+        }
+
+        private MeDiag Start(Action<MeDiag> beforeShow = null)
         {
             // As Program does (Application.Run shows the form): Load, then Shown connects.
             var form = new MeDiag();
             _forms.Add(form);
+            beforeShow?.Invoke(form);
             bool shown = false;
             form.Shown += (s, e) => shown = true;
             form.Show();
