@@ -759,8 +759,9 @@ namespace BELBERIA
                 _rawTypeColumn.Dispose();
                 myReqData.Columns.RemoveAt(1);
                 myReqData.Columns.Insert(1, _typeColumn);
-                // The original cell object is restored, not just its value.
-                myReqData.Rows[0].Cells[1] = _typeCell;
+                // The original cell's value goes into the new column's cell (under Mono, assigning
+                // the cell itself inserts it and the row gets one cell more than its columns).
+                myReqData.Rows[0].Cells[1].Value = _typeCell.Value;
                 myReqData.CellValueChanged -= new DataGridViewCellEventHandler(this.reqDiagnostic_CellValueChanged);
 
             }

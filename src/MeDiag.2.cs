@@ -16,6 +16,38 @@ namespace BELBERIA
 {
 	public partial class MeDiag : Form
 	{
+        /// <summary>
+        /// Fills a command's fields from its OEM capture arguments as OemCaptureXml writes them:
+        /// in field order, constant fields left out, a variable field taking the rest. Returns the
+        /// bytes used; throws when a field would read past the end of the input.
+        /// </summary>
+        private static int LoadOemCaptureArguments(Frame frame, byte[] reqBytes)
+        {
+            frame.Clear();
+            int byteCounter = 0;
+            foreach (var field in frame.AllFields)
+            {
+                if (field is Frame.ValueField && ((Frame.ValueField)field).ConstField)
+                {
+                    continue;
+                }
+                if (reqBytes.Length < byteCounter + field.Length)
+                {
+                    throw new MeDiagException("Improper number of bytes provided.");
+                }
+                if (!(field is Frame.DataField))
+                {
+                    // Non-data fields are reversed in place within reqBytes. This turns the
+                    // user's most-significant-first input into the byte order the field loads.
+                    // Data fields keep the order in which they were typed.
+                    Array.Reverse(reqBytes, byteCounter, field.Length);
+                }
+                field.LoadData(reqBytes, byteCounter);
+                byteCounter += field.Length;
+            }
+            return byteCounter;
+        }
+
         public static void SMBusCommand_OEMCapture(int i, ref CmdTxt[] cmds)
         {
             try
@@ -89,31 +121,8 @@ namespace BELBERIA
                                 throw new MeDiagException("Cannot find command definition");
                             }
                             DiagnosticRequest diagNewRequest = new DiagnosticRequest(defintion);
-                            (diagNewRequest as Frame).Clear();
-                            int byteCounter = 0;
-                            foreach (var field in (diagNewRequest as Frame).AllFields)
-                            {
-                                // This check throws before a field would read past the end of the
-                                // input. Extra trailing bytes are not rejected here.
-                                if (reqBytes.Length < byteCounter + field.Length)
-                                {
-                                    throw new MeDiagException("Improper number of bytes provided.");
-                                }
-                                if (!(field is Frame.DataField))
-                                {
-                                    // Non-data fields are reversed in place within reqBytes. This
-                                    // turns the user's most-significant-first input into the byte
-                                    // order the field loads. Data fields keep the order in which
-                                    // they were typed.
-                                    Array.Reverse(reqBytes, byteCounter, field.Length);
-                                }
-                                // Each field loads from offset 0 of reqBytes, not from
-                                // byteCounter. As a result, every field reads the start of the
-                                // buffer, while only the reversal and the length check move with
-                                // byteCounter.
-                                field.LoadData(reqBytes, 0);
-                                byteCounter += field.Length;
-                            }
+                            // Extra trailing bytes are not rejected here.
+                            LoadOemCaptureArguments(diagNewRequest, reqBytes);
                             diagRequest = diagNewRequest;
                         }
 
@@ -182,21 +191,7 @@ namespace BELBERIA
 
 
                             IpmiRequest rawIpmiRequest = new IpmiRequest(defintion);
-                            (rawIpmiRequest as Frame).Clear();
-                            int byteCounter = 0;
-                            foreach (var field in (rawIpmiRequest as Frame).AllFields)
-                            {
-                                if (reqBytes.Length < byteCounter + field.Length)
-                                {
-                                    throw new MeDiagException("Improper number of bytes provided.");
-                                }
-                                if (!(field is Frame.DataField))
-                                {
-                                    Array.Reverse(reqBytes, byteCounter, field.Length);
-                                }
-                                field.LoadData(reqBytes, 0);
-                                byteCounter += field.Length;
-                            }
+                            LoadOemCaptureArguments(rawIpmiRequest, reqBytes);
                             ipmiRequest = rawIpmiRequest;
                         }
 
@@ -250,46 +245,13 @@ namespace BELBERIA
                                 throw new MeDiagException("Command definition not found.");
                             }
                             HECI_frame = new HeciRequest(defintion);
-                            (HECI_frame as Frame).Clear();
-                            int bytesLengthTotal = 0;
-                            int bytesLengthData = 0;
-                            foreach (var field in (HECI_frame as Frame).AllFields)
-                            {
-                                bytesLengthTotal += field.Length;
-                                if (field is Frame.ValueField && !((Frame.ValueField)field).ConstField)
-                                {
-                                    bytesLengthData += field.Length;
-                                }
-                            }
                             // The input must supply exactly the non-constant bytes. Constant
                             // fields are skipped when filling the frame, so a length that counts
                             // them is rejected.
-                            if (reqBytes.Length != bytesLengthData)
+                            if (LoadOemCaptureArguments(HECI_frame, reqBytes) != reqBytes.Length)
                             {
                                 throw new MeDiagException("Improper number of bytes provided.");
                             }
-                            var rawBytesArray = new byte[bytesLengthTotal];
-                            int byteCountData = 0, byteCountTotal = 0;
-                            foreach (var field in (HECI_frame as Frame).AllFields)
-                            {
-                                if (field is Frame.ValueField && (field as Frame.ValueField).ConstField)
-                                {
-                                    byteCountTotal += field.Length;
-                                    continue;
-                                }
-                                for (int j = 0; j < field.Length; j++)
-                                {
-                                    // Each non-constant field's bytes are copied in reverse, so
-                                    // user input given most-significant-byte first is stored
-                                    // least-significant-byte first. Constant fields keep their
-                                    // zero bytes and take no input. For example, input 0x1234 for
-                                    // a two-byte field is stored as 34 12.
-                                    rawBytesArray[j + byteCountTotal] = reqBytes[byteCountData + field.Length - 1 - j];
-                                }
-                                byteCountTotal += field.Length;
-                                byteCountData += field.Length;
-                            }
-                            (HECI_frame as Frame).LoadData(rawBytesArray, 0, 0);                            
                         }
 
                         // There is no status check on the HECI response; its data is displayed as

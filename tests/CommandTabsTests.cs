@@ -51,6 +51,16 @@ namespace BELBERIA.Tests
             Assert.Equal("15", reply[3].Value);
             Assert.Equal("02 CD AB 00 00", reply[6].Value);
             Assert.Equal(Convert.ToByte((string)reply[4].Value, 16).ToString(), CommandWindow.Get<TextBox>(form, "SeqNrReq").Text);
+
+            // Raw mode off: the frame keeps one cell per column and a picked command runs again.
+            CommandWindow.Get<CheckBox>(form, "RawDiagCmdCheckBox").Checked = false;
+            var request = CommandWindow.Get<DataGridView>(form, "myReqData");
+            Assert.Equal(request.ColumnCount, request.Rows[0].Cells.Count);
+            CommandWindow.Pick(form, "flowLayoutPanelDiagGroup", "SMBusCmd", "Logger", "GetEventFilter");
+            CommandWindow.Type(fields, "EventGroup", "02");
+            _window.Run(form, "BT_Test_Click");
+            Assert.Equal("15", reply[3].Value);
+            Assert.Equal("0000ABCD", CommandWindow.Value(CommandWindow.Get<DataGridView>(form, "RespDataBytes"), "Filter"));
         }
 
         [Fact]
@@ -110,6 +120,46 @@ namespace BELBERIA.Tests
             Assert.Equal(new[] { "SMBus", "Logger", "SetEventFilter", "0x020000ABCD" },
                 new[] { "Interface", "Group", "Name", "Arguments" }.Select(a => (string)command.Attribute(a)));
             Assert.True(CommandWindow.Get<bool>(form, "HighlightReportsTab"));
+        }
+
+        [Fact]
+        public void OemCaptureSendsEachCommandAddedFromTheTabsWithItsOwnFields()
+        {
+            // The IPMI tab lists the Node Manager's commands once the firmware has named its features.
+            var form = _window.Connect(() => MeDiag.IPMBInitialization("IPMB", 0));
+            string path = _window.TempFile(".xml");
+            OemCaptureXml.SaveDefaultOemCaptureXmlFile(path);
+            OemCaptureXml.OemCaptureXmlPath = path;
+            // Two fields (GPIO pad 01/07), a constant field left out of the arguments, a variable field last.
+            CommandWindow.Pick(form, "flowLayoutPanelDiagGroup", "SMBusCmd", "GPIO", "GetGpioData");
+            CommandWindow.Type(CommandWindow.Get<DataGridView>(form, "dataBytes"), "Group", "01");
+            CommandWindow.Type(CommandWindow.Get<DataGridView>(form, "dataBytes"), "PadNum", "07");
+            _window.Run(form, "diagButtonAddToOemCapture_Click");
+            CommandWindow.Pick(form, "flowLayoutPanelRmcppGroups", "COMB_IpmiCmds", "DCMI", "GetPowerReading");
+            CommandWindow.Type(CommandWindow.Get<DataGridView>(form, "DG_IpmiCmds_CMDREQ"), "Mode", "01");
+            _window.Run(form, "ipmiButtonAddToOemCapture_Click");
+            CommandWindow.Pick(form, "flowLayoutPanelHeciGroup", "COMB_HeciCmds", "MCA", "MeReadFile");
+            var fields = CommandWindow.Get<DataGridView>(form, "DG_HeciCmds_CMDREQ");
+            CommandWindow.Type(fields, "Offset", "00000004");
+            CommandWindow.Type(fields, "Size", "02");
+            CommandWindow.Type(fields, "FileName", Hex(Encoding.ASCII.GetBytes("/home/nm/config")));
+            _window.Run(form, "heciButtonAddToOemCapture_Click");
+
+            var commands = OemCaptureXml.LoadAndParseOemCaptureXmlFile(path).Reverse().Take(3).Reverse().ToArray();
+            Func<int, Action, string> capture = (i, channel) =>
+            {
+                channel();
+                MeDiag.Channel.Open();
+                try { MeDiag.SMBusCommand_OEMCapture(i, ref commands); }
+                finally { MeDiag.Channel.Close(); }
+                return commands[i].respTxt;
+            };
+
+            Assert.EndsWith("0701", capture(0, () => MeDiag.SMBusInitialization("SMBus", 0)));
+            // DCMI answers carry the group extension DC first (shown last).
+            Assert.EndsWith("DC", capture(1, () => MeDiag.IPMBInitialization("IPMB", 0)));
+            var file = SimulatedFirmware.Instance.Mfs.Find("/home/nm/config").Read();
+            Assert.Equal("0x" + Hex(file.Skip(4).Take(2).Reverse()).Replace(" ", "") + "02", capture(2, () => MeDiag.HECIInitialization()));
         }
 
         [Fact]

@@ -99,6 +99,7 @@ namespace BELBERIA.Tests
             Assert.Equal(0, controller.GetFramesCount());
             // One table per domain: time stamps, then the decoded values in the order received.
             Assert.Equal(new[] { "Timestamp [ms]", "Platform Power [W] id=7", "", "Timestamp [ms]", "CPU Power [W] id=7", "" }, lines[0]);
+            Assert.Equal(Enumerable.Range(0, count / 2).Select(i => (2 * i).ToString()), lines.Skip(1).Select(l => l[0]));
             Assert.Equal(Enumerable.Range(0, count / 2).Select(i => (2 * i).ToString()), lines.Skip(1).Select(l => l[1]));
             Assert.Equal(Enumerable.Range(0, count / 2).Select(i => (2 * i + 1).ToString()), lines.Skip(1).Select(l => l[4]));
         }

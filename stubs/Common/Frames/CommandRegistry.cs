@@ -111,6 +111,12 @@ namespace Common.Communication
             get { EnsureLoaded(); return Main.Concat(Additional); }
         }
 
+        /// <summary>The definitions of the embedded XML, without the user's additional ones.</summary>
+        public IEnumerable<TDef> OwnDefinitions
+        {
+            get { EnsureLoaded(); return Main; }
+        }
+
         /// <summary>Creates the request object of a definition: the typed class named by its request attribute, else the generic one.</summary>
         public TReq CreateRequest(TDef d)
         {

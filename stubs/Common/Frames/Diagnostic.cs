@@ -59,10 +59,10 @@ namespace Common.Communication.Diagnostic
             }
         }
 
-        /// <summary>The definition of a wire frame type/command code pair, or null.</summary>
-        public static DiagnosticXmlDefinition Find(byte typeCode, byte command)
+        /// <summary>The definition of a wire frame type/command code pair, or null; <paramref name="own"/> leaves out the user's additional definitions (a device knows only its own).</summary>
+        public static DiagnosticXmlDefinition Find(byte typeCode, byte command, bool own = false)
         {
-            return XmlDefinitions.LastOrDefault(d => FrameCodec.TypeCodeOf(d.FrameType) == typeCode && d.Command == command);
+            return (own ? Registry.OwnDefinitions : XmlDefinitions).LastOrDefault(d => FrameCodec.TypeCodeOf(d.FrameType) == typeCode && d.Command == command);
         }
     }
 

@@ -172,7 +172,7 @@ namespace Common.Communication
 
         // ================================================================== device side
 
-        /// <summary>Decodes request wire bytes as the device sees them. Definition is null for an unknown command.</summary>
+        /// <summary>Decodes request wire bytes as the device sees them, with its own definitions (not the user's). Definition is null for an unknown command.</summary>
         public static DecodedRequest DecodeRequest(FrameProtocol protocol, byte[] wire)
         {
             if (wire == null) wire = new byte[0];
@@ -184,19 +184,19 @@ namespace Common.Communication
                     header = DiagnosticRequestHeader;
                     if (wire.Length < header) throw new CommChannelException("Diagnostic request shorter than its header.");
                     d.TypeCode = wire[0]; d.Command = wire[2]; d.Sequence = wire[3];
-                    d.Definition = DiagnosticCommand.Find(d.TypeCode, d.Command);
+                    d.Definition = DiagnosticCommand.Find(d.TypeCode, d.Command, true);
                     break;
                 case FrameProtocol.Ipmi:
                     header = IpmiRequestHeader;
                     if (wire.Length < header) throw new CommChannelException("IPMI request shorter than its header.");
                     d.NetFn = (byte)(wire[0] >> 2); d.Lun = (byte)(wire[0] & 3); d.Command = wire[1];
-                    d.Definition = IpmiFrame.Find(d.NetFn, d.Command);
+                    d.Definition = IpmiFrame.Find(d.NetFn, d.Command, true);
                     break;
                 default:
                     header = HeciHeader;
                     if (wire.Length < header) throw new CommChannelException("HECI request shorter than its header.");
                     d.MeAddress = wire[0]; d.HostAddress = wire[1]; d.Rsvd = wire[3]; d.Command = wire[4];
-                    d.Definition = HeciFrame.Find(d.MeAddress, d.Command);
+                    d.Definition = HeciFrame.Find(d.MeAddress, d.Command, true);
                     break;
             }
             d.Payload = wire.Skip(header).ToArray();

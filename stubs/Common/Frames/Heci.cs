@@ -41,10 +41,10 @@ namespace Common.Communication.HECI
 
         public static IEnumerable<HeciXmlDefinition> XmlDefinitions { get { return Registry.AllDefinitions; } }
 
-        /// <summary>The definition of a module/command pair, or null.</summary>
-        public static HeciXmlDefinition Find(byte module, byte command)
+        /// <summary>The definition of a module/command pair, or null; <paramref name="own"/> leaves out the user's additional definitions.</summary>
+        public static HeciXmlDefinition Find(byte module, byte command, bool own = false)
         {
-            return XmlDefinitions.LastOrDefault(d => d.Module == module && d.Command == command);
+            return (own ? Registry.OwnDefinitions : XmlDefinitions).LastOrDefault(d => d.Module == module && d.Command == command);
         }
     }
 

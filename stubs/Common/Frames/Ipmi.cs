@@ -55,10 +55,10 @@ namespace Common.Communication.IPMI
         /// <summary>Every definition, main then additional.</summary>
         public static IEnumerable<IpmiXmlDefinition> XmlDefinitions { get { return Registry.AllDefinitions; } }
 
-        /// <summary>The definition of a request NetFn/command pair, or null.</summary>
-        public static IpmiXmlDefinition Find(byte netFn, byte command)
+        /// <summary>The definition of a request NetFn/command pair, or null; <paramref name="own"/> leaves out the user's additional definitions.</summary>
+        public static IpmiXmlDefinition Find(byte netFn, byte command, bool own = false)
         {
-            return XmlDefinitions.LastOrDefault(d => d.NetFn == netFn && d.Command == command);
+            return (own ? Registry.OwnDefinitions : XmlDefinitions).LastOrDefault(d => d.NetFn == netFn && d.Command == command);
         }
     }
 

@@ -15,7 +15,7 @@ namespace Common.Communication.SvenFrames
         byte ReadingType { get; }
         uint CurrentValue { get; }
         byte DomainId { get; }
-        /// <summary>Node Manager time of the reading, in seconds.</summary>
+        /// <summary>Node Manager time of the reading, in milliseconds.</summary>
         double NmTimestamp { get; }
         bool IsDomainApplicable { get; }
         ulong MdesNmDbgMsgNum { get; }

@@ -228,7 +228,7 @@ namespace Common.Communication.Trace
         public byte DomainId { get { return U8(HeaderLength + 5); } }
         public bool IsDomainApplicable { get { return (U8(HeaderLength + 6) & 1) != 0; } }
         public uint CurrentValue { get { return U32(HeaderLength + 8); } }
-        public double NmTimestamp { get { return U32(HeaderLength + 12) / 1000.0; } }
+        public double NmTimestamp { get { return U32(HeaderLength + 12); } }
         public bool IsProperNmDebugFrame { get { return PayloadLength >= HeaderLength + 16 && MessageId == NmDebugMessageId; } }
         public override bool ToDisplay { get { return false; } }
     }

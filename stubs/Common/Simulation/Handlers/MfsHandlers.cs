@@ -78,8 +78,8 @@ namespace Common.Simulation
         }
 
         /// <summary>
-        /// Size = bytes read (at most the requested Size); FileData = the file from Offset on, as far
-        /// as one HECI message holds. A missing file reads as Size 0.
+        /// Size = bytes read (at most the requested Size); FileData = those bytes of the file from
+        /// Offset on. A missing file reads as Size 0.
         /// </summary>
         [CommandHandler("MeReadFile")]
         private void MeReadFile(SimCommand c)
@@ -87,9 +87,9 @@ namespace Common.Simulation
             var file = Mfs.Find(MfsName(c.ReqBytes("FileName")));
             if (file == null || file.IsDirectory)
                 return;
-            var rest = file.Read().Skip((int)c.Req("Offset")).Take(250).ToArray();
-            c.Set("Size", (ulong)Math.Min((int)c.Req("Size"), rest.Length));
-            c.Set("FileData", rest);
+            var read = file.Read().Skip((int)c.Req("Offset")).Take((int)c.Req("Size")).ToArray();
+            c.Set("Size", (ulong)read.Length);
+            c.Set("FileData", read);
         }
 
         private static string MfsName(byte[] ascii)
