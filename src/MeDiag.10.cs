@@ -82,8 +82,8 @@ namespace BELBERIA
                 if (Reports.MeConfigBasicPartition.MfsFilesColl.Contains(id))
                 {
                     // The file read goes over the communication channel, so it runs on a
-                    // background thread to keep the UI responsive; the dialog it opens is modal
-                    // only to that thread.
+                    // background thread to keep the UI responsive; the dialog it opens is shown
+                    // on the window's thread.
                     Thread th = new Thread(() => MfsListViewItemClicked(id)) { IsBackground = true, Name = "Link Click" };
                     th.Start();
                 }
@@ -188,33 +188,40 @@ namespace BELBERIA
             String filePath = file.FilePath;
             UInt16 length = file.Description.Length;
 
+            Action show;
             try
             {
                 Byte[] fileContent = MfsOperations.MfsGetFileContent(Channel, filePath, 0, length, ref compCode);
 
                 if (compCode == DiagnosticResponseStatus.Success)
                 {
-                    using (MfsFileView mfsFileView = new MfsFileView())
+                    show = () =>
                     {
-                        mfsFileView.Text += "    FileName: " + fileName;
+                        using (MfsFileView mfsFileView = new MfsFileView())
+                        {
+                            mfsFileView.Text += "    FileName: " + fileName;
 
-                        HexAsciiSimpleView(mfsFileView.MfsFileTextView, fileContent);
+                            HexAsciiSimpleView(mfsFileView.MfsFileTextView, fileContent);
 
-                        mfsFileView.ShowDialog();
-                    }
+                            mfsFileView.ShowDialog(this);
+                        }
+                    };
                 }
                 else
                 {
-                    MessageBox.Show("File content cannot be read, compCode: 0x" + compCode.ToString("X"),
+                    show = () => MessageBox.Show(this, "File content cannot be read, compCode: 0x" + compCode.ToString("X"),
                         "    FileName: " + fileName,
                         MessageBoxButtons.OK, MessageBoxIcon.Warning, MessageBoxDefaultButton.Button1);
                 }
             }
             catch (CommChannelException ex)
             {
-                MessageBox.Show(ex.Message, "    FileName: " + fileName,
+                show = () => MessageBox.Show(this, ex.Message, "    FileName: " + fileName,
                     MessageBoxButtons.OK, MessageBoxIcon.Error, MessageBoxDefaultButton.Button1);
             }
+            // Under Mono all windows share one X connection: a form shown from this thread
+            // would freeze the program.
+            BeginInvoke(show);
         }
 
         private void buttonInfoSaveHex_Click(object sender, EventArgs e)
@@ -421,6 +428,8 @@ namespace BELBERIA
                         temp.SaveFile(string.Format(path + @"\" + tpmPath[j] + ".rtf"), RichTextBoxStreamType.RichText);
                         temp.Clear();
                     }
+                    // Lines still waiting for the log timer go into the boxes first.
+                    logTimer_Tick(null, EventArgs.Empty);
                     if (tabPgCtrl_txtLog.Text != string.Empty)
                         tabPgCtrl_txtLog.SaveFile(path + @"\TraceLogs.rtf");
                     textBoxReports.SaveFile(path + @"\ReportsLog.rtf");
@@ -445,6 +454,9 @@ namespace BELBERIA
                  {
                      // All reports are selected and run from a clean box. The zip name is stored
                      // in saveLogFileName for use once the reports have finished.
+                     // The reports run on their tab, as Auto Fetch runs them: under Mono a report
+                     // box filled while its tab is hidden leaves the tabs blank afterwards.
+                     tabConSMB.SelectedTab = tabReports;
                      textBoxReports.Clear();
                      this.SetAllReportsCheckState(true);
                      saveLogFileName = SaveFileDialog.FileName;

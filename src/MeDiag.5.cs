@@ -525,13 +525,8 @@ namespace BELBERIA
                 if (Environment.OSVersion.Platform == PlatformID.Win32NT)
                     fSecurity.AddAccessRule((new FileSystemAccessRule(WindowsIdentity.GetCurrent().Name, FileSystemRights.FullControl, AccessControlType.Allow)));
                 using (FileStream writer = new FileStream(fileName, FileMode.Create, FileSystemRights.FullControl, FileShare.None, 4096, FileOptions.None, fSecurity))
-                using (StreamWriter sw = new StreamWriter(writer))
                 {
-                        sw.WriteLine(String.Format("---- Logs report file {0} ----{1}{1}", dateTime, Environment.NewLine));
-                        // The header line is still in the StreamWriter buffer when the RTF is
-                        // written directly to the stream. The writer flushes at dispose, so the
-                        // header lands after the RTF data rather than before it.
-                        tabPgCtrl_txtLog.SaveFile(writer, RichTextBoxStreamType.RichText);
+                        SaveFileWithHeader(tabPgCtrl_txtLog, writer, String.Format("---- Logs report file {0} ----{1}{1}", dateTime, Environment.NewLine));
                 }
             }
             catch (Exception exceptionInstance)
@@ -569,10 +564,8 @@ namespace BELBERIA
                 if (Environment.OSVersion.Platform == PlatformID.Win32NT)
                     fSecurity.AddAccessRule((new FileSystemAccessRule(WindowsIdentity.GetCurrent().Name, FileSystemRights.FullControl, AccessControlType.Allow)));
                 using (FileStream writer = new FileStream(fileName, FileMode.Create, FileSystemRights.FullControl, FileShare.None, 4096, FileOptions.None, fSecurity))
-                using (StreamWriter sw = new StreamWriter(writer))
                 {
-                        sw.WriteLine(String.Format("---- Logs report file {0} ----{1}{1}", dateTime, Environment.NewLine));
-                        textBoxReports.SaveFile(writer, RichTextBoxStreamType.RichText);
+                        SaveFileWithHeader(textBoxReports, writer, String.Format("---- Logs report file {0} ----{1}{1}", dateTime, Environment.NewLine));
                 }
             }
             catch (Exception exceptionInstance)
@@ -584,6 +577,20 @@ namespace BELBERIA
 
         }
         #endregion saveInfLogLog
+
+        /// <summary>
+        /// Writes the box as RTF with the header line as the start of its text, so an RTF reader
+        /// shows it (text written beside the RTF data is not read).
+        /// </summary>
+        private static void SaveFileWithHeader(RichTextBox box, Stream stream, string header)
+        {
+            using (RichTextBox withHeader = new RichTextBox { Rtf = box.Rtf })
+            {
+                withHeader.Select(0, 0);
+                withHeader.SelectedText = header + Environment.NewLine;
+                withHeader.SaveFile(stream, RichTextBoxStreamType.RichText);
+            }
+        }
 
         #region ExitToolStripMenuItem
 

@@ -246,6 +246,9 @@ namespace BELBERIA.Tests
         /// <summary>The file a file dialog is answered with.</summary>
         public string FilePath { get; set; }
 
+        /// <summary>The button a message box is answered with (its text without "&amp;"); null closes it.</summary>
+        public string Answer { get; set; }
+
         /// <summary>Texts of the message boxes the handlers showed.</summary>
         public List<string> Messages { get; } = new List<string>();
 
@@ -382,7 +385,11 @@ namespace BELBERIA.Tests
                 var text = dialog.GetType().GetField("msgbox_text", BindingFlags.Instance | BindingFlags.NonPublic);
                 if (_forms.Contains(dialog.Owner))
                     Messages.Add(text != null ? (string)text.GetValue(dialog) : dialog.Text);
-                dialog.Close();
+                var button = controls.OfType<Button>().FirstOrDefault(b => b.Text.Replace("&", "") == Answer);
+                if (button != null)
+                    button.PerformClick();
+                else
+                    dialog.Close();
             }
         }
 

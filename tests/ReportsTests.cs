@@ -97,6 +97,54 @@ namespace BELBERIA.Tests
         }
 
         [Fact]
+        public void GatherDebugInformationAsksOnTheWindowAndZipsTheRunWithItsLog()
+        {
+            string oemCapturePath = OemCaptureXml.OemCaptureXmlPath;
+            using (var window = new CommandWindow { Answer = "Yes" })
+            {
+                var form = window.Connect(() => MeDiag.SMBusInitialization("SMBus", 0));
+                OemCaptureXml.OemCaptureXmlPath = window.TempFile(".xml");
+                window.FilePath = window.TempFile(".zip");
+                try
+                {
+                    Call(form, "saveDebugInformationToolStripMenuItem_Click", null, EventArgs.Empty);
+                    CommandWindow.Pump(() => File.Exists(window.FilePath));
+                }
+                finally
+                {
+                    OemCaptureXml.OemCaptureXmlPath = oemCapturePath;
+                }
+
+                // The question about the missing OEM capture file came up over the window, and Yes wrote the example file.
+                Assert.Contains(window.Messages, m => m.Contains("Do you want to create exemplary xml file and run it?"));
+                using (var zip = System.IO.Compression.ZipFile.OpenRead(window.FilePath))
+                using (var log = new StreamReader(zip.GetEntry("log.txt").Open()))
+                    Assert.Contains("GetFwVersion response", log.ReadToEnd());
+            }
+        }
+
+        [Fact]
+        public void SavedInformationLogShowsItsHeaderInAnRtfReader()
+        {
+            _form = new MeDiag();
+            var reports = (RichTextBox)Get(_form, "textBoxReports");
+            reports.AppendText("report text");
+            var folder = Path.Combine(Application.StartupPath, "Logs", "Information");
+            var before = Directory.Exists(folder) ? Directory.GetFiles(folder, "*.rtf") : new string[0];
+
+            Call(_form, "saveInfLogToolStripMenuItem_Click", null, EventArgs.Empty);
+
+            var saved = Directory.GetFiles(folder, "*.rtf").Except(before).Single();
+            using (var reader = new RichTextBox())
+            {
+                reader.LoadFile(saved, RichTextBoxStreamType.RichText);
+                File.Delete(saved);
+                Assert.StartsWith("---- Logs report file ", reader.Text);
+                Assert.Contains("report text", reader.Text);
+            }
+        }
+
+        [Fact]
         public void HighlightMarksOnlyTheLinesThatChangedSinceTheLastRun()
         {
             var type = typeof(MeDiag).Assembly.GetType("BELBERIA.Reports.MctpStatistics");

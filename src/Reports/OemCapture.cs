@@ -154,12 +154,15 @@ namespace BELBERIA.Reports
                 DialogResult dialogResult;
                 if (GuiMode)
                 {
-                    dialogResult = MessageBox.Show(
+                    // Asked on the window's thread: the report runs on the reports' worker, and
+                    // under Mono a message box shown from it freezes the program.
+                    var window = Application.OpenForms.OfType<MeDiag>().First();
+                    dialogResult = (DialogResult)window.Invoke(new Func<DialogResult>(() => MessageBox.Show(window,
                         string.Format("Could not find:{1}{0}{1}{1}Do you want to create exemplary xml file and run it?",
                         OemCaptureXml.OemCaptureXmlPath, Environment.NewLine),
                         "XML file not found",
                         MessageBoxButtons.YesNo,
-                        MessageBoxIcon.Question);
+                        MessageBoxIcon.Question)));
                 }
                 else
                 {
