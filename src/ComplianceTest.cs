@@ -380,11 +380,13 @@ namespace BELBERIA
                 RequestsToUser.Enqueue(request);
                 TestsRequester.ResponseFromUser response;
                 // The UI thread takes the request from RequestsToUser and puts the answer into
-                // ResponsesFromUsers. DoEvents keeps the message loop running while this polls,
-                // and the wait has no timeout.
+                // ResponsesFromUsers, and the wait has no timeout. Only a wait on the window's own
+                // thread keeps its message loop running with DoEvents: under Mono all windows
+                // share one X connection, which a worker thread must not pump.
                 while (!ResponsesFromUsers.TryDequeue(out response))
                 {
-                    Application.DoEvents();
+                    if (!_window.InvokeRequired)
+                        Application.DoEvents();
                     Thread.Sleep(10);
                 }
 
@@ -477,7 +479,8 @@ namespace BELBERIA
                 TestsRequester.ResponseFromUser response;
                 while (!ResponsesFromUsers.TryDequeue(out response))
                 {
-                    Application.DoEvents();
+                    if (!_window.InvokeRequired)
+                        Application.DoEvents();
                     Thread.Sleep(10);
                 }
                 text = response.Value;

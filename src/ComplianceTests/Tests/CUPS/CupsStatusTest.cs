@@ -28,8 +28,8 @@ namespace BELBERIA.ComplianceTests.Tests.CUPS
             try
             {
                 var req = new GetCUPSConfigurationRequest { IntelManufacturerID = 343 };
-                // The direct cast throws on a reply of another type, and nothing in this method
-                // catches it.
+                // The direct cast throws on a reply of another type; the catch below ends the test
+                // as failed.
                 var resp = (GetCUPSConfigurationResponse)MeDiag.Channel.SendRequest(req);
 
 

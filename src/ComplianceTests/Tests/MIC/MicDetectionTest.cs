@@ -62,8 +62,8 @@ namespace BELBERIA.ComplianceTests.Tests.MIC
                     return;
                 }
          
-                // Convert.ToByte throws on input that is not a number or is above 255. Nothing here
-                // catches it, so the exception goes to the caller.
+                // Convert.ToByte throws on input that is not a number or is above 255; the catch
+                // below ends the test as failed.
                 if (response.TotalNumberCardsDetected == Convert.ToByte(micNumber))
                 {
                     this.Result = TestResultType.Passed;

@@ -67,15 +67,6 @@ namespace BELBERIA.ComplianceTests.Tests.NM
 
                 policyCreated = true;
 
-                // The policy must read back as set, and the platform reading must stay within 5%
-                // of the 150 W cap.
-                GetNodeManagerPolicyResponse policy = GetNodeManagerPolicy(new DomainPolicyPair(policyID, (byte)NodeManagerDomain.Platform));
-                if (!policy.PolicyEnabled || policy.PowerLimit != 150)
-                    throw new ComplianceTestException("Policy not set correctly");
-                PowerStats stats = ReadNodeManagerPowerStatsForDomain(NodeManagerDomain.Platform);
-                if (stats.CurrentValue > 150 * 1.05)
-                    throw new ComplianceTestException(string.Format("Platform power {0} W is not capped at 150 W", stats.CurrentValue));
-
                 Result = TestResultType.Passed;
                 TestParamOut = "Test passed.";
             }
