@@ -365,6 +365,25 @@ namespace BELBERIA
             }
         }
 
+        /// <summary>
+        /// The UI thread takes the request from RequestsToUser and puts the answer into
+        /// ResponsesFromUsers, and the wait has no timeout. Only a wait on the window's own thread
+        /// keeps its message loop running with DoEvents: under Mono all windows share one X
+        /// connection, which a worker thread must not pump.
+        /// </summary>
+        private TestsRequester.ResponseFromUser AskUser(TestsRequester.RequestToUser request)
+        {
+            RequestsToUser.Enqueue(request);
+            TestsRequester.ResponseFromUser response;
+            while (!ResponsesFromUsers.TryDequeue(out response))
+            {
+                if (!_window.InvokeRequired)
+                    Application.DoEvents();
+                Thread.Sleep(10);
+            }
+            return response;
+        }
+
         protected DialogResult ShowMessage(String message, String title, Boolean okButton = true, Boolean cancelButton = true, Point location = default(Point))
         {
             ComplianceTestLogger.Logger.LogUserRequest(message);
@@ -377,20 +396,7 @@ namespace BELBERIA
                     ShowOkButton = okButton,
                     ShowCancelButton = cancelButton
                 };
-                RequestsToUser.Enqueue(request);
-                TestsRequester.ResponseFromUser response;
-                // The UI thread takes the request from RequestsToUser and puts the answer into
-                // ResponsesFromUsers, and the wait has no timeout. Only a wait on the window's own
-                // thread keeps its message loop running with DoEvents: under Mono all windows
-                // share one X connection, which a worker thread must not pump.
-                while (!ResponsesFromUsers.TryDequeue(out response))
-                {
-                    if (!_window.InvokeRequired)
-                        Application.DoEvents();
-                    Thread.Sleep(10);
-                }
-
-                return response.Result;
+                return AskUser(request).Result;
             }
             else
             {
@@ -475,14 +481,7 @@ namespace BELBERIA
                     ShowCancelButton = cancelButton,
                     RequestInput = true
                 };
-                RequestsToUser.Enqueue(request);
-                TestsRequester.ResponseFromUser response;
-                while (!ResponsesFromUsers.TryDequeue(out response))
-                {
-                    if (!_window.InvokeRequired)
-                        Application.DoEvents();
-                    Thread.Sleep(10);
-                }
+                TestsRequester.ResponseFromUser response = AskUser(request);
                 text = response.Value;
                 ComplianceTestLogger.Logger.LogUserInput(text);
                 return response.Result;
