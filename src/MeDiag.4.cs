@@ -690,7 +690,6 @@ namespace BELBERIA
         private void autoConnect(ConnectMode mode = ConnectMode.AUTO, ChannelType channelToUse = ChannelType.None)
         {
             string t;
-            Thread thd;
 
             Action<MeDiagException> theEx = e =>
             {
@@ -730,15 +729,9 @@ namespace BELBERIA
                             Platform.Channel = Channel;
                             OpenChannel(mode == ConnectMode.AUTO);
 
-                            // The end selects the Reports tab and starts the reports: that is
-                            // done on the window's thread.
-                            thd = new Thread(delegate()
-                            {
-                                BeginInvoke(new Action(() => onAutoConnectEnd(true)));
-                            });
-                            thd.IsBackground = true;
-                            thd.Name = "Auto Thread";
-                            thd.Start();
+                            // The end selects the Reports tab and starts the reports: it is queued
+                            // on the window's thread, which runs this method, to follow the connect.
+                            BeginInvoke(new Action(() => onAutoConnectEnd(true)));
                         }
                     }
                     else
