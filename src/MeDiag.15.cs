@@ -660,8 +660,13 @@ namespace BELBERIA
         private void OverrideFwFeaturesMenuItem_Click(object sen, EventArgs eve)
         {
             // Uses the clicked item's Checked state, which is read when the handler runs, together
-            // with the current platform's server segment.
-            OverrideFwFeatures(((ToolStripMenuItem)sen).Checked, new PlatformType(Platform.PlatformType.ServerSegment));
+            // with the firmware's own server segment: a platform forced before is set aside while
+            // it is read, and put back so that the change from it is seen.
+            var shown = Platform.PlatformType;
+            Platform.ForcePlatformType(false);
+            var own = new PlatformType(Platform.PlatformType.ServerSegment);
+            Platform.PlatformType = shown;
+            OverrideFwFeatures(((ToolStripMenuItem)sen).Checked, own);
         }
     }
 }

@@ -185,8 +185,8 @@ namespace BELBERIA
 
                     foreach (var item in items)
                     {
-                        // This sets a UI label directly from the worker thread.
-                        toolStripStatusLabel2.Text = string.Format("Running report {0} from {1}", i, items.Count());
+                        var status = string.Format("Running report {0} from {1}", i, items.Count());
+                        this.BeginInvoke(new Action(() => toolStripStatusLabel2.Text = status));
                         var run = new ReportToRun(item.Value.ExecuteReport);
                         var startTime = DateTime.Now;
                         var hexTemp = new byte[0];

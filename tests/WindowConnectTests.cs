@@ -160,7 +160,14 @@ namespace BELBERIA.Tests
             Assert.Equal(ServerSegment.AP, tests.PlatformType.ServerSegment);
             Assert.NotEqual(SimulatedFirmware.Instance.State.Features, tests.Features);
 
-            ap.PerformClick();
+            // "Current Platform" takes the firmware's own platform, not the one forced before.
+            var current = Get<ToolStripMenuItem>(form, "currentAllFeaturesToolStripMenuItem");
+            current.PerformClick();
+            tests = Get<MeConfigType>(Get<object>(form, "_complianceTestControler"), "MeConfiguration");
+            Assert.Equal(SimulatedFirmware.Instance.State.ServerSegment, tests.PlatformType.ServerSegment);
+            Assert.DoesNotContain("AP", Get<ToolStripDropDownButton>(form, "toolStripSplitButtonFwType").Text);
+
+            current.PerformClick();
             Assert.Equal(SimulatedFirmware.Instance.State.ServerSegment, MeDiag.Platform.PlatformType.ServerSegment);
             Assert.DoesNotContain("AP", info());
         }
