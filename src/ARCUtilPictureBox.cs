@@ -131,7 +131,9 @@ namespace BELBERIA
             get
             {
                 // The newest sample sits just before the next write slot. When the index has
-                // wrapped to 0, it is the last slot.
+                // wrapped to 0, it is the last slot. With no samples the value is 0.
+                if (0 == this.utilTabNb)
+                    return 0;
                 if (1 <= this.utilTabIdx)
                     return this.utilTab[this.utilTabIdx - 1][0];
 
@@ -142,6 +144,8 @@ namespace BELBERIA
         {
             get
             {
+                if (0 == this.utilTabNb)
+                    return 0;
                 if (1 <= this.utilTabIdx)
                     return this.utilTab[this.utilTabIdx - 1][1];
 
