@@ -331,7 +331,10 @@ namespace BELBERIA
 								}
 								catch (Exception ex)
 								{
-									AppendToLog(ex.Message);
+									if (AppendToLog != null)
+									{
+										AppendToLog(ex.Message);
+									}
 								}
 							}
 						}
@@ -351,7 +354,10 @@ namespace BELBERIA
                     }
 					catch (Exception ex)
 					{
-						AppendToLog(ex.Message);
+						if (AppendToLog != null)
+						{
+							AppendToLog(ex.Message);
+						}
 					}
 				};
 
