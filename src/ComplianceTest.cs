@@ -532,10 +532,11 @@ namespace BELBERIA
             var readPower = 0;
             try
             {
-                // StartApp waits at most 2 s. Output is parsed only if the analyzer has exited by
-                // then; otherwise 0 is returned.
+                // StartApp waits at most 2 s; the analyzer is then awaited until it exits before
+                // its output is parsed.
                 Process exe = StartApp(ExternalParameters.EXTERNAL_POWER_ANALYZER);
                 StreamReader sizeoutreader = exe.StandardOutput;
+                exe.WaitForExit();
                 if (exe.HasExited)
                 {
                     var output = sizeoutreader.ReadToEnd();
@@ -574,6 +575,7 @@ namespace BELBERIA
             try
             {
                 Process exe = StartApp(application);
+                exe.BeginOutputReadLine();
 
                 // The exit code is checked only if the app ended within StartApp's 2 s wait. An
                 // app still running after that is treated as success and left running.
