@@ -67,10 +67,18 @@ namespace BELBERIA
             {
                 var result = (System.Runtime.Remoting.Messaging.AsyncResult)ar;
                 var invokedMethod = (Action<object, DoWorkEventArgs>)result.AsyncDelegate;
-                // EndInvoke rethrows any exception from DoWork here, on the pool thread, so the
-                // completion handler below is skipped when a test throws.
-                invokedMethod.EndInvoke(ar);
-                CmpTestsThread_RunWorkerCompleted(null, new RunWorkerCompletedEventArgs(null, null, false));
+                // EndInvoke rethrows any exception from DoWork here, on the pool thread; it is
+                // passed to the completion handler as the error.
+                Exception error = null;
+                try
+                {
+                    invokedMethod.EndInvoke(ar);
+                }
+                catch (Exception ex)
+                {
+                    error = ex;
+                }
+                CmpTestsThread_RunWorkerCompleted(null, new RunWorkerCompletedEventArgs(null, error, false));
             };
             o.BeginInvoke(null, null, asyncCallback, null);
 
@@ -163,7 +171,16 @@ namespace BELBERIA
 
             if (e.Error != null)
             {
-                System.Windows.Forms.MessageBox.Show("Error: " + e.Error.Message);
+                // In console mode the error is printed by BreakCmpTestsExecution, and the run ends.
+                if (_diag != null)
+                {
+                    System.Windows.Forms.MessageBox.Show("Error: " + e.Error.Message);
+                }
+                if (GlobalTestsState == GlobalTestsStateType.TestsRunning)
+                {
+                    BreakCmpTestsExecution("Error: " + e.Error.Message);
+                    AppShouldFinish = true;
+                }
             }
             else
             {
