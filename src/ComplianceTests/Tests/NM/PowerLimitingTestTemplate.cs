@@ -65,7 +65,7 @@ namespace BELBERIA.ComplianceTests.Tests.NM
                         policyLimit = (ushort)(capability.MaxPowerThermalTime * 0.8);
                         break;
                     case NodeManagerDomain.Hpio:
-                        policyLimit = (ushort)(capability.MinPowerThermalTime * 0.8);
+                        policyLimit = (ushort)(stats.CurrentValue * 0.8);
                         break;
                     case NodeManagerDomain.Memory:
                     default:
