@@ -37,6 +37,7 @@ namespace BELBERIA.ComplianceTests.Tests.NM
         {
             try
             {
+                bool initialized = false;
                 try
                 {
                     // Any answer other than OK fails the test as interrupted.
@@ -46,6 +47,7 @@ namespace BELBERIA.ComplianceTests.Tests.NM
                     }
 
                     Initialize(ControlKnob.PTStates);
+                    initialized = true;
                     byte pStateOrCores = DifferentPState;
                     byte tStateOrPackage = DifferentTState;
                     SetMaxCpuPTState(pStateOrCores, tStateOrPackage);
@@ -66,13 +68,18 @@ namespace BELBERIA.ComplianceTests.Tests.NM
                     Result = TestResultType.Failed;
                     TestParamOut += ex.Message;
                 }
-                // Restore runs after a pass or a ComplianceTestException failure. A
-                // CommChannelException or other error thrown before this point skips it.
-                RestoreInitialPTState();
+                finally
+                {
+                    // Restore runs whenever the initial values were read, whatever the outcome.
+                    if (initialized)
+                    {
+                        RestoreInitialPTState();
+                    }
+                }
             }
             catch (ComplianceTestException ex)
             {
-                // Only a restore call can throw into these outer handlers.
+                // Channel and other errors of the test and of the restore end here.
                 Result = TestResultType.Failed;
                 TestParamOut += ex.Message;
             }
