@@ -93,9 +93,7 @@ namespace Common.Communication.IPMI
         PERSISTENT = NonVolatile,
         FLASH = NonVolatile,
         PersistentAndNonVolatile = NonVolatile,
-        // The volatile-policy test (NM_Policy_012) stores its policy with this value and expects it
-        // to be gone after an AC cycle, so it is the volatile setting.
-        Non_Volatile_On_Platform_Domain = 1,
+        Volatile_On_Platform_Domain = 1,
     }
 
     /// <summary>NM policy trigger type (bits 3:0 of the policy type/trigger byte).</summary>

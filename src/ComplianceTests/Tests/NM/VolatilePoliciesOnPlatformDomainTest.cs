@@ -46,7 +46,7 @@ namespace BELBERIA.ComplianceTests.Tests.NM
 
                 DomainPolicyPair domainPolicyPair = new DomainPolicyPair(policyId, 0);
                 // 1
-                SetPolicy(domainPolicyPair, true, 208, 1, 200, 6000, 0, 600, PolicyAggressiveCPUPowerCorrectionMode.Enabled, PolicyStorageOption.Non_Volatile_On_Platform_Domain, 1);
+                SetPolicy(domainPolicyPair, true, 208, 1, 200, 6000, 0, 600, PolicyAggressiveCPUPowerCorrectionMode.Enabled, PolicyStorageOption.Volatile_On_Platform_Domain, 1);
                 // The flag is set only after SetPolicy returns, so cleanup does not remove a
                 // policy that was never added.
                 policyAdded = true;
