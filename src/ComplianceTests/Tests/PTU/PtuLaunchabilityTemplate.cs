@@ -53,9 +53,12 @@ namespace BELBERIA.ComplianceTests.Tests.PTU
                     throw new ComplianceTestException("Test interrupted");
                 }
                 Bw.CancelAsync();
-                // Distinct removes repeated states, turning the poll stream into a sequence of
+                List<byte> states;
+                lock (ResultList)
+                    states = ResultList.Select(x => x.PtuState).ToList();
+                // Removing adjacent repeats turns the poll stream into a sequence of
                 // state changes, e.g. 1,1,2,2,3 becomes 1,2,3.
-                IEnumerable<byte> ptuStateResults = ResultList.Select(x => x.PtuState).Distinct();
+                IEnumerable<byte> ptuStateResults = states.Where((s, i) => i == 0 || s != states[i - 1]);
                 bool matched = FindSequence(ptuStateResults);
                 if (!matched)
                     throw new ComplianceTestException(string.Format(
@@ -78,7 +81,8 @@ namespace BELBERIA.ComplianceTests.Tests.PTU
                 // Clearing the list lets the same instance be run again without stale responses.
                 if (Bw.IsBusy)
                     Bw.CancelAsync();
-                ResultList.Clear();
+                lock (ResultList)
+                    ResultList.Clear();
             }
         }
         protected void bw_DoWork(object sender, DoWorkEventArgs e)
@@ -101,7 +105,8 @@ namespace BELBERIA.ComplianceTests.Tests.PTU
                     {
                         NmPtuLaunchAbilityStateRequest req = new NmPtuLaunchAbilityStateRequest();
                         NmPtuLaunchAbilityStateResponse resp = (NmPtuLaunchAbilityStateResponse)Channel.SendRequest(req);
-                        ResultList.Add(resp);
+                        lock (ResultList)
+                            ResultList.Add(resp);
                     }
                     catch (CommChannelException) { /*intentionally blank*/ }
                 }
@@ -129,7 +134,7 @@ namespace BELBERIA.ComplianceTests.Tests.PTU
         }
 
         /// <summary>
-        /// Sequences must appear consecutively in the distinct state list; on a partial match the
+        /// Sequences must appear consecutively in the list of state changes; on a partial match the
         /// enumerator has already advanced past the consumed states.
         /// </summary>
         private bool FindSequence(IEnumerable<byte> ptuStateResults)
