@@ -430,11 +430,9 @@ namespace BELBERIA
                                 if (manifest.ManifestHeader.headerID != MANIFEST_HDR)
                                 {
                                     txtRes.AppendText("WARNING: Unable to locate DATA manifest marker.\r\n");
-                                    // The data manifest marker check leaves markerOffsetFailed
-                                    // false, so a missing data marker does not start the
-                                    // brute-force search and the PID read below starts at the 4
-                                    // KB-aligned offset.
-                                    markerOffsetFailed = false;
+                                    // A missing data manifest marker sets markerOffsetFailed, so
+                                    // the brute-force search below locates the PID list.
+                                    markerOffsetFailed = true;
                                 }
                                 else
                                 {
