@@ -161,8 +161,15 @@ namespace BELBERIA
                         // New settings take effect only after a firmware reset. LoggerInitialized
                         // stays false and -2 is returned, so the caller must call LoggerInit again
                         // once the firmware is back.
-                        Platform.MEReset();
-                        RetVal = -2;
+                        try
+                        {
+                            Platform.MEReset();
+                            RetVal = -2;
+                        }
+                        catch (CommChannelException)
+                        {
+                            RetVal = -1;
+                        }
                         break;
 
                     case LoggerMode.SMBusMode:
