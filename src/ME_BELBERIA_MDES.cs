@@ -538,15 +538,15 @@ namespace BELBERIA
     }
 
     /// <summary>
-    /// FragmentLength is byte 0 and FragmentFlags is byte 4, while U16 covers bytes 0 and 1, so U16
-    /// includes FragmentLength but not FragmentFlags.
+    /// FragmentLength is byte 0 and FragmentFlags is byte 1, while U16 covers bytes 0 and 1, so U16
+    /// includes both FragmentLength and FragmentFlags.
     /// </summary>
     [StructLayout(LayoutKind.Explicit)]
     public struct MdesSmbusFrameData
     {
         [FieldOffset(0x00)]
         public byte FragmentLength;
-        [FieldOffset(0x04)]
+        [FieldOffset(0x01)]
         public byte FragmentFlags;
         [FieldOffset(0x0000)]
         public ushort U16;
@@ -566,7 +566,7 @@ namespace BELBERIA
         [FieldOffset(0x0000)]
         public uint EventId;
         /// <summary>
-        /// FrameData starts at offset 4, so its FragmentFlags lands at byte 8 of the header.
+        /// FrameData starts at offset 4, so its FragmentFlags lands at byte 5 of the header.
         /// </summary>
         [FieldOffset(0x04)]
         public MdesSmbusFrameData FrameData;
