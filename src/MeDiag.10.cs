@@ -177,11 +177,11 @@ namespace BELBERIA
             DiagnosticResponseStatus compCode = default(DiagnosticResponseStatus);
             MfsDirStructure file = BELBERIA.Reports.MeConfigBasicPartition.MfsFilesColl.Get(id);
 
-            // An id that has been removed from the collection (for example after Clear) ends up
-            // here as an exception.
+            // An id that has been removed from the collection (for example after Clear) is
+            // ignored here.
             if (file == null)
             {
-                throw new NullReferenceException();
+                return;
             }
 
             String fileName = file.Description.FileNameAscii;
