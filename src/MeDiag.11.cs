@@ -781,7 +781,7 @@ namespace BELBERIA
                 // box do not change it.
                 this.AddCommandToChart(new DiagnosticRequest(req));
             }
-            catch (MeDiagException exc)
+            catch (Exception exc)
             {
                 DefaultExceptionHandler(exc);
             }
@@ -796,7 +796,7 @@ namespace BELBERIA
                     throw new NullReferenceException();
                 this.AddCommandToChart(new HeciRequest(req));
             }
-            catch (MeDiagException exc)
+            catch (Exception exc)
             {
                 DefaultExceptionHandler(exc);
             }
@@ -811,7 +811,7 @@ namespace BELBERIA
                     throw new NullReferenceException();
                 this.AddCommandToChart(new IpmiRequest(req));
             }
-            catch (MeDiagException exc)
+            catch (Exception exc)
             {
                 DefaultExceptionHandler(exc);
             }
