@@ -367,7 +367,7 @@ namespace BELBERIA
                 {
                     HideAutoCompleteList();
                     // If there's a mismatch, default selection to first item.
-                    if (comboBox.FindStringExact(comboBox.Text) == -1)
+                    if (comboBox.Items.Count > 0 && comboBox.FindStringExact(comboBox.Text) == -1)
                     {
                         comboBox.SelectedIndex = 0;
                     }
