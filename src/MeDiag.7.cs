@@ -456,9 +456,9 @@ namespace BELBERIA
                     // Only unchecked boxes are sent, so boxes already on cost no firmware call.
                     if (!checkBox.Checked)
                     {
-                        // The Checked value sent is still false here because the box is switched
-                        // on only afterwards.
-                        Platform.SetEventFilter(eventId.Group, eventId.Filter, checkBox.Checked);
+                        // The filter is sent as on here, before the box itself is switched on
+                        // afterwards.
+                        Platform.SetEventFilter(eventId.Group, eventId.Filter, true);
                         // The handler is detached around the programmatic check so it does not
                         // send the filter a second time.
                         checkBox.CheckedChanged -= checkBoxEventFilter_CheckedChanged;
