@@ -643,8 +643,10 @@ namespace BELBERIA
                         sb.AppendLine(string.Format(
                             "{0} Arguments: {1}. Received data: {2}", message, reqArgsText, resDataText));
                     }
-                    catch (MeDiagException ex)
+                    catch (Exception ex)
                     {
+                        if (!(ex is MeDiagException || ex is Common.Communication.CommChannelException))
+                            throw;
                         sb.AppendLine(message + " " + ex.Message);
                         // The first command that fails stops the batch, and the lines gathered so
                         // far, including the failing one, are still logged below.
