@@ -765,8 +765,10 @@ namespace BELBERIA
                 numOfDevices = response.NumberOfDevices;
 
                 // The array is sized to NumberOfDevices, so a count of zero leaves it empty and
-                // the writes to element 0 below would go past its end.
+                // nothing more is written.
                 Array.Resize(ref devices, numOfDevices);
+                if (numOfDevices == 0)
+                    return retval;
                 byte[] devData = response.DeviceData;
                 // Element 0 comes from the response header fields, not from DeviceData, so the
                 // loop fills entries 1 to NumberOfDevices - 1.
