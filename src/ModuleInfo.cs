@@ -36,10 +36,9 @@ namespace BELBERIA
             // Sections at address zero take no part in the start address or size.
             var validSections = allSections.Where(sec => sec.Address != 0);
 
-            if (_sections.Count > 0)
+            if (validSections.Any())
             {
-                // Throws InvalidOperationException when sections exist but every one has address
-                // zero.
+                // At least one section has a nonzero address here, so First() has an element.
                 Address = validSections.First().Address;
                 foreach (var sec in validSections)
                 {
@@ -59,7 +58,7 @@ namespace BELBERIA
         public IEnumerable<SymbolInfo> GetSymbols(uint addr, uint size)
         {
             var lastAddr = addr + size;
-            return _symbols.SkipWhile(s => s.Address < addr).TakeWhile(s => lastAddr <= s.Address);
+            return _symbols.SkipWhile(s => s.Address < addr).TakeWhile(s => s.Address < lastAddr);
         }
 
         public IEnumerable<SectionInfo> Sections { get { return _sections; } }
