@@ -109,7 +109,7 @@ namespace BELBERIA.NmDebugModuleHelpers
                         lastQ.AddRange(actualQ);
                         actualQ = lastQ;
                     }
-                    else
+                    else if (!ReferenceEquals(outputQueue, inputQueue))
                     {
                         // Use outputQueue if there isn't any cached queue.
                         var outQ = outputQueue.ToList();
@@ -128,9 +128,6 @@ namespace BELBERIA.NmDebugModuleHelpers
             bool retval;
             lock (_lock)
             {
-                // Count is decremented even when the dequeue then fails on an empty buffer, so
-                // Count can drift below the true count.
-                Count--;
                 if (!outputQueue.Any())
                 {
                     // Once output is drained, the oldest cached chunk is reloaded first, to keep
@@ -138,6 +135,9 @@ namespace BELBERIA.NmDebugModuleHelpers
                     outputQueue = queueCache.Count == 0 ? inputQueue : UnCacheQueue();
                 }
                 retval = outputQueue.TryDequeue(out frame);
+                // Count is decremented only when a frame is actually removed.
+                if (retval)
+                    Count--;
             }
             return retval;
         }
