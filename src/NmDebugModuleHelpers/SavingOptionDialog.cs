@@ -336,12 +336,13 @@ namespace BELBERIA.NmDebugModuleHelpers
         private void radioButtonSaveWhenFramesCaptured_CheckedChanged(object sender, EventArgs e)
         {
             this.numericUpDownFrameBeetweenSaving.Enabled = radioButtonSaveWhenFramesCaptured.Checked;
-
+            this.ValidateSavingTime();
         }
 
         private void radioButtonSaveWhenTimeComes_CheckedChanged(object sender, EventArgs e)
         {
             this.groupBox2.Enabled = radioButtonSaveWhenTimeComes.Checked;
+            this.ValidateSavingTime();
         }
 
         private void SetSavingPeroid(TimeSpan savingPeroid)
