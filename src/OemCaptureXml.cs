@@ -134,17 +134,19 @@ namespace BELBERIA
         }
 
         /// <summary>
-        /// When the file is missing, the embedded default is written to the default path and its
+        /// When the file is missing, the embedded default is loaded from the resource and its
         /// root is emptied. The caller then saves to OemCaptureXmlPath, so the default file on disk
-        /// stays complete while the new file starts with no commands.
+        /// is left untouched while the new file starts with no commands.
         /// </summary>
         static XDocument LoadXml()
         {
             if (!File.Exists(OemCaptureXmlPath))
             {
-                string defOemCaptureFile = GetDefaultXmlPath();
-                SaveDefaultOemCaptureXmlFile(defOemCaptureFile);
-                XDocument defDoc = XDocument.Load(defOemCaptureFile);
+                XDocument defDoc;
+                using (var stream = Assembly.GetExecutingAssembly().GetManifestResourceStream("BELBERIA.Resources.oemdefcmds.xml"))
+                {
+                    defDoc = XDocument.Load(stream);
+                }
                 defDoc.Root.Descendants().Remove();
                 return defDoc;
             }
