@@ -713,7 +713,7 @@ namespace BELBERIA
         {
             // The frame stamp counts 10 µs units, so ×100 gives 100 ns ticks. For example, 500000
             // → 5 s.
-            var timeFromFrame = new TimeSpan(mdesTimeStamp * 100);
+            var timeFromFrame = new TimeSpan((long)mdesTimeStamp * 100);
 
             lock (_lockObject)
             {
