@@ -76,10 +76,8 @@ namespace BELBERIA.Reports
                     data = content.Aggregate(data, (current, b) => current + b.ToString("X2"));
                     if (fpfFile.IsBoolean)
                     {
-                        // Convert.ToUInt16 parses the hex text as decimal, so digits A-F throw
-                        // FormatException, which neither catch handles; any nonzero value reads as
-                        // Enabled.
-                        var value = Convert.ToBoolean(Convert.ToUInt16(data)) ? "Enabled" : "Disabled";
+                        // Any nonzero byte reads as Enabled.
+                        var value = content.Any(b => b != 0) ? "Enabled" : "Disabled";
                         data = value;
                     }
                     rb.SelectionColor = Color.Green;
