@@ -139,7 +139,7 @@ namespace BELBERIA.Reports
                 new ICCRegisterEntry{endpoint=new Endpoint(EndpointType.IsClk,0x00),name="SECURITY0", platform=PlatformType.All.Where(segment => segment != ServerSegment.CRB).ToList()},
                 new ICCRegisterEntry{endpoint=new Endpoint(EndpointType.IsClk,0x04),name="SECURITY1", platform=PlatformType.All.Where(segment => segment != ServerSegment.CRB).ToList()},
                 new ICCRegisterEntry{endpoint=new Endpoint(EndpointType.IsClk,0x08),name="SECURITY2", platform=PlatformType.All.Where(segment => segment != ServerSegment.CRB).ToList()},
-                new ICCRegisterEntry{endpoint=new Endpoint(EndpointType.Core,FWSTS1_UPDATESTATE_BIT),name="PRIMCSC", platform=PlatformType.All.Where(segment => segment != ServerSegment.CRB).ToList()},
+                new ICCRegisterEntry{endpoint=new Endpoint(EndpointType.Core,0x800),name="PRIMCSC", platform=PlatformType.All.Where(segment => segment != ServerSegment.CRB).ToList()},
                 new ICCRegisterEntry{endpoint=new Endpoint(EndpointType.Core,0x804),name="CSMECSC", platform=PlatformType.All.Where(segment => segment != ServerSegment.CRB).ToList()},
                 new ICCRegisterEntry{endpoint=new Endpoint(EndpointType.Core,0x808),name="ICCDBG", platform=PlatformType.All.Where(segment => segment != ServerSegment.CRB).ToList()},
                 new ICCRegisterEntry{endpoint=new Endpoint(EndpointType.IsClk,0x1000),name="FUSE_STATUS", platform=PlatformType.All.Where(segment => segment != ServerSegment.CRB).ToList()},
