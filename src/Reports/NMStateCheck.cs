@@ -936,7 +936,7 @@ namespace BELBERIA.Reports
                                 return;
                             }
                             byte statusOutput = response[0];
-                            if ((statusOutput & 0x80) != 0)
+                            if ((statusOutput & 0x20) != 0)
                             {
                                 yellowWarnings.Append("STATUS_IOUT_REG_IOUT_OC_WARNING; ");
                             }
