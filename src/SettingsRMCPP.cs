@@ -408,6 +408,7 @@ namespace BELBERIA
             string value = textBox.Text;
             // For example, "007" becomes "7", "000" or "" becomes "0", and "300" becomes "255".
             // MaxLength 3 keeps the value at or below 999.
+            value = new string(value.Where(c => c >= '0' && c <= '9').ToArray());
             value = value.TrimStart('0');
             value = string.IsNullOrEmpty(value) ? IpMinValue : value;
             value = Convert.ToInt32(value) > IpMaxValue ? IpMaxValue.ToString() : value;
