@@ -28,6 +28,7 @@ namespace BELBERIA.ComplianceTests.Tests.NM
 
         protected override void Run()
         {
+            bool initialized = false;
             try
             {
                 // The platform must be restarted and the OS running before the core change can
@@ -40,6 +41,7 @@ namespace BELBERIA.ComplianceTests.Tests.NM
                 }
 
                 Initialize(ControlKnob.LogicalProcessors);
+                initialized = true;
 
                 byte maxCores = DifferentNrCores;
 
@@ -77,9 +79,12 @@ namespace BELBERIA.ComplianceTests.Tests.NM
             }
             finally
             {
-                // Runs on every path, including failure and interruption, so the platform does not
+                // Runs on every path once the initial values were read, so the platform does not
                 // keep the altered limit.
-                RestoreInitialPTState();
+                if (initialized)
+                {
+                    RestoreInitialPTState();
+                }
             }
         }
     }
