@@ -238,10 +238,9 @@ namespace BELBERIA.Reports
                 case ServerSegment.GNR_SPS:
                 case ServerSegment.SRF_SPS:
                     {
-                        // For the listed segments, the state counts as normal when it is 0x05 with
-                        // a non-zero UMA size, or when it is anything other than 0x01 and 0x04.
-                        // Note that err == false here means "no error". For example, state 0x05
-                        // with size 0 still passes through the second test.
+                        // For the listed segments, the state counts as an error when it is 0x05 (M0
+                        // without UMA) with a non-zero UMA size, or anything other than 0x01 (M0
+                        // with UMA) and 0x04. As in the default branch, err == false means "error".
                         if (fwBasicInfo.operationalState == 0x05 && umaState.Size > 0 ||
                             fwBasicInfo.operationalState != 0x01 && fwBasicInfo.operationalState != 0x04)
                         {
