@@ -195,6 +195,28 @@ namespace BELBERIA.Tests
             Assert.Contains("(Reason: Recovery BUP Load Fault; ME Firmware set Error Code in the status flags)\n", failing);
         }
 
+        [Fact]
+        public void FpfStatisticsReadsAFuseWhoseByteHoldsOtherSetBits()
+        {
+            MeDiag.SMBusInitialization("SMBus", 0);
+            MeDiag.Channel.Open();
+            var report = MeDiag.ReportsList.Single(r => r.Id == ReportsId.FPF_STATS);
+            // Each one-byte read answers 1Ah, so a fuse's byte shows hex digits above 9.
+            Action<Frame> otherBits = f =>
+            {
+                var data = f.Name == "MFSGetFileContent" ? (Frame.DataField)f.GetField("FilePartData") : null;
+                if (data != null && data.Data.Length == 1)
+                    data.SetField("1A");
+            };
+            MeDiag.Channel.ResponseReceivedHandlers.Add(otherBits);
+            string text;
+            try { text = Run(report); }
+            finally { MeDiag.Channel.ResponseReceivedHandlers.Remove(otherBits); }
+
+            Assert.Matches(@"Cpu Debug Policy Enabled: +Enabled\n", text);
+            Assert.Matches(@"Boot Guard Policy Type: +1A\n", text);
+        }
+
         private static string Run(IReport report)
         {
             using (var rb = new RichTextBoxProxy())
