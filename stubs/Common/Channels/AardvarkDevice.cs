@@ -30,7 +30,7 @@ namespace Common.Communication.Aardvark
 
 namespace Common
 {
-    /// <summary>The adapter family as MeDiag.6.cs names it: Aardvark.AardvarkDevice.GetAardvarks(...).</summary>
+    /// <summary>The adapter family as the window's channel connection names it: Aardvark.AardvarkDevice.GetAardvarks(...).</summary>
     public static class Aardvark
     {
         public static class AardvarkDevice

@@ -59,7 +59,7 @@ namespace Common.Communication.Diagnostic
         GetMEConfig = 0x03,
         GetMEFeatures = 0x04,
         GetSMBusAddress = 0x05,
-        // MeDiag.10.cs sets the FW LED from the cached GetVersion status when a CRStatus answer
+        // The window sets the FW LED from the cached GetVersion status when a CRStatus answer
         // arrives: the current-status answer is the GetVersion answer.
         CRStatus = GetVersion,
         GetLoggerState = 0x10,
@@ -74,7 +74,7 @@ namespace Common.Communication.Diagnostic
     [Flags]
     public enum HWConfiguration : byte
     {
-        // MeDiag.5.cs stores the recovery-jumper setting under HDAT and always-on under AFS.
+        // The window stores the recovery-jumper setting under HDAT and always-on under AFS.
         // The last name of a group is the one ToString shows.
         HDAT = RecoveryJmp,
         RecoveryJmp = 0x01,
