@@ -535,11 +535,11 @@ namespace BELBERIA
                 // StartApp waits at most 2 s; the analyzer is then awaited until it exits before
                 // its output is parsed.
                 Process exe = StartApp(ExternalParameters.EXTERNAL_POWER_ANALYZER);
-                StreamReader sizeoutreader = exe.StandardOutput;
+                StreamReader outputReader = exe.StandardOutput;
                 exe.WaitForExit();
                 if (exe.HasExited)
                 {
-                    var output = sizeoutreader.ReadToEnd();
+                    var output = outputReader.ReadToEnd();
                     ComplianceTestLogger.Logger.LogApplicationOutput(exe.StartInfo.FileName, output);
                     // NumberStyles.Number allows surrounding whitespace, a sign and thousands
                     // separators, but the text must still be a whole Int32, so "12.5" fails.
@@ -548,8 +548,8 @@ namespace BELBERIA
             }
             catch (ComplianceTestManualRunException)
             {
-                String buforwork;
-                if (ShowInputDialog("Please run external power analyzer application, and enter power read from it.", this.Name, true, true, new Point(), out buforwork) != DialogResult.OK)
+                String enteredPower;
+                if (ShowInputDialog("Please run external power analyzer application, and enter power read from it.", this.Name, true, true, new Point(), out enteredPower) != DialogResult.OK)
                 {
                     ComplianceTestLogger.Logger.LogError("Test interrupted");
                     throw new ComplianceTestException("Test interrupted");
@@ -557,7 +557,7 @@ namespace BELBERIA
 
                 // A FormatException here is not caught by the catch below, because that catch
                 // belongs to the outer try. It goes straight to the caller.
-                readPower = Int32.Parse(buforwork, System.Globalization.NumberStyles.Number);
+                readPower = Int32.Parse(enteredPower, System.Globalization.NumberStyles.Number);
             }
             catch (Exception)
             {
@@ -643,17 +643,17 @@ namespace BELBERIA
 
             // The value is upper-cased, so the extension match works on any case, but arguments
             // also reach the app in upper case.
-            var buforstring = GetExteralParameterValue(application, out label);
+            var commandLine = GetExteralParameterValue(application, out label);
             // An empty setting means the app is not configured, and the caller falls back to
             // asking the operator to run it by hand.
-            if (buforstring == String.Empty)
+            if (commandLine == String.Empty)
                 throw new ComplianceTestManualRunException(label);
 
             // Contains matches anywhere in the string, so ".EXE" inside an argument or folder name
             // also passes this check.
-            if (!extension.Any(s => buforstring.Contains(s)))
+            if (!extension.Any(s => commandLine.Contains(s)))
             {
-                var message = String.Format("Wrong extension of external application: {0}", buforstring);
+                var message = String.Format("Wrong extension of external application: {0}", commandLine);
                 ComplianceTestLogger.Logger.LogError(message);
                 throw new ComplianceTestException(message);
             }
@@ -661,22 +661,22 @@ namespace BELBERIA
             // Splitting on the extensions makes names[0] the text before the first extension
             // found, and that becomes the path. For example, "C:\\LOAD.EXE -T 5" gives name
             // "C:\\LOAD.EXE" and args " -T 5".
-            var names = buforstring.Split(extension, System.StringSplitOptions.RemoveEmptyEntries);
+            var names = commandLine.Split(extension, System.StringSplitOptions.RemoveEmptyEntries);
             // The first extension in the array order is chosen, not the first one in the string,
             // so a path with ".BAT" followed by an argument containing ".EXE" gets the wrong
             // extension.
-            String extensionPresent = extension.FirstOrDefault(s => buforstring.Contains(s));
+            String extensionPresent = extension.FirstOrDefault(s => commandLine.Contains(s));
 
             if (extensionPresent == null)
             {
-                var message = String.Format("Wrong extension of external application: {0}", buforstring);
+                var message = String.Format("Wrong extension of external application: {0}", commandLine);
                 ComplianceTestLogger.Logger.LogError(message);
                 throw new ComplianceTestException(message);
             }
 
             output.Name = String.Concat(names[0], extensionPresent);
             // Args keeps the leading space after the name. Process arguments tolerate that.
-            output.Args = buforstring.Remove(0, output.Name.Count());
+            output.Args = commandLine.Remove(0, output.Name.Count());
 
             // File.Exists resolves a relative name against the working directory, which is why the
             // app must sit in the tool directory.
