@@ -699,7 +699,7 @@ namespace BELBERIA
 
             try
             {
-                resp = Channel.SendRequest<GetSMTStatisticsPerInterfaceRequest>(request as GetSMTStatisticsPerInterfaceRequest) as GetSMTStatisticsPerInterfaceResponse;
+                resp = Channel.SendRequest<GetSMTStatisticsPerInterfaceRequest>(request) as GetSMTStatisticsPerInterfaceResponse;
 
                 // On a non-success status the response is still handed back through resp. Only a
                 // channel exception sets it to null.
@@ -729,7 +729,7 @@ namespace BELBERIA
 
             try
             {
-                stats = Channel.SendRequest<GetSMTStatisticsPerDeviceRequest>(request as GetSMTStatisticsPerDeviceRequest) as GetSMTStatisticsPerDeviceResponse;
+                stats = Channel.SendRequest<GetSMTStatisticsPerDeviceRequest>(request) as GetSMTStatisticsPerDeviceResponse;
 
                 if (stats.Status != DiagnosticResponseStatus.Success)
                     return -1;
@@ -754,7 +754,7 @@ namespace BELBERIA
 
             try
             {
-                GetDeviceInventoryResponse response = Channel.SendRequest<GetDeviceInventoryRequest>(request as GetDeviceInventoryRequest) as GetDeviceInventoryResponse;
+                GetDeviceInventoryResponse response = Channel.SendRequest<GetDeviceInventoryRequest>(request) as GetDeviceInventoryResponse;
 
                 if (response.Status == DiagnosticResponseStatus.FeatureDisabledN3)
                     return -2;
@@ -808,7 +808,7 @@ namespace BELBERIA
 
             try
             {
-                stats = Channel.SendRequest<GetPECIStatisticsRequest>(request as GetPECIStatisticsRequest) as GetPECIStatisticsResponse;
+                stats = Channel.SendRequest<GetPECIStatisticsRequest>(request) as GetPECIStatisticsResponse;
 
                 if (stats.Status != DiagnosticResponseStatus.Success)
                     return -1;
@@ -835,7 +835,7 @@ namespace BELBERIA
 
             try
             {
-                stats = Channel.SendRequest<GetPECIExtStatisticsRequest>(request as GetPECIExtStatisticsRequest) as GetPECIExtStatisticsResponse;
+                stats = Channel.SendRequest<GetPECIExtStatisticsRequest>(request) as GetPECIExtStatisticsResponse;
 
                 if (stats.Status != DiagnosticResponseStatus.Success)
                     return -1;
@@ -862,7 +862,7 @@ namespace BELBERIA
 
             try
             {
-                GetPECIStatisticsConfigResponse stats = Channel.SendRequest<GetPECIStatisticsConfigRequest>(request as GetPECIStatisticsConfigRequest) as GetPECIStatisticsConfigResponse;
+                GetPECIStatisticsConfigResponse stats = Channel.SendRequest<GetPECIStatisticsConfigRequest>(request) as GetPECIStatisticsConfigResponse;
 
                 if (stats.Status != DiagnosticResponseStatus.Success)
                     return -1;
@@ -890,7 +890,7 @@ namespace BELBERIA
 
             try
             {
-                stats = Channel.SendRequest<GetMCTPStatsRequest>(request as GetMCTPStatsRequest) as GetMCTPStatsResponse;
+                stats = Channel.SendRequest<GetMCTPStatsRequest>(request) as GetMCTPStatsResponse;
 
                 if (stats.Status != DiagnosticResponseStatus.Success)
                     return (byte)stats.Status;

@@ -110,25 +110,25 @@ namespace BELBERIA
                 {
                     for (int temp = 0; temp < FieldNameSizeTuple[i].Item2; temp++)
                     {
-                        mask = (uint)mask << 1;
-                        mask = (uint)mask | 1u;
+                        mask = mask << 1;
+                        mask = mask | 1u;
                     }
                     if (i > 0)
                     {
                         // skipBits keeps a running total of all earlier field widths, so it is the
                         // offset of the current field.
                         skipBits = (byte)(skipBits + Convert.ToByte(FieldNameSizeTuple[i - 1].Item2));
-                        mask = (uint)mask << skipBits;
+                        mask = mask << skipBits;
                     }
 
                     // Both branches give the same bits, so field values never come out negative.
-                    uint val = (uint)(IsSigned ? (uint)CVs : CV);
-                    val &= (uint)mask;
+                    uint val = IsSigned ? (uint)CVs : CV;
+                    val &= mask;
                     // The mask is cleared so that the next field builds its own width from zero.
                     mask = 0;
                     if (i > 0)
                     {
-                        val = (uint)val >> skipBits;
+                        val = val >> skipBits;
                     }
 
                     values.Add((double)val);
@@ -140,7 +140,7 @@ namespace BELBERIA
             {
                 // A fraction size of 4 turns a raw value of 10 into 2.5. A FractionSize of zero
                 // gives infinity or NaN instead of throwing.
-                double value = (double)(IsSigned ? (double)CVs : CV);
+                double value = IsSigned ? (double)CVs : CV;
                 value = value / FractionSize;
                 return new List<double> { value };
             }
@@ -148,7 +148,7 @@ namespace BELBERIA
             {
                 if (!IsSigned)
                 {
-                    return new List<double> { (double)CV };
+                    return new List<double> { CV };
                 }
                 else
                 {

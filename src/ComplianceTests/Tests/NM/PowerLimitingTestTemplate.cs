@@ -75,7 +75,7 @@ namespace BELBERIA.ComplianceTests.Tests.NM
                         break;
                 }
 
-                SetPolicy(new DomainPolicyPair(POLICY_ID, (byte)nmDomain), (ushort)policyLimit, (ushort)capability.MinCorrectionTime);
+                SetPolicy(new DomainPolicyPair(POLICY_ID, (byte)nmDomain), policyLimit, (ushort)capability.MinCorrectionTime);
                 // Set only once SetPolicy returns, so cleanup removes just a policy this run
                 // created.
                 policyTaken = true;
