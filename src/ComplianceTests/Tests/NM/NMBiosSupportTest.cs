@@ -43,7 +43,7 @@ namespace BELBERIA.ComplianceTests.Tests.NM
                     throw new ComplianceTestException("Test interrupted");
                 }
                 GetNumberPTStatesRequest ptStateRequest = new GetNumberPTStatesRequest();
-                ptStateRequest.IntelManufacturerID = 0x157; // Intel
+                ptStateRequest.IntelManufacturerID = Intel_ManufacturerID;
                 ptStateRequest.DomainID = 0x0; // CPU Domain
                 GetNumberPTStatesResponse ptStateResponse = (GetNumberPTStatesResponse)Channel.SendRequest(ptStateRequest);
 

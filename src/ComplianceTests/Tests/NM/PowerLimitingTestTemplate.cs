@@ -103,7 +103,7 @@ namespace BELBERIA.ComplianceTests.Tests.NM
                     }
                     var cmd = new EnableDisableNodeManagerPolicyControlRequest
                     {
-                        IntelManufacturerID = 0x157,
+                        IntelManufacturerID = Intel_ManufacturerID,
                         PolicyEnabledDisabled = 0x02,
                         DomainID = (byte)nmDomain,
                         PolicyID = 0x00,

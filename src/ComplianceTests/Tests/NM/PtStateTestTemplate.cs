@@ -50,7 +50,7 @@ namespace BELBERIA.ComplianceTests.Tests.NM
         public void SetMaxCpuPTState(byte pStateOrCores, byte tStateOrPackage)
         {
             SetMaxAllowePTStatesRequest request = new SetMaxAllowePTStatesRequest();
-            request.IntelManufacturerID = 0x157;
+            request.IntelManufacturerID = Intel_ManufacturerID;
             request.DomainID = (byte)Common.Communication.NodeManagerDomain.PlatformDomain;
             // The enum's implicit values (PTStates 0, LogicalProcessors 1) are sent as the knob
             // byte, so their order must not change.
@@ -86,7 +86,7 @@ namespace BELBERIA.ComplianceTests.Tests.NM
         public void GetMaxCpuPTState(out byte pStateOrCores, out byte tStateOrKnowSeqNr)
         {
             GetMaxAllowePTStatesRequest request = new GetMaxAllowePTStatesRequest();
-            request.IntelManufacturerID = 0x157;
+            request.IntelManufacturerID = Intel_ManufacturerID;
             request.DomainID = (byte)Common.Communication.NodeManagerDomain.PlatformDomain;
             request.ControlKnob = (byte)controlKnob;
             var resp = MeDiag.Channel.SendRequest(request) as GetMaxAllowePTStatesResponse;

@@ -53,8 +53,7 @@ namespace BELBERIA.ComplianceTests.Tests.PECI
                 {
                     new SendRawPeciRequest
                     {
-                        // 343 is 0x157, the same manufacturer ID the PTU launch request uses.
-                        IntelManufacturerID = 343,
+                        IntelManufacturerID = Intel_ManufacturerID,
                         PECIClientAddressAndIfaceSelection = (byte) SendRawPeciRequest.PECIProxyInterfaces.DMI_Preffered,
                         WriteLength = 0,
                         ReadLength = 0

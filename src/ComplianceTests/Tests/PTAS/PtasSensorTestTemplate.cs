@@ -45,7 +45,7 @@ namespace BELBERIA.ComplianceTests.Tests.PTAS
             else
             {
                 // This is the same manufacturer ID that the NM P/T-state requests send.
-                if (responseStatistics.ManufacturerID != 0x157)
+                if (responseStatistics.ManufacturerID != Intel_ManufacturerID)
                 {
                     Result = TestResultType.Failed;
                     TestParamOut = "Manufacturer ID incorrect.";

@@ -37,12 +37,11 @@ namespace BELBERIA.ComplianceTests.Tests.PTU
             try
             {
 
-                // 0x157 is 343, the same manufacturer ID the PECI proxy requests use.
                 var request = new NMPowerCharacterizationLaunchRequest
 
                 {
                     CommandRequestType = 0x01,
-                    IntelManufacturerID = 0x00000157
+                    IntelManufacturerID = Intel_ManufacturerID
 
                 };
 
