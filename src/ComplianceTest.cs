@@ -532,19 +532,15 @@ namespace BELBERIA
             var readPower = 0;
             try
             {
-                // StartApp waits at most 2 s; the analyzer is then awaited until it exits before
-                // its output is parsed.
+                // StartApp waits at most 2 s; the output is then read until the analyzer closes it,
+                // and the analyzer is awaited before its output is parsed.
                 Process exe = StartApp(ExternalParameters.EXTERNAL_POWER_ANALYZER);
-                StreamReader outputReader = exe.StandardOutput;
+                var output = exe.StandardOutput.ReadToEnd();
                 exe.WaitForExit();
-                if (exe.HasExited)
-                {
-                    var output = outputReader.ReadToEnd();
-                    ComplianceTestLogger.Logger.LogApplicationOutput(exe.StartInfo.FileName, output);
-                    // NumberStyles.Number allows surrounding whitespace, a sign and thousands
-                    // separators, but the text must still be a whole Int32, so "12.5" fails.
-                    readPower = Int32.Parse(output, System.Globalization.NumberStyles.Number);
-                }
+                ComplianceTestLogger.Logger.LogApplicationOutput(exe.StartInfo.FileName, output);
+                // NumberStyles.Number allows surrounding whitespace, a sign and thousands
+                // separators, but the text must still be a whole Int32, so "12.5" fails.
+                readPower = Int32.Parse(output, System.Globalization.NumberStyles.Number);
             }
             catch (ComplianceTestManualRunException)
             {
