@@ -643,10 +643,8 @@ namespace BELBERIA
                         sb.AppendLine(string.Format(
                             "{0} Arguments: {1}. Received data: {2}", message, reqArgsText, resDataText));
                     }
-                    catch (Exception ex)
+                    catch (Exception ex) when (ex is MeDiagException || ex is Common.Communication.CommChannelException)
                     {
-                        if (!(ex is MeDiagException || ex is Common.Communication.CommChannelException))
-                            throw;
                         sb.AppendLine(message + " " + ex.Message);
                         // The first command that fails stops the batch, and the lines gathered so
                         // far, including the failing one, are still logged below.
