@@ -35,6 +35,7 @@ namespace BELBERIA
         private const string ARGUMENTS = "Arguments";
         private const string INFO = "Info";
         private const string COMMAND = "Command";
+        private const string DEFAULT_XML_RESOURCE = "BELBERIA.Resources.oemdefcmds.xml";
 
         public static string OemCaptureXmlPath
         {
@@ -143,7 +144,7 @@ namespace BELBERIA
             if (!File.Exists(OemCaptureXmlPath))
             {
                 XDocument defDoc;
-                using (var stream = Assembly.GetExecutingAssembly().GetManifestResourceStream("BELBERIA.Resources.oemdefcmds.xml"))
+                using (var stream = Assembly.GetExecutingAssembly().GetManifestResourceStream(DEFAULT_XML_RESOURCE))
                 {
                     defDoc = XDocument.Load(stream);
                 }
@@ -174,7 +175,7 @@ namespace BELBERIA
 
             // The resource name must match the embedded resource, including the project namespace
             // prefix.
-            using (var file = new StreamReader(_assembly.GetManifestResourceStream("BELBERIA.Resources.oemdefcmds.xml")))
+            using (var file = new StreamReader(_assembly.GetManifestResourceStream(DEFAULT_XML_RESOURCE)))
             {
                 File.WriteAllText(fileName, file.ReadToEnd(), file.CurrentEncoding);
                 file.Close();
