@@ -213,10 +213,8 @@ namespace BELBERIA
         private void OnAutoGetPassed()
         {
             PlatformType pt = platformTypeList.FirstOrDefault<PlatformType>(p => p.ServerSegment.Equals(Platform.PlatformType.ServerSegment));
-            // FirstOrDefault yields default(PlatformType) when nothing matches. Comparing with
-            // Equals(null) only detects that case if PlatformType is a reference type; for a
-            // struct this test is always true.
-            if (!pt.Equals(null))
+            // FirstOrDefault yields null when the firmware reports a segment the list does not hold.
+            if (pt != null)
             {
                 toolStripSplitButtonFwType.ForeColor = System.Drawing.Color.Green;
                 toolStripSplitButtonFwType.Text = pt.Name;
@@ -267,7 +265,7 @@ namespace BELBERIA
                     var pt = platformTypeList.FirstOrDefault<PlatformType>(p => p.ServerSegment.Equals(Platform.PlatformType.ServerSegment));
                     // The extra ServerSegment check makes a zero (undefined) segment print as
                     // unidentified even when platformTypeList holds an entry with segment 0.
-                    if (!pt.Equals(null) && Platform.PlatformType.ServerSegment != 0)
+                    if (pt != null && Platform.PlatformType.ServerSegment != 0)
                     {
                         sb.Append("Platform type: ");
                         sb.Append(pt.Name);

@@ -49,6 +49,18 @@ namespace BELBERIA.Tests
             Assert.Equal(ChannelType.SMBUS.ToString(), Get<ToolStripDropDownButton>(form, "toolStripSplitButtonInterface").Text);
             Assert.Equal(new PlatformType(SimulatedFirmware.Instance.State.ServerSegment).Name, fwType.Text);
             Assert.Contains(adapter.ID.ToString(), Get<ToolStripStatusLabel>(form, "stripStatusLabel2").Text);
+
+            // Get FW Configuration on a firmware that reports a segment the program does not know.
+            Action<Frame> unknownSegment = f =>
+            {
+                if (f.Name == "GetMEConfig")
+                    ((Frame.ValueField)f.GetField("ServerSegment")).Value = 0xC8;
+            };
+            MeDiag.Channel.ResponseReceivedHandlers.Add(unknownSegment);
+            try { Call(form, "getPlatformTypeToolStripMenuItem_Click", null, EventArgs.Empty); }
+            finally { MeDiag.Channel.ResponseReceivedHandlers.Remove(unknownSegment); }
+            Assert.Equal("Unidentified", fwType.Text);
+            Assert.StartsWith("Unidentified platform", (string)Call(form, "GetPlatformInfoString", false, false));
         }
 
         [Fact]
