@@ -163,7 +163,7 @@ namespace BELBERIA
 
                 // Runs the selected reports once, then repeats after the sleep until cancelled. A
                 // negative sleep stops after the first pass.
-                while (true) //autoreport loop
+                while (!bg.CancellationPending) //autoreport loop
                 {
 
 
@@ -238,7 +238,10 @@ namespace BELBERIA
                         break;
 
 
-                    Thread.Sleep(sleep);
+                    // STOP also ends the wait between passes, looked at every 100 ms.
+                    var waitEnd = DateTime.Now.AddMilliseconds(sleep);
+                    while (!bg.CancellationPending && DateTime.Now < waitEnd)
+                        Thread.Sleep(100);
 
                 } // end autoreport or not mode loop
             } // end resource managment for using block

@@ -97,6 +97,29 @@ namespace BELBERIA.Tests
         }
 
         [Fact]
+        public void StopEndsAPeriodicRunWhileItWaitsForTheNextPass()
+        {
+            using (var window = new CommandWindow())
+            {
+                Settings.Default.Reports = (uint)ReportsId.ME_FW_HEALTH_CHECK;
+                var form = window.Connect(() => MeDiag.SMBusInitialization("SMBus", 0));
+                ((ComboBox)Get(form, "comboInfoFreq")).SelectedIndex = 6;              // a pass every hour
+                var reports = (RichTextBox)Get(form, "textBoxReports");
+                var run = (Button)Get(form, "buttonInfoControl");
+                var worker = (BackgroundWorker)Get(form, "BW_Reports");
+
+                Call(form, "buttonInfoControl_Click", run, EventArgs.Empty);
+                Pump(() => reports.Text.Contains("report generation end"));
+                Call(form, "buttonInfoControl_Click", run, EventArgs.Empty);          // STOP
+                Pump(() => !worker.IsBusy && run.Enabled);
+
+                Assert.False(worker.IsBusy);
+                Assert.Equal("RUN", run.Text);
+                Assert.True(run.Enabled);
+            }
+        }
+
+        [Fact]
         public void GatherDebugInformationAsksOnTheWindowAndZipsTheRunWithItsLog()
         {
             string oemCapturePath = OemCaptureXml.OemCaptureXmlPath;
