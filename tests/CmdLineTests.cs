@@ -15,14 +15,14 @@ namespace BELBERIA.Tests
     internal static class ProgramConsole
     {
         /// <summary>Main's command-line branch: the exit code comes back in exitCode, the printed text is returned.</summary>
-        public static string RunAnswering(string input, out int exitCode, params string[] args)
+        public static string RunAnswering(TextReader input, out int exitCode, params string[] args)
         {
             TextWriter savedOut = Console.Out;
             TextReader savedIn = Console.In;
             var output = new StringWriter();
             Console.SetOut(output);
             // A question nobody answers reads end of input instead of waiting for a key.
-            Console.SetIn(new StringReader(input));
+            Console.SetIn(input);
             try
             {
                 var manager = new CmdLineManager(new[] { "BELBERIA.exe" }.Concat(args).ToArray());
@@ -44,7 +44,33 @@ namespace BELBERIA.Tests
 
         public static string Run(out int exitCode, params string[] args)
         {
-            return RunAnswering("", out exitCode, args);
+            return RunAnswering(new StringReader(""), out exitCode, args);
+        }
+    }
+
+    /// <summary>Console answers of an operator who reboots the platform before the answer numbered rebootBefore.</summary>
+    public sealed class RebootingOperator : StringReader
+    {
+        private readonly int _rebootBefore;
+        private int _answers;
+
+        public RebootingOperator(string answers, int rebootBefore) : base(answers)
+        {
+            _rebootBefore = rebootBefore;
+        }
+
+        public override string ReadLine()
+        {
+            if (++_answers == _rebootBefore)
+                Reboot();
+            return base.ReadLine();
+        }
+
+        /// <summary>The reboot restarts the simulated ME, a second after what came before (the firmware's timestamps count seconds).</summary>
+        public static void Reboot()
+        {
+            System.Threading.Thread.Sleep(1000);
+            SimulatedFirmware.Instance.State.ResetMe();
         }
     }
 
@@ -145,7 +171,7 @@ namespace BELBERIA.Tests
 
             // An existing log file is kept when the user declines to override it.
             File.WriteAllText(log + ".txt", "earlier");
-            string output = ProgramConsole.RunAnswering("n\n", out exitCode, "-stateReport", "MeFwHealth", "-interface", "smbus", "-logFile", log);
+            string output = ProgramConsole.RunAnswering(new StringReader("n\n"), out exitCode, "-stateReport", "MeFwHealth", "-interface", "smbus", "-logFile", log);
             Assert.Contains("already exists. Do you want to override this file ?", output);
             Assert.Contains("Error: Could not create reports log file.", output);
             Assert.Equal(1, exitCode);
@@ -246,9 +272,9 @@ namespace BELBERIA.Tests
                 "<Test id=\"NM_DCMIAPI_001\" name=\"\"><Params>enabled</Params></Test>" +
                 "</MeDiag>");
 
-            // NM_PTU_007 asks the operator twice (boot to OS, reboot): both answered OK.
+            // NM_PTU_007 asks the operator twice (boot to OS, reboot): both answered OK, the second after the reboot.
             int exitCode;
-            string output = ProgramConsole.RunAnswering("o\no\n", out exitCode, "-testsCmdLine", xml);
+            string output = ProgramConsole.RunAnswering(new RebootingOperator("o\no\n", 2), out exitCode, "-testsCmdLine", xml);
 
             Assert.Equal(0, exitCode);
             Assert.Contains("PARAMETERS USED FOR TESTS:", output);

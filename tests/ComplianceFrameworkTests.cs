@@ -108,6 +108,11 @@ namespace BELBERIA.Tests
             try
             {
                 Console.SetOut(new StringWriter());
+                // The operator answers both prompts, but no reboot restarts the ME: the characterization is the earlier one.
+                Console.SetIn(new StringReader("o\no\n"));
+                ptu.Run(MeDiag.Channel);
+                Assert.Equal(TestResultType.Failed, ptu.Result);
+                Assert.Contains("before the reboot", ptu.TestParamOut);
                 // The operator cancels the first prompt.
                 Console.SetIn(new StringReader("c\n"));
                 ptu.Run(MeDiag.Channel);
@@ -151,6 +156,9 @@ namespace BELBERIA.Tests
                 {
                     if (requester.Visible && Get<Button>(requester, "buttonOk").Visible && requester.DialogResult == DialogResult.None)
                     {
+                        // The second prompt asks for the reboot that launches the characterization.
+                        if (answered == 1)
+                            RebootingOperator.Reboot();
                         Call(requester, "buttonOk_Click", null, EventArgs.Empty);
                         answered++;
                     }

@@ -40,6 +40,10 @@ namespace BELBERIA.ComplianceTests.Tests.PTU
                     throw new ComplianceTestException("Test interrupted");
                 }
 
+                // The timestamp of the characterization the platform already holds: only a new one
+                // after the reset shows the launch.
+                uint timestampBefore = GetNMPowerCharacterizationRange(PTUAvailableDomains.ENTIRE_PLATFORM).NMCTimeStamp;
+
                 // The request only takes effect after the next platform reset, which the operator
                 // performs at the next prompt.
                 LunchPTUonNextRestart();
@@ -51,11 +55,11 @@ namespace BELBERIA.ComplianceTests.Tests.PTU
                 }
                 
                 GetNMPowerCharacterizationRangeResponse response = GetNMPowerCharacterizationRange(PTUAvailableDomains.ENTIRE_PLATFORM);
-                // A positive timestamp is taken as proof that the tool ran after the reboot. Zero
-                // or negative fails the test.
-                if (response.NMCTimeStamp <= 0)
+                // A positive timestamp other than the one from before the reboot is taken as proof
+                // that the tool ran after the reboot. Zero or the earlier value fails the test.
+                if (response.NMCTimeStamp <= 0 || response.NMCTimeStamp == timestampBefore)
                 {
-                    throw new ComplianceTestException(string.Format("Get NM Power Characterization Range timestamp is invalid! Timestamp value: {0:G}",response.NMCTimeStamp));
+                    throw new ComplianceTestException(string.Format("Get NM Power Characterization Range timestamp is invalid! Timestamp value: {0:G}, before the reboot: {1:G}",response.NMCTimeStamp, timestampBefore));
                 }
 
                 TestParamOut = response.NMCTimeStamp.ToString("G");
