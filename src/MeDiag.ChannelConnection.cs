@@ -511,7 +511,7 @@ namespace BELBERIA
                 else
                 {
                     if (s.gAgentRemberPassword)
-                        { agentPassword = s.gAgentPassword; }
+                        { agentPassword = s.RememberedAgentPassword; }
                 }
                 
                 if (proceedConnect)

@@ -587,7 +587,7 @@ namespace BELBERIA
                 }
                 else
                 {
-                    sPass = s.gAgentPassword;
+                    sPass = s.RememberedAgentPassword;
                 }
 
             Channel = new Communication.AgentClient(IPAddress.Parse(s.gAgentIpAddr), s.gAgentPortNr, sPass, s.gAgentMyAddr, s.gAgentDstAddr, s.gAgentTout, s.gAgentPolling);

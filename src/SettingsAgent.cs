@@ -33,7 +33,7 @@ namespace BELBERIA
             textBoxPort.Text = settings.gAgentPortNr.ToString();
             if (settings.gAgentRemberPassword)
             {
-                textBoxPassword.Text = settings.gAgentPassword;
+                textBoxPassword.Text = settings.RememberedAgentPassword;
                 checkBoxRemeberPassword.Checked = true;
             }
             textBoxPolling.Text = settings.gAgentPolling.ToString();
@@ -171,7 +171,7 @@ namespace BELBERIA
                     if (remeberPass)
                     {
                         settings.gAgentRemberPassword = true;
-                        settings.gAgentPassword = pass;
+                        settings.RememberedAgentPassword = pass;
                     }
                     else
                     {

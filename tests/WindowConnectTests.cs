@@ -82,6 +82,22 @@ namespace BELBERIA.Tests
         }
 
         [Fact]
+        public void RememberedAgentPasswordIsNotInTheSettingsAndStillConnects()
+        {
+            using (var settings = new SettingsAgent(null))
+            {
+                Get<TextBox>(settings, "textBoxPassword").Text = "agent-secret";
+                Get<CheckBox>(settings, "checkBoxRemeberPassword").Checked = true;
+                Call(settings, "BT_SettingsOk_Click", null, EventArgs.Empty);
+                Assert.Equal(DialogResult.OK, settings.DialogResult);
+            }
+
+            Assert.DoesNotContain("agent-secret", Settings.Default.gAgentPassword);
+            MeDiag.AgentInitialization();
+            Assert.Equal("agent-secret", Assert.IsType<AgentClient>(MeDiag.Channel).Password);
+        }
+
+        [Fact]
         public void UnreachableRmcppAddressFailsWithTheChannelsMessage()
         {
             var form = Start();

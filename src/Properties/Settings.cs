@@ -1,3 +1,7 @@
+using System;
+using System.Security.Cryptography;
+using System.Text;
+
 namespace BELBERIA.Properties {
     
     
@@ -7,6 +11,27 @@ namespace BELBERIA.Properties {
         
         public Settings() {
             this.SettingsSaving += this.SettingsSavingEventHandler;
+        }
+        
+        /// <summary>
+        /// The remembered agent password. gAgentPassword keeps it encrypted for the current user, so
+        /// the settings file does not show it; a value remembered before it was encrypted is read
+        /// as it stands.
+        /// </summary>
+        public string RememberedAgentPassword {
+            get {
+                try {
+                    return Encoding.UTF8.GetString(ProtectedData.Unprotect(
+                        Convert.FromBase64String(this.gAgentPassword), null, DataProtectionScope.CurrentUser));
+                }
+                catch (Exception e) when (e is FormatException || e is CryptographicException) {
+                    return this.gAgentPassword;
+                }
+            }
+            set {
+                this.gAgentPassword = Convert.ToBase64String(ProtectedData.Protect(
+                    Encoding.UTF8.GetBytes(value), null, DataProtectionScope.CurrentUser));
+            }
         }
         
         private void SettingsSavingEventHandler(object sender, System.ComponentModel.CancelEventArgs e) {
