@@ -755,8 +755,8 @@ namespace BELBERIA
                             richTextBoxLog.SelectionColor = color ?? Color.Black;
                             // Example: a 20-character left and "PASS" give max = 48 - 24 + 4 = 28,
                             // so both parts are padded to 28. When left plus right exceeds 52, max
-                            // is negative, PadRight throws, and the catch appends left alone.
-                            var max = BoldLine.Length - (left.Length + right.Length) + 4;
+                            // is 0 and both parts are written unpadded.
+                            var max = Math.Max(0, BoldLine.Length - (left.Length + right.Length) + 4);
                             richTextBoxLog.AppendText(left.PadRight(max) +
                                                         right.PadLeft(max) +
                                                         Environment.NewLine);
