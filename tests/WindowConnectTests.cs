@@ -49,18 +49,6 @@ namespace BELBERIA.Tests
             Assert.Equal(ChannelType.SMBUS.ToString(), Get<ToolStripDropDownButton>(form, "toolStripSplitButtonInterface").Text);
             Assert.Equal(new PlatformType(SimulatedFirmware.Instance.State.ServerSegment).Name, fwType.Text);
             Assert.Contains(adapter.ID.ToString(), Get<ToolStripStatusLabel>(form, "stripStatusLabel2").Text);
-
-            // Get FW Configuration on a firmware that reports a segment the program does not know.
-            Action<Frame> unknownSegment = f =>
-            {
-                if (f.Name == "GetMEConfig")
-                    ((Frame.ValueField)f.GetField("ServerSegment")).Value = 0xC8;
-            };
-            MeDiag.Channel.ResponseReceivedHandlers.Add(unknownSegment);
-            try { Call(form, "getPlatformTypeToolStripMenuItem_Click", null, EventArgs.Empty); }
-            finally { MeDiag.Channel.ResponseReceivedHandlers.Remove(unknownSegment); }
-            Assert.Equal("Unidentified", fwType.Text);
-            Assert.StartsWith("Unidentified platform", (string)Call(form, "GetPlatformInfoString", false, false));
         }
 
         [Fact]
@@ -177,9 +165,21 @@ namespace BELBERIA.Tests
             Call(form, "getPlatformTypeToolStripMenuItem_Click", null, EventArgs.Empty);
             Assert.Contains("Communication interface not initialized.", Get<TextBox>(form, "txtRes").Text);
 
-            // Connected: the forced platform and its features outlive the reads that follow.
+            // Connected: Get FW Configuration on a firmware that reports a segment the program does not know.
             MeDiag.SMBusInitialization("SMBus", 0);
             Call(form, "OpenChannel", false);
+            Action<Frame> unknownSegment = f =>
+            {
+                if (f.Name == "GetMEConfig")
+                    ((Frame.ValueField)f.GetField("ServerSegment")).Value = 0xC8;
+            };
+            MeDiag.Channel.ResponseReceivedHandlers.Add(unknownSegment);
+            try { Call(form, "getPlatformTypeToolStripMenuItem_Click", null, EventArgs.Empty); }
+            finally { MeDiag.Channel.ResponseReceivedHandlers.Remove(unknownSegment); }
+            Assert.Equal("Unidentified", Get<ToolStripDropDownButton>(form, "toolStripSplitButtonFwType").Text);
+            Assert.StartsWith("Unidentified platform", info());
+
+            // The forced platform and its features outlive the reads that follow.
             Assert.NotEqual(ServerSegment.AP, SimulatedFirmware.Instance.State.ServerSegment);
             ap.PerformClick();
             Assert.Equal(ServerSegment.AP, MeDiag.Platform.GetMEConfig(true).PlatformType.ServerSegment);
